@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no data or behaviour of its own.
+/// </summary>
+public class DailyRewardItem : MonoBehaviour {
+}

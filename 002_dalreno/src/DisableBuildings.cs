@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DisableBuildings : MonoBehaviour {
+	public void Off(){
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+using dalreno;
+using DarkTonic.MasterAudio;
+
+public class OvenHolder : MonoBehaviour {
+	public GameObject hudSpot;
+
+	private OvenScript oven;
+	private BakeStatus ws;
+
+	// Use this for initialization
+	void Start () {
+		// The saved value is the oven's bake id, -1 for an empty holder.
+		int id = Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + name, -1);		
+		if(id != -1){
+			AddOven(Singleton<Inventory>.Instance.bakeI.GetBake(id));
+		}
+	}
+	
+	public void AddOven(Bake b){
+		if(b != null){
+			GameObject o = Instantiate(b.bakeItem) as GameObject;
+			o.transform.parent = gameObject.transform;
+			o.transform.localPosition = Vector3.zero;
+			// Fixed scale fits every oven model to the holder.
+			o.transform.localScale = new Vector3(.87f, 1.09f, 1.09f);
+			oven = o.GetComponent<OvenScript>();			
+			oven.Init(this, b);
+
+			Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + name, b.id);
+		}
+	}
+
+	public void RemoveOven(){
+		// An oven holding a tray is never removed; when removed it returns to the inventory.
+		if(!oven.IsOccupied){
+			Singleton<Inventory>.Instance.bakeI.AddBake(oven.Bak);			
+			DestroyImmediate(oven.gameObject);
+			Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + name, -1);
+		}		
+	}
+	
+	public bool IsOccupied {
+		get {
+			// Refreshes the cached oven from the children, so it also picks up ovens added
+			// elsewhere.
+			oven = gameObject.GetComponentInChildren<OvenScript>();
+			if(!oven){
+				return false;
+			}
+			return true;
+		}
+	}
+
+	public void YoClick () {
+		if(!IsOccupied){
+			Singleton<Manager>.Instance.UI.inventoryUI.InitOvenInventory(this);
+			Singleton<Manager>.Instance.UI.bakeMenu.Hide();
+			MasterAudio.PlaySound("click");			
+		}else{
+			oven.YoClick();			
+		}
+	}
+	
+	#region BakeStatus
+	public BakeStatus AddBakeStatus(){
+		GameObject w = Instantiate(Singleton<Manager>.Instance.UI.bakeStatus) as GameObject;
+		w.transform.parent = Singleton<Manager>.Instance.UI.liveUI.transform;
+		w.transform.localScale = Vector3.one;
+		ws = w.GetComponent<BakeStatus>();
+		// Uses the oven's hud spot, so an oven must exist before this is called.
+		ws.AssignTo(oven.hudSpot);
+		return ws;
+	}
+	
+	public void RemoveBakeStatus (){
+		ws.DestroyStatus();
+	}
+	#endregion
+	
+	public void Migrate (string loc) {
+		// Copies the PlayerPrefs value into the ASS store under the same key.
+		Singleton<ASS>.Instance.SetInt(loc + name, PlayerPrefs.GetInt(loc + name, -1));
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+using DarkTonic.MasterAudio;
+
+public class ShopButton : MonoBehaviour
+{
+    int shopScreen;
+
+    public void Init(int type)
+    {
+        // Screen number passed on to PCOn as the page to open.
+        shopScreen = type;
+    }
+
+    public void OnClick()
+    {
+        MasterAudio.PlaySound("click");
+        // The inventory is hidden before the PC screen opens, so both are never shown at once.
+        dalreno.Singleton<Manager>.Instance.UI.inventoryUI.Hide();
+        dalreno.Singleton<Manager>.Instance.UI.PCOn(shopScreen);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using dalreno;
+
+/// <summary>
+/// Tap target that opens the mini-game. EnterSmoke hides it and QuitSmoke shows it again.
+/// </summary>
+public class SmokeTouch : MonoBehaviour {
+
+#region YoSuckTouch Methods
+
+	void YoClick(){
+		Singleton<SmokeGame>.Instance.EnterSmoke();
+
+	}
+
+#endregion
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+using DarkTonic.MasterAudio;
+
+public class TouchBlockEvents : MonoBehaviour
+{
+
+    /// <summary>
+    /// A tap on the blocking layer closes the inventory and level-up panels and brings back touch
+    /// for the current state.
+    /// </summary>
+    public void OnClick()
+    {
+        print("touch hide");
+        dalreno.Singleton<Manager>.Instance.UI.inventoryUI.Hide();
+        dalreno.Singleton<Manager>.Instance.UI.levelUp.Hide();
+        dalreno.Singleton<Manager>.Instance.UI.SetupTouch();
+    }
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+using dalreno;
+using DarkTonic.MasterAudio;
+
+public class WeedBowl : MonoBehaviour {
+
+	public GameObject weedPile;
+	public GameObject particleObject;
+
+	Bake recipe;
+
+	public void Init( Bake recipe ){
+
+		this.recipe = recipe;
+
+		LeanTween.scale( weedPile, Vector3.one, 1f );
+
+	}
+
+	public void Reset(){
+		recipe = null;
+	}
+
+#region YoSuckTouch Methods
+	void YoClick(){
+
+		// recipe is set by Init. Null means the other ingredients are not added yet.
+		if( recipe != null ){
+			if( recipe.bWeedRequired <= Singleton<Game>.Instance.Weed ){
+
+				Singleton<Game>.Instance.Weed = -recipe.bWeedRequired;
+
+				ShowFX();
+				MasterAudio.PlaySound("shake");
+				// Pour weed on tray to animate.
+				LeanTween.scale( weedPile, Vector3.zero, 1.5f).setOnComplete(OnDone);
+
+			}else{
+
+				MasterAudio.PlaySound("wrong");
+
+				Singleton<Manager>.Instance.UI.ShowMessage( "This recipe requires " + recipe.bWeedRequired + "g. of weed. Grow some more!"  );
+			}
+		}else{
+			Singleton<Manager>.Instance.UI.ShowMessage( "Leave the best for last and add the other ingredients first!"  );
+		}
+	}
+#endregion
+
+	void ShowFX(){
+		// The "Ingredients" pool must hold a prefab with particleObject's name. It is despawned
+		// after 2 seconds.
+		Transform go = PathologicalGames.PoolManager.Pools["Ingredients"].Spawn( particleObject.name );
+		go.position = Singleton<BakeGame>.Instance.trayPosition.transform.position;
+		PathologicalGames.PoolManager.Pools["Ingredients"].Despawn( go, 2f );
+	}
+
+	void OnDone(){
+		Singleton<BakeGame>.Instance.AddWeed();
+	}
+}
