@@ -27,6 +27,7 @@ public class ASS2 : dalreno.Singleton<ASS2>
 	{
 		if (ES2.Exists(file))
         {
+			dic = ES2.LoadAll(file).loadedData;
 		}
 	}
 	

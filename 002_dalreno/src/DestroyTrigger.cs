@@ -7,7 +7,7 @@ public class DestroyTrigger : MonoBehaviour {
 		// tagged kinds are destroyed.
 		if(other.tag == "NPC" && other.gameObject.GetComponent<AI>().hasEntered)
 		{
-			other.gameObject.SendMessage("ResetNPC", SendMessageOptions.DontRequireReceiver);
+			other.gameObject.SendMessage("ResetNpc", SendMessageOptions.DontRequireReceiver);
 			other.gameObject.SetActive(false);
 		} else if(other.tag == "CNPC" && other.gameObject.GetComponent<CAI>().jacked) {
 			GameObject.DestroyObject(other.gameObject, 1.0f);

@@ -57,7 +57,7 @@ public class MissionControl : MonoBehaviour
         }
     }
 
-    public void SetProgress(Mission.Type missionType, int value, string itemID)
+    public void SetProgress(Mission.Type missionType, int value, string itemID = "")
     {
         bool accomplished = false;
          

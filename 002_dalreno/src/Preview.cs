@@ -209,8 +209,8 @@ public class Preview : MonoBehaviour {
 		title.text=s.bName;
 		desc.text=s.bDesc;
 
-		// Reads the field just set from s; only brownies show the yield, weed and time panel.
-		if(bake.bType==Bake.BakeType.Brownie)
+		// Reads the field just set from s; only recipes show the yield, weed and time panel.
+		if(bake.bType==Bake.Type.Repice)
 		{
 			cash.text=s.bProfit+" x "+s.pieces;
 			weed.text=s.bWeedRequired.ToString();

@@ -193,7 +193,7 @@ public class UIManager : MonoBehaviour
         infoUI.Show(message);
     }
 
-    public void ShowDialog(GameObject targetObject, string title, string desc, string yesAction, string noAction)
+    public void ShowDialog(GameObject targetObject, string title, string desc, string yesAction, string noAction = null)
     {
         // The customer UI is hidden first so the dialog is not shown on top of it.
         HideCustomerUI();

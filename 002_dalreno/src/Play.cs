@@ -1,0 +1,54 @@
+using UnityEngine;
+using dalreno;
+
+/// <summary>
+/// Cloud saves: signs in, takes a better cloud save, then loads the saved store; saves and erases
+/// the cloud copy. Kept across scenes.
+/// </summary>
+public class Play : Singleton<Play>
+{
+	private const string saveName = "weedShop";
+	private bool signedIn;
+
+	void Awake()
+	{
+		if (instance != null && instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		instance = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
+	public void InitCloud()
+	{
+		signedIn = CloudSave.SignIn();
+		byte[] server = signedIn ? CloudSave.Read(saveName) : null;
+		if (server != null)
+		{
+			// Conflict picks the higher score; SetData takes it only when it beats the local one.
+			ASS.Instance.SetData(ASS.Instance.Conflict(ASS.Instance.GetData(), server));
+		}
+		// Store 1 has no location prefix; the others prefix their saved keys.
+		int storeNo = ASS.Instance.GetInt("load", 1);
+		GameSpecific.locationNo = storeNo;
+		GameSpecific.location = storeNo == 1 ? string.Empty : "Level" + storeNo;
+		LoadManager loader = FindObjectOfType<LoadManager>();
+		loader.levelNo = storeNo;
+		loader.LoadGame();
+	}
+
+	public void SaveGame()
+	{
+		if (!signedIn) return;
+		byte[] local = ASS.Instance.GetData();
+		byte[] server = CloudSave.Read(saveName);
+		CloudSave.Write(saveName, server == null ? local : ASS.Instance.Conflict(local, server));
+	}
+
+	public void EraseGame()
+	{
+		CloudSave.Delete(saveName);
+	}
+}

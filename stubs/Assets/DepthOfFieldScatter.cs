@@ -1,0 +1,9 @@
+// Stand-in for the depth-of-field image effect (DepthOfFieldScatter): keeps its blur size; "EnableBitch" turns it on.
+using UnityEngine;
+
+public class DepthOfFieldScatter : MonoBehaviour
+{
+	public float maxBlurSize;
+
+	void EnableBitch() { enabled = true; }
+}
