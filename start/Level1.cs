@@ -15,7 +15,8 @@ public static partial class Scenes
 		GameObject root = Root("Level" + no);
 		Items(root);
 		GameObject gm = N("Game", root);
-		gm.AddComponent<Game>();
+		Game game = gm.AddComponent<Game>();
+		game.xp = 0; game.weed = 50; // the scene's starting values (a save overrides them)
 		Brain br = gm.AddComponent<Brain>();
 		br.baseSpawnFrequency = 8; br.baseWeedQuantity = 3; br.baseWeedPrice = 10; br.baseWaitTime = 0.5f;
 		br.sellEdibles = no == 2; br.basePositiveSatisfaction = 10; br.baseNegativeSatisfaction = -5;
@@ -196,7 +197,7 @@ public static partial class Scenes
 		g.groundWeed = N("Ground", gr);
 		GameObject big = O("BigNug", t, -5, -5, 0.25f, 0.5f);
 		WeedBig b = sg.weedBig = big.AddComponent<WeedBig>();
-		b.spot1 = O("NugSpot", t, -5, -5, 0, 0.5f); b.spot2 = O("NugGrinder", t, -5, -6, 0, 0.5f);
+		b.spot1 = O("NugSpot", t, -5, -5, 0, 0.5f); b.spot2 = O("NugGrinder", t, -5.4f, -6, 0, 0.5f);
 		GameObject sm = O("SmallNugs", t, -4, -5, 0.3f, 0.3f);
 		WeedSmall ws = sg.weedSmall = sm.AddComponent<WeedSmall>();
 		ws.light = N("NugLight", sm);

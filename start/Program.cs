@@ -104,7 +104,8 @@ public static class Program
 		case "look":
 			if (!(go = Find(rest, false, true))) break;
 			Transform tr = go.transform;
-			Console.WriteLine(go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + V(tr.position) + " rot " + V(tr.eulerAngles) + " scale " + V(tr.localScale));
+			Console.WriteLine(go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + V(tr.position) + " rot " + V(tr.eulerAngles) + " scale " + V(tr.localScale)
+				+ (go.GetComponent<Image>() && go.GetComponent<Image>().sprite ? " sprite " + go.GetComponent<Image>().sprite.name : ""));
 			foreach (Transform c in tr) Console.WriteLine("  " + c.name + (c.gameObject.activeSelf ? "" : " (inactive)"));
 			return true;
 		case "quit":

@@ -153,6 +153,7 @@ public static partial class Scenes
 			s.supplyItem = item;
 		}
 		pot0 = inv.supplyI.supplies[0];
+		Sup(11).progressivePricing = true; Sup(11).priceIncrease = 0.5f;
 		inv.merchI = C<MerchList>(g, "Merch");
 		string[] mn = { "Free Samples", "Security Camera", "Stun Gun", "Safe", "Shop Upgrade", "Joint Buddy", "Baked Buddy",
 			"Vending Machine", "Dab Maker", "Hash Extractor", "Security Guard", "Glass Bong", "Vapor Bong", "Poster" };

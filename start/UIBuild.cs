@@ -173,7 +173,7 @@ public static partial class Scenes
 			OrderItem oi = r.AddComponent<OrderItem>();
 			RowTexts(oi, r, "title", "quantity"); oi.image = r.AddComponent<Image>(); oi.check = U("Check", r);
 		}
-		cu.SetActive(false);
+		// left active (faded out) so its tweens wake: ShowDialog hides it before any customer came
 
 		GameObject io = U("Info", cv);
 		io.AddComponent<CanvasGroup>().alpha = 0;
@@ -250,7 +250,7 @@ public static partial class Scenes
 		GameObject[] pages = new GameObject[names.Length];
 		for (int i = 0; i < names.Length; i++) {
 			GameObject p = pages[i] = U(names[i] + "Page", pc);
-			if (i > 0) B(pages[0], names[i], ui, "PCPage", i);
+			if (i > 0) { B(pages[0], names[i], ui, "PCPage", i); B(p, "Desktop", ui, "PCPage", 0); }
 			switch (names[i]) {
 			case "Seeds": ShopPage(p, Shop.Type.Seed); break;
 			case "Supplies": ShopPage(p, Shop.Type.Supply); break;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -22,6 +23,32 @@ static class Fresh
 		file.SetValue(null, "weedShop.dat");
 		GameSpecific.location = string.Empty;
 		GameSpecific.locationNo = 1;
+		DarkTonic.MasterAudio.MasterAudio.MutedBuses.Clear();
+		DarkTonic.MasterAudio.MasterAudio.PlaylistMuted = false;
 		return dir;
+	}
+
+	// Starts the game as `dotnet run --project start` does, on a new data folder unless one is
+	// given, feeds it the commands (one a line) and returns what it printed.
+	public static string Play(string commands, params string[] args)
+	{
+		string dir = Start(Array.IndexOf(args, "--data") >= 0 ? args[Array.IndexOf(args, "--data") + 1] : null);
+		if (Array.IndexOf(args, "--data") < 0) args = new[] { "--data", dir }.Concat(args).ToArray();
+		return Output(() => Program.Run(new StringReader(commands), args));
+	}
+
+	// More commands for the game that Play started.
+	public static string Do(string commands)
+	{
+		return Output(() => { foreach (string line in commands.Split('\n')) if (line.Trim() != "") Program.Command(line.Trim()); });
+	}
+
+	static string Output(Action run)
+	{
+		TextWriter before = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { run(); } finally { Console.SetOut(before); }
+		return output.ToString();
 	}
 }

@@ -352,7 +352,8 @@ public class Game  : Singleton<Game> {
         Manager.Instance.UI.sideNav.UpdateData();
 	}
 	public void AddNotification(Mission n){
-		mList.Add(n);
+		// UpdateMissions runs again after each accomplishment and level-up: a mission counts once.
+		if(!mList.Contains(n)) mList.Add(n);
 		pcNotify = mList.Count;
 		Manager.Instance.UI.sideNav.UpdateData();
 	}

@@ -120,9 +120,9 @@ public class BuyButton : MonoBehaviour {
 			{
 				Inventory.Instance.pimpI.AddPimp(pimp);
 				Manager.Instance.MC.SetProgress(Mission.Type.Pimp, 1, pimp.wName.Replace(" ",string.Empty));
+				Manager.Instance.Pimp.SetPimpable(pimp);
 				preview.InitInfo(pimp);
 				MasterAudio.PlaySound("buy");
-				Manager.Instance.Pimp.SetPimpable(pimp);
 			}
 			else if(pimp.Quantity > 0)
 			{

@@ -7,10 +7,10 @@ public class JoystickOptions : MonoBehaviour {
 
 	public float JoystickSpeed{
 		get{
-			return PlayerPrefs.GetFloat( "Speed", 100 );
+			return PlayerPrefs.GetFloat("Speed", 100);
 		}
 		set{
-			PlayerPrefs.SetFloat( "Speed", value );
+			PlayerPrefs.SetFloat("Speed", value);
 		}
 	}
 }

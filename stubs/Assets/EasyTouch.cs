@@ -3,10 +3,5 @@ using UnityEngine;
 
 public class EasyTouch : MonoBehaviour
 {
-	public static EasyTouch instance;
 	public bool enable = true;
-
-	void Awake() { instance = this; }
-	public static void SetEnabled(bool on) { if (instance != null) instance.enable = on; }
-	public static bool GetEnabled() { return instance != null && instance.enable; }
 }
