@@ -9,6 +9,7 @@ public static partial class Scenes
 	static void Activate(GameObject root) { root.SetActive(true); }
 
 	static LineManager line;
+	static Mission specialJob;
 	static GameObject Store(int no)
 	{
 		Billing();
@@ -48,21 +49,25 @@ public static partial class Scenes
 		GameObject st = N("Stand", root);
 		GameObject lm = Trigger("Line", st, 0, 3);
 		line = lm.AddComponent<LineManager>();
-		line.baseCapacity = 2; line.maxCapacity = 5;
+		// as many wait areas as the line holds: WaitingArea looks until it finds a free one
+		line.baseCapacity = 2; line.maxCapacity = 4;
 		line.door = O("Door", st, 0, 6).AddComponent<DoorScript>();
-		line.waitAreas = new WaitArea[3];
-		for (int i = 0; i < 3; i++) line.waitAreas[i] = O("WaitArea" + i, st, i * 2 - 2, 4.5f - (i % 2)).AddComponent<WaitArea>();
+		line.waitAreas = new WaitArea[4];
+		for (int i = 0; i < 4; i++) line.waitAreas[i] = O("WaitArea" + i, st, i % 2 == 0 ? -2.5f : 2.5f, i < 2 ? 4.5f : 3).AddComponent<WaitArea>();
 		GameObject guard = O("Guard", st, 3, 1, 0.4f);
 		guard.AddComponent<Animator>();
 		SecurityGuard sg = guard.AddComponent<SecurityGuard>();
 		Trigger("EnterTrigger", st, 0, 8).AddComponent<EnterTrigger>().security = sg;
 		Trigger("ExitA", st, -8, 8).AddComponent<DestroyTrigger>();
 		Trigger("ExitB", st, 8, 8).AddComponent<DestroyTrigger>();
+		Trigger("ExitC", st, 0, 10).AddComponent<DestroyTrigger>(); // crooks leave where they came from
 		SpawnManager sp = C<SpawnManager>(root, "Spawn");
 		sp.baseCustomers = 2;
 		sp.spawnSpots = new[] { At("SpawnA", st, -8, 8), At("SpawnB", st, 8, 8) };
 		sp.customers = new[] { Npc("Bob Marley", 1, "M", 35), Npc("Mary Jane", 2, "F", 28), Npc("Tommy Chong", 3, "M", 60), Npc("Lucy Sky", 4, "F", 22) };
 		sp.specials = new[] { Npc("Snoop", 9, "M", 45, true) };
+		specialJob.person = sp.specials[0].GetComponent<Personality>(); // the Special job: serve the special visitor
+		C<DlcList>(root, "Dlc").items = new[] { Npc("Cheech", 5, "M", 50) };
 		ThievesAndRobbers tr = C<ThievesAndRobbers>(root, "Crooks");
 		tr.thieves = new[] { Crook("Thief", true) }; tr.robbers = new[] { Crook("Robber", false) };
 		tr.origin = At("CrookStart", st, 0, 10); tr.destination = At("CrookEnd", st, 0, 1);
@@ -74,9 +79,10 @@ public static partial class Scenes
 		h.bottle.SetActive(false);
 
 		// growing: pot spots and jars
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < 5; i++) {
 			PlaceHolder ph = O("Spot" + (i + 1), st, i - 6, -2, 0.45f).AddComponent<PlaceHolder>();
 			ph.hudSpot = O("Hud", ph.gameObject, 0, 0, 0, 1);
+			if (i == 4) ph.gameObject.AddComponent<ShowOnLevel>().level = 2; // a fifth spot from level 2
 		}
 		JarController jc = C<JarController>(st, "Jars");
 		jc.ammountPerJar = 100;
@@ -89,6 +95,7 @@ public static partial class Scenes
 		mm.safeSpot = At("Safe", st, 2, 2); mm.money = Prefab(N("Money", null));
 		O("Computer", st, 6, -6, 0.5f).AddComponent<StatsClick>();
 		O("OpenSign", st, 7, 5, 0.5f).AddComponent<CloseStore>().basePrice = 10;
+		O("WeedPoster", st, 2, -8, 0.5f).AddComponent<WeedPoster>();
 
 		// pimps, rooms, merch on show
 		PimpManager pm = C<PimpManager>(root, "Pimps");
@@ -107,7 +114,7 @@ public static partial class Scenes
 			GameObject g = shown[i] == "Security Guard" ? guard : O(shown[i], shelf, 6, i);
 			live[i] = g.AddComponent<LiveMerch>(); live[i].merch = M(shown[i]);
 		}
-		Smoke(root, st);
+		Smoke(root, st).useWeedInventory = no == 2;
 		UI(root, no, cp, player);
 
 		if (no == 1) {
@@ -161,7 +168,7 @@ public static partial class Scenes
 			case Mission.Type.Supply: m.supply = pot0; break;
 			case Mission.Type.Merch: m.merch = samples; m.level = 2; break;
 			case Mission.Type.Satisfaction: m.percent = 40; m.required = 2; m.level = 2; break;
-			case Mission.Type.Special: m.level = 3; break;
+			case Mission.Type.Special: m.level = 3; specialJob = m; break;
 			case Mission.Type.Bake: m.bake = recipe; break;
 			case Mission.Type.BuyBake: m.bake = Bk(2); break;
 			case Mission.Type.Pimp: m.pimp = inv.pimpI.pimps[0]; m.level = 2; break;
@@ -170,7 +177,7 @@ public static partial class Scenes
 	}
 
 	// Smoke table: touch spot, bongs on the shelf, weed box, grinder, nugs and lighter.
-	static void Smoke(GameObject root, GameObject st)
+	static SmokeGame Smoke(GameObject root, GameObject st)
 	{
 		GameObject t = N("SmokeTable", st);
 		SmokeGame sg = t.AddComponent<SmokeGame>();
@@ -182,13 +189,13 @@ public static partial class Scenes
 		SM_Effect fx = t.AddComponent<SM_Effect>();
 		fx.fxNames = new[] { "Wavy", "Colors" };
 		tc.modes = new StonedMode[] { t.AddComponent<SM_Basic>(), fx, t.AddComponent<SM_FieldOfView>(), t.AddComponent<SM_Time>() };
-		foreach (StonedMode m in tc.modes) { m.minHigh = 1; m.probability = 0.5f; }
+		foreach (StonedMode m in tc.modes) { m.minHigh = 5; m.probability = 0.5f; }
 		((SM_FieldOfView)tc.modes[2]).cameraFOV = 90; ((SM_Time)tc.modes[3]).timeScale = 0.8f;
 		sg.smokeOutter = C<ParticleSystem>(t, "SmokeOut"); sg.smokeExhale = C<ParticleSystem>(t, "Exhale");
 		sg.bongs = new[] { Bong<Bong>(t, "GlassBong", -8), Bong<BongVapor>(t, "VaporBong", -7) };
 		BongVapor v = (BongVapor)sg.bongs[1];
-		v.bag = N("Bag", v.gameObject); v.bagScaleable = N("BagSkin", v.bag);
-		v.bagPos = new[] { At("BagRest", t, -7, -8), At("BagUse", t, -6, -7) };
+		v.bag = O("Bag", t, -7, -8); v.bagScaleable = N("BagSkin", v.bag); v.bagScaleable.transform.localScale = Vector3.one * 0.3f;
+		v.bagPos = new[] { At("BagRest", t, -7, -8), At("BagReady", t, -6, -7.5f), At("BagOnBong", t, -6, -7, 1.3f), At("BagMouth", t, -6, -8, 1.5f) };
 		GameObject wb = O("WeedBox", t, -6, -5, 0.3f);
 		sg.weedBox = wb.AddComponent<WeedBox>(); sg.weedBox.step = 0; sg.weedBox.top = N("Lid", wb);
 		GameObject gr = O("Grinder", t, -5, -6, 0.3f);
@@ -205,6 +212,7 @@ public static partial class Scenes
 		foreach (GameObject n in ws.nugs) n.AddComponent<MeshRenderer>();
 		GameObject li = O("Lighter", t, -4, -6, 0.3f, 0.4f);
 		sg.lighter = li.AddComponent<Lighter>(); sg.lighter.fire = N("Flame", li); sg.lighter.fire.SetActive(false); ws.light.SetActive(false); g.groundWeed.SetActive(false);
+		return sg;
 	}
 
 	static T Bong<T>(GameObject t, string name, float x) where T : Bong
@@ -212,7 +220,7 @@ public static partial class Scenes
 		GameObject go = O(name, t, x, -6, 0.3f, 0.6f);
 		T b = go.AddComponent<T>();
 		b.merch = M(typeof(T) == typeof(BongVapor) ? "Vapor Bong" : "Glass Bong");
-		b.weedNeeded = 1; b.smokeTime = 3; b.highStrength = 50; b.bongSound = "bong";
+		b.weedNeeded = 1; b.smokeTime = 4; b.highStrength = 200; b.bongSound = "bong";
 		b.windZone = N("Wind", go); b.windZone.SetActive(false);
 		b.innerSmoke = C<ParticleSystem>(go, "InnerSmoke");
 		b.shelfPosition = O(name + "Shelf", t, x, -6, 0, 0.6f); b.bongPosition = O(name + "Ready", t, -6, -6.5f, 0, 0.6f);

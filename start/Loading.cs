@@ -38,7 +38,7 @@ public static partial class Scenes
 		GameObject cam = N("MainCamera", root);
 		cam.tag = "MainCamera";
 		cam.AddComponent<Camera>();
-		cam.AddComponent<DepthOfFieldScatter>();
+		cam.AddComponent<DepthOfFieldScatter>().enabled = false; // off until the promo turns it on
 		global::Promo1 p = cam.AddComponent<global::Promo1>();
 		p.sky = C<TOD_Sky>(root, "Sky");
 		N("Town", root);

@@ -106,6 +106,8 @@ public static class Program
 			Transform tr = go.transform;
 			Console.WriteLine(go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + V(tr.position) + " rot " + V(tr.eulerAngles) + " scale " + V(tr.localScale)
 				+ (go.GetComponent<Image>() && go.GetComponent<Image>().sprite ? " sprite " + go.GetComponent<Image>().sprite.name : ""));
+			// components that say what they show (asset stand-ins: sky clock, blur)
+			foreach (Component k in go.GetComponentsInChildren<Component>(true)) if (k.gameObject == go && k.GetType().GetMethod("ToString").DeclaringType == k.GetType()) Console.WriteLine("  " + k);
 			foreach (Transform c in tr) Console.WriteLine("  " + c.name + (c.gameObject.activeSelf ? "" : " (inactive)"));
 			return true;
 		case "quit":
@@ -170,6 +172,8 @@ public static class Program
 			if (b) {
 				string l = "";
 				foreach (Text c in o.GetComponentsInChildren<Text>()) if (c.text != "" && Visible(c.gameObject)) l += (l == "" ? "" : " ") + c.text;
+				// a mark on a button (an enabled child image with a sprite), e.g. an unread email
+				foreach (Image c in o.GetComponentsInChildren<Image>()) if (c.gameObject != o && c.enabled && c.sprite && Visible(c.gameObject)) l += " (" + c.sprite.name + ")";
 				Console.WriteLine("[" + (l != "" ? l : o.name) + "]" + (b.interactable ? "" : " (off)"));
 			} else if (t && t.text != "" && !(o.transform.parent && o.transform.parent.GetComponent<Button>()))
 				Console.WriteLine(o.name + ": " + t.text);

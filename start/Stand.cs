@@ -169,9 +169,9 @@ public static partial class Scenes
 		object[][] bd = {
 			// id, name, type, price, weed, profit, time, capacity, pieces
 			new object[] { 1, "Fridge", Bake.Type.Other, 100, 0, 0, 0, 10, 0 },
-			new object[] { 2, "Basic Oven", Bake.Type.Oven, 150, 0, 0, 0, 0, 0 },
-			new object[] { 3, "Space Cake", Bake.Type.Repice, 40, 5, 20, 1, 0, 6 },
-			new object[] { 4, "Oven Boost", Bake.Type.Boost, 20, 0, 0, 0, 0, 0 },
+			new object[] { 2, "Basic Oven", Bake.Type.Oven, 150, 0, 0, 4, 0, 0 },
+			new object[] { 3, "Space Cake", Bake.Type.Repice, 40, 5, 20, 2, 0, 6 },
+			new object[] { 4, "Oven Boost", Bake.Type.Boost, 20, 0, 0, 1, 0, 0 },
 			new object[] { 5, "Oven Cleaner", Bake.Type.Maintanance, 20, 0, 0, 0, 0, 0 } };
 		inv.bakeI.bakes = new Bake[bd.Length];
 		for (int i = 0; i < bd.Length; i++) {

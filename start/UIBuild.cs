@@ -68,6 +68,9 @@ public static partial class Scenes
 		smoke.id = "smoke"; smoke.goToLocation = cp.smokeCamera; smoke.goToLocation2 = cp.pcCamera;
 		nav.buttons[4] = smoke;
 		nav.exitButton = BC<SmokeButton>(sn, "Exit").gameObject;
+		GameObject set = Panel("Settings", cv, out fi, out fo);
+		B(nav.navPanel, "SETTINGS", fi, "Play"); B(set, "Close", fo, "Play");
+		Settings(set);
 
 		// PC
 		GameObject pc = U("PC", cv);
@@ -114,10 +117,10 @@ public static partial class Scenes
 		BakeMenu bake = ui.bakeMenu = bm.AddComponent<BakeMenu>();
 		bake.fadeIn = fi; bake.fadeOut = fo; bake.follow = bm.AddComponent<Follow3D>();
 		bake.ovenPanel = U("OvenPanel", bm);
-		BC<BakeBoostButton>(bake.ovenPanel, "Oven Boost");
 		BC<CleanOvenButton>(bake.ovenPanel, "Clean");
 		BC<RemoveOvenButton>(bake.ovenPanel, "Remove Oven");
 		bake.bakePanel = U("BakePanel", bm);
+		BC<BakeBoostButton>(bake.bakePanel, "Oven Boost");
 		bake.takeOutButton = BC<DiscardButton>(bake.bakePanel, "Take Out").gameObject;
 		bake.discardButton = BC<DiscardButton>(bake.bakePanel, "Discard").gameObject;
 
@@ -245,8 +248,8 @@ public static partial class Scenes
 	static void PcPages(GameObject pc, int no)
 	{
 		string[] names = no == 1
-			? new[] { "Desktop", "Seeds", "Supplies", "Merch", "Cash", "Pimps", "Email", "Stores", "Settings" }
-			: new[] { "Desktop", "Seeds", "Supplies", "Bakes", "Merch", "Pimps", "Cash", "Email", "Stores", "Settings" };
+			? new[] { "Desktop", "Seeds", "Supplies", "Merch", "Cash", "Pimps", "Email", "Stores" }
+			: new[] { "Desktop", "Seeds", "Supplies", "Bakes", "Merch", "Pimps", "Cash", "Email", "Stores" };
 		GameObject[] pages = new GameObject[names.Length];
 		for (int i = 0; i < names.Length; i++) {
 			GameObject p = pages[i] = U(names[i] + "Page", pc);
@@ -271,7 +274,7 @@ public static partial class Scenes
 				v.title = T(ev, "Subject"); v.desc = T(ev, "Body", "No new tasks. Enjoy the day!"); v.req = T(ev, "Todo"); v.reward = T(ev, "Reward");
 				GameObject row = ei.emailItem = Row<EmailItem>("EmailItem");
 				EmailItem e = row.GetComponent<EmailItem>();
-				e.title = T(row, "Title"); e.notification = I(row, "Unread"); e.rect = (RectTransform)row.transform;
+				e.title = T(row, "Title"); e.notification = I(row, "Unread"); e.notification.sprite = Spr("new"); e.rect = (RectTransform)row.transform;
 				break;
 			case "Stores":
 				for (int k = 1; k <= 2; k++) {
@@ -282,31 +285,34 @@ public static partial class Scenes
 					g.cashText = T(sb, "Price"); g.lockedText = T(sb, "Locked");
 				}
 				break;
-			case "Settings":
-				foreach (string id in new[] { "sound", "music", "video" }) {
-					ToggleScript ts = BC<ToggleScript>(p, id);
-					ts.id = id; ts.button = ts.GetComponent<Image>(); ts.on = Spr("on"); ts.off = Spr("off");
-				}
-				GameObject sl = U("Speed", p);
-				Slider slider = sl.AddComponent<Slider>();
-				SetSpeedValue ss = sl.AddComponent<SetSpeedValue>();
-				ss.slider = slider; ss.min = 20; ss.max = 200;
-				slider.onValueChanged.AddListener(ss.SliderChanged);
-				BC<ResetDataButton>(p, "Reset Data");
-				GameObject rb = U("Rate", p);
-				RateButton rate = rb.AddComponent<RateButton>();
-				rate.rateButton = B(rb, "Rate Us", rate, "OnClick");
-				rate.rateImage = rate.rateButton.GetComponent<Image>();
-				rate.codeField = U("Code", rb).AddComponent<InputField>();
-				rate.submitButton = B(rb, "Submit", rate, "OnSubmit");
-				ShareButton share = BC<ShareButton>(p, "Share");
-				share.realScreen = true; share.sm = share.gameObject.AddComponent<ScrenshotMaker>();
-				BC<AdExpansionButton>(p, "More Games").goToButtons = new GameObject[0];
-				break;
 			}
 			p.SetActive(false);
 		}
 		ui.pcNav.pages = pages;
+	}
+
+	// Settings: a panel over the store (not the PC, where touch is off and dialog buttons would not answer).
+	static void Settings(GameObject p)
+	{
+		foreach (string id in new[] { "sound", "music", "video" }) {
+			ToggleScript ts = BC<ToggleScript>(p, id);
+			ts.id = id; ts.button = ts.GetComponent<Image>(); ts.on = Spr("on"); ts.off = Spr("off");
+		}
+		GameObject sl = U("Speed", p);
+		Slider slider = sl.AddComponent<Slider>();
+		SetSpeedValue ss = sl.AddComponent<SetSpeedValue>();
+		ss.slider = slider; ss.min = 20; ss.max = 200;
+		slider.onValueChanged.AddListener(ss.SliderChanged);
+		BC<ResetDataButton>(p, "Reset Data");
+		GameObject rb = U("Rate", p);
+		RateButton rate = rb.AddComponent<RateButton>();
+		rate.rateButton = B(rb, "Rate Us", rate, "OnClick");
+		rate.rateImage = rate.rateButton.GetComponent<Image>();
+		rate.codeField = U("Code", rb).AddComponent<InputField>();
+		rate.submitButton = B(rate.codeField.gameObject, "Submit", rate, "OnSubmit");
+		ShareButton share = BC<ShareButton>(p, "Share");
+		share.realScreen = true; share.sm = share.gameObject.AddComponent<ScrenshotMaker>();
+		BC<AdExpansionButton>(p, "More Games").goToButtons = new GameObject[0];
 	}
 
 	static void ShopPage(GameObject p, Shop.Type type)

@@ -333,11 +333,11 @@ public class Game  : Singleton<Game> {
 		return 0;
 	}
 	/// <summary>
-	/// Each counter equals the size of its list. Adding the same object twice counts it twice, and
-	/// Remove takes away only one copy.
+	/// Each counter equals the size of its list; Remove takes away one entry.
 	/// </summary>
 	public void AddNotification(WeedScript n){
-		wList.Add(n);
+		// A plant raises it for being done, dry, moldy or mity, and one harvest clears it: it counts once.
+		if(!wList.Contains(n)) wList.Add(n);
 		weedNotify = wList.Count;
 		Manager.Instance.UI.sideNav.UpdateData();
 	}

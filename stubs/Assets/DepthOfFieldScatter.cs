@@ -6,4 +6,7 @@ public class DepthOfFieldScatter : MonoBehaviour
 	public float maxBlurSize;
 
 	void EnableBitch() { enabled = true; }
+
+	// what `look` shows
+	public override string ToString() { return "blur " + maxBlurSize.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + (enabled ? "" : " (off)"); }
 }

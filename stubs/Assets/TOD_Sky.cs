@@ -15,4 +15,7 @@ public class TOD_Sky : MonoBehaviour
 	{
 		Cycle.Hour = (Cycle.Hour + Time.deltaTime * 24 / (DayLengthInMinutes * 60)) % 24;
 	}
+
+	// what `look` shows
+	public override string ToString() { return "sky clock " + Cycle.Hour.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + " h" + (enabled ? "" : " (stopped)"); }
 }

@@ -143,7 +143,7 @@ namespace UnityEngine {
 			while (!c.done) {
 				IEnumerator top = c.stack.Peek();
 				bool more;
-				try { more = top.MoveNext(); } catch (Exception e) { Log(e, c.owner.GetType().Name + " coroutine " + (c.name ?? top.GetType().Name)); c.done = true; return; }
+				try { more = Inline.Step(top); } catch (Exception e) { Log(e, c.owner.GetType().Name + " coroutine " + (c.name ?? top.GetType().Name)); c.done = true; return; }
 				if (c.done) return;
 				if (!more) { c.stack.Pop(); if (c.stack.Count == 0) { c.done = true; foreach (Coroutine w in routines.ToArray()) if (w.wait == c && !w.done) Next(w); } continue; }
 				object y = top.Current;
@@ -165,6 +165,19 @@ namespace UnityEngine {
 				if (ready) Next(c);
 			}
 			routines.RemoveAll(c => c.done);
+		}
+		// A coroutine's step runs on a scheduler that runs tasks at once: a continuation it starts
+		// (ContinueWith, on the pool in a player) is done before the coroutine polls it.
+		sealed class Inline : System.Threading.Tasks.TaskScheduler {
+			static readonly Inline it = new Inline();
+			protected override void QueueTask(System.Threading.Tasks.Task t) { TryExecuteTask(t); }
+			protected override bool TryExecuteTaskInline(System.Threading.Tasks.Task t, bool queued) { return TryExecuteTask(t); }
+			protected override IEnumerable<System.Threading.Tasks.Task> GetScheduledTasks() { return new System.Threading.Tasks.Task[0]; }
+			internal static bool Step(IEnumerator e) {
+				var t = new System.Threading.Tasks.Task<bool>(e.MoveNext);
+				t.RunSynchronously(it);
+				return t.GetAwaiter().GetResult();
+			}
 		}
 		internal static void Stop(Predicate<Coroutine> which) { foreach (Coroutine c in routines) if (which(c)) c.done = true; }
 
