@@ -52,7 +52,7 @@ public static partial class Scenes
 		game.weedBowl.weedPile = N("Pile", bowl); game.weedBowl.particleObject = fx;
 		// baked buddy and the vending machine
 		GameObject bb = O("BakedBuddy", st, 1.5f, 2, 0.4f);
-		bb.AddComponent<Animator>();
+		bb.AddComponent<Animator>(); bb.GetComponent<SphereCollider>().isTrigger = true;
 		bb.AddComponent<BakedBuddy>().destination = At("BuddyCounter", st, 1, 2.5f);
 		GameObject vm = O("VendingMachine", st, -4, 7, 0.6f);
 		vm.GetComponent<SphereCollider>().isTrigger = true;

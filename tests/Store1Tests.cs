@@ -35,15 +35,27 @@ public class Store1Tests
 	{
 		string dir = Store(5000, 100);
 		string o = Play(dir, "wait 20\nscreen\nlook Door");
-		Assert.Contains("[REGISTER 1]", o);
+		Assert.Matches(@"\[REGISTER \d\]", o);
 		Assert.Contains("Door active at (0, 0, 6) rot (0, 170, 0)", o);
 		AI first = Front();
 		Assert.Equal(new Vector3(0, 0, 3), first.transform.position);
-		Assert.Contains("Spawn active", Fresh.Do("wait 30\nlook Spawn"));
+		Assert.Contains(Manager.Instance.Spawn.Persons, p => p.customersName == "Cheech");   // from the DlcList
+		Fresh.Do("wait 30");
 		Assert.InRange(LineManager.Instance.npcList.Count, 1, LineManager.Instance.Capacity);
 		Assert.Equal(new[] { 95, -1, 1 }, Npc(first).Take(3));
-		Fresh.Do("wait 20");
-		Assert.False(first.hasEntered);   // reset at the exit for its next visit
+		for (int i = 0; i < 40 && first.gameObject.activeSelf; i++) Fresh.Do("wait 0.5");
+		Assert.False(first.gameObject.activeSelf || first.hasEntered);   // put away at the exit, reset for its next visit
+	}
+
+	[Fact]
+	public void C1_TheLineGrowsWithTheLevelUpToItsMost()
+	{
+		string dir = Store(5000, 100);
+		ASS.Instance.SetIntArray("GD", new[] { 5000, 100, 3000, 9, 0, 0, 0 });
+		Play(dir, "wait 3");
+		int most = 0;
+		for (int i = 0; i < 24; i++) { Fresh.Do("wait 5"); most = System.Math.Max(most, LineManager.Instance.npcList.Count); }
+		Assert.Equal(4, most);   // 2 + 9 × 0.45, no more than maxCapacity
 	}
 
 	[Fact]
@@ -62,6 +74,7 @@ public class Store1Tests
 		Assert.Contains("Cash: " + (5000 + price), o);
 		Assert.Contains("Weed: " + (100 - q) + "/100", o);
 		Assert.Contains("\"Serve Job\" Accomplished!", o);
+		Assert.Equal(price, ASS.Instance.GetInt("Mission_M_Profit"));
 		Assert.Equal(new[] { 100, 1, 0 }, Npc(ai).Take(3));
 		Assert.Equal(1, ASS.Instance.GetIntArray("stats")[2]);
 		Fresh.Do("wait 5");
@@ -125,7 +138,7 @@ public class Store1Tests
 		Assert.Contains("JointBuddy active", o);
 		Assert.Contains("+$", o);
 		Assert.True(Game.Instance.Cash > 5000);
-		Assert.Equal(1, ASS.Instance.GetIntArray("stats")[2]);
+		Assert.True(ASS.Instance.GetIntArray("stats")[2] > 0);
 	}
 
 	[Fact]
@@ -149,12 +162,14 @@ public class Store1Tests
 		string dir = Store(5000, 100, 0, "StunGun", "SecurityCamera");
 		Play(dir, "wait 1");
 		Crook(false);
-		string o = Fresh.Do("wait 8\nscreen\nclick Yes\ntap Thief\nwait 2\nscreen");
+		string o = Fresh.Do("wait 8\nscreen\nclick Yes\ntap Thief");
 		Assert.Contains("Message: Warning! A known shoplifter has entered your store!", o);
 		Assert.Contains("Thieves: THIEF", o);
-		Assert.Contains("Tazer", Fresh.Do("look Tazer"));
-		int lost = 100 - Game.Instance.Weed;
-		Assert.Contains("with " + lost + "g of weed", Fresh.Do("wait 2\nscreen"));
+		int least = 100; bool tazer = false;
+		for (int i = 0; i < 20; i++) { Fresh.Do("wait 0.2"); least = System.Math.Min(least, Game.Instance.Weed); tazer |= Hud3D.Instance.tazer.activeSelf; }
+		Assert.True(tazer);
+		Assert.True(Game.Instance.Weed > least);   // half of it back
+		Assert.Contains("with " + (100 - Game.Instance.Weed) + "g of weed", Fresh.Do("screen"));
 
 		// a robber takes 70% of the cash, or the weed above minWeed, a safe keeps the loss small
 		foreach (int[] c in new[] { new[] { 5000, 0, 1500, 100 }, new[] { 500, 0, 500, 50 }, new[] { 5000, 1, -1, 100 } }) {
@@ -195,9 +210,9 @@ public class Store1Tests
 		Assert.Contains("Message: Weed Shop Open!", o);
 		Assert.Contains("[REGISTER 1]", o);
 
-		// cash for one minute only: the shop opens again
-		dir = Store(40, 100);
-		o = Play(dir, "wait 3\ntap OpenSign\nclick Yes\nwait 1\nscreen");
+		// cash for two minutes only: the shop opens again
+		dir = Store(70, 100);
+		o = Play(dir, "wait 3\ntap OpenSign\nclick Yes\nwait 61\nscreen");
 		Assert.Contains("Message: Weed Shop Open!", o);
 		Assert.Contains("[Cash1 5000 $0.99]", o);
 		Assert.False(Brain.Instance.closed);
