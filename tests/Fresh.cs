@@ -37,6 +37,21 @@ static class Fresh
 		return Output(() => Program.Run(new StringReader(commands), args));
 	}
 
+	// A data folder on which store 1 was started once and its tutorial is done, as a later start finds it.
+	public static string Played()
+	{
+		string dir = Start();
+		Play("quit", "--data", dir, "--scene", "Level1");
+		ASS.Instance.SetInt("First", 0);
+		return dir;
+	}
+
+	// The last screen in what was printed.
+	public static string Last(string shown)
+	{
+		return shown.Substring(shown.LastIndexOf("== screen"));
+	}
+
 	// More commands for the game that Play started.
 	public static string Do(string commands)
 	{

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -11,9 +10,7 @@ public class GrowingTests
 	// A data folder with the tutorial done; the keys a player's earlier play would have saved.
 	static void Begin(params object[] keys)
 	{
-		Fresh.Play("quit", "--scene", "Level1");
-		dir = Path.GetDirectoryName(Application.persistentDataPath + "/");
-		Save.SetInt("First", 0);
+		dir = Fresh.Played();
 		Keep(keys);
 	}
 	static void Keep(object[] keys)
@@ -26,7 +23,6 @@ public class GrowingTests
 		}
 	}
 	static string Run(string commands) { return Fresh.Play("wait 0.1\n" + commands.Replace("; ", "\n"), "--data", dir, "--scene", "Level1"); }
-	static string Last(string s) { return s.Substring(s.LastIndexOf("== screen")); }
 	// A pot on the spot with a plant saved as: seed, time left, total, water left, water capacity, supply, mites, mold.
 	static object[] Plant(string spot, params int[] w) { return new object[] { spot, 0, spot + "_weed", w }; }
 
@@ -42,7 +38,7 @@ public class GrowingTests
 		Assert.Contains("[Plant]", s);
 		Assert.Contains("Clay PotItem(Clone)", s.Substring(0, s.IndexOf("[Plant]")));
 		Assert.DoesNotContain("Clay PotItem", s.Substring(s.IndexOf("> click Remove Pot")));
-		Assert.Contains("[Clay Pot 1]", Last(s));
+		Assert.Contains("[Clay Pot 1]", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -54,7 +50,7 @@ public class GrowingTests
 		Assert.Contains("Stem(Clone)", s);
 		Assert.Contains("Leaf(Clone)", s);
 		Assert.Contains("\"Green Crack\" Progress: 0% Water: 0%", s);
-		Assert.Contains("Time: 00:5", Last(s));
+		Assert.Contains("Time: 00:5", Fresh.Last(s));
 		Assert.Equal(1, Inventory.Instance.seedI.GetSeed(0).Quantity);
 		// the plant survives a restart of the start
 		s = Run("wait 1.5; look Weed(Clone); screen");
@@ -77,8 +73,8 @@ public class GrowingTests
 		s = Run("wait 4; screen; wait 3; screen; tap Spot1; click Water; wait 2; screen");
 		Assert.Contains("[WEED 1]", s);
 		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(s, "Time: 00:28").Count);
-		Assert.Contains("[WEED]", Last(s));
-		Assert.DoesNotContain("Time: 00:28", Last(s));
+		Assert.Contains("[WEED]", Fresh.Last(s));
+		Assert.DoesNotContain("Time: 00:28", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -92,7 +88,7 @@ public class GrowingTests
 		Assert.Contains("[Fertilizer 1]", s);
 		Assert.Contains("Time: 00:1", s.Substring(s.LastIndexOf("== screen", s.LastIndexOf("== screen") - 1)));
 		Assert.DoesNotContain("MITES", s.Substring(s.IndexOf("Mite Spray\n")));
-		Assert.Matches("Water: [3-9]\\d%", Last(s));
+		Assert.Matches("Water: [3-9]\\d%", Fresh.Last(s));
 		Assert.Equal(0, Inventory.Instance.supplyI.GetSupply(2).Quantity);
 	}
 
@@ -106,7 +102,7 @@ public class GrowingTests
 		Assert.Contains("XP: 21/80", s);
 		Assert.Contains("\"Harvest Job\" Accomplished!", s);
 		Assert.Contains("scale (1, 1, 0.1)", s);
-		Assert.Contains("Weed Harvested: 20g", Last(s));
+		Assert.Contains("Weed Harvested: 20g", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -115,7 +111,7 @@ public class GrowingTests
 		Begin(Plant("Spot1", 0, 0, 60, 60, 60, -1, 0, 0), "GD", new[] { 5000, 90, 0, 1, 0, 0, 0 }, "FirstCapacity", 2);
 		string s = Run("wait 1.5; tap Spot1; click Harvest; screen; click Yes; wait 1; screen");
 		Assert.Contains("Title: More Weed Jars Needed!", s);
-		Assert.Contains("[Weed Jar $30]", Last(s));
+		Assert.Contains("[Weed Jar $30]", Fresh.Last(s));
 		s = Run("wait 1.5; tap Spot1; click Harvest; wait 1; screen");
 		Assert.DoesNotContain("More Weed Jars", s);
 		Assert.Contains("Weed: 100/100", s);
@@ -132,7 +128,7 @@ public class GrowingTests
 		}
 		Assert.Contains("Title: Introducing The Spider Mites", s);
 		Assert.Contains("Mites: MITES", s);
-		Assert.Contains("Title: Mite Outbreak Alert!", Last(s));
+		Assert.Contains("Title: Mite Outbreak Alert!", Fresh.Last(s));
 		Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<WeedScript>(), w => w.Harvest == 0).Length);
 	}
 
@@ -143,9 +139,9 @@ public class GrowingTests
 		string s = Run("wait 1.5; screen; tap Spot1; click Harvest; wait 1; screen");
 		Assert.Contains("[WEED 1]", s);
 		Assert.Contains("Mold: MOLD", s);
-		Assert.Contains("Weed: 50/100", Last(s));
-		Assert.Contains("[WEED]", Last(s));
-		Assert.DoesNotContain("MOLD", Last(s));
+		Assert.Contains("Weed: 50/100", Fresh.Last(s));
+		Assert.Contains("[WEED]", Fresh.Last(s));
+		Assert.DoesNotContain("MOLD", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -156,10 +152,10 @@ public class GrowingTests
 		Assert.Contains("[WEED 2]", s);
 		Assert.Contains("MainCamera active at (-4, 6, -1)", s);
 		Assert.Contains("MainCamera active at (0, 6, 1)", s);
-		Assert.Contains("Weed: 90/100", Last(s));
-		Assert.Contains("[WEED]", Last(s));
+		Assert.Contains("Weed: 90/100", Fresh.Last(s));
+		Assert.Contains("[WEED]", Fresh.Last(s));
 		// Seed and Harvest are done: two missions fewer, however often the list is rebuilt
-		Assert.Contains("[PC 7]", Last(s));
+		Assert.Contains("[PC 7]", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -172,8 +168,8 @@ public class GrowingTests
 		Assert.Contains("Title: LEVEL UP!", s);
 		Assert.Contains("NewLevel: 2", s);
 		Assert.InRange(s.IndexOf("  Poster\n"), 0, s.IndexOf("  Poster (inactive)"));
-		Assert.Contains("[PC 11]", Last(s));
-		Assert.DoesNotContain("LEVEL UP!", Last(s));
+		Assert.Contains("[PC 11]", Fresh.Last(s));
+		Assert.DoesNotContain("LEVEL UP!", Fresh.Last(s));
 		Assert.Contains("Spot5 active", Run("look Spot5"));
 	}
 }

@@ -58,7 +58,7 @@ public class ServicesTests
 		RewardDate(1);
 		string later = Fresh.Play("wait 5\nscreen\nclick Collect\nwait 1\nscreen", "--data", dir, Sc, "Level1");
 		Assert.Contains("Day: TODAY\nAmount: $100 Cash\nDay: DAY 2\nAmount: ???", later);
-		Assert.DoesNotContain("TODAY", later.Substring(later.LastIndexOf("== screen")));
+		Assert.DoesNotContain("TODAY", Fresh.Last(later));
 		Assert.Equal(5100, Game.Instance.cash);
 	}
 
@@ -78,7 +78,7 @@ public class ServicesTests
 	{
 		string shown = Fresh.Play("wait 45\nkey escape\nclick SETTINGS\nclick sound\nclick Reset Data\nscreen\nclick Yes\nwait 10\nscreen\nlook sound");
 		Assert.Contains("Title: Warning!", shown);
-		Assert.Contains("Welcome to your Weed Shop!", shown.Substring(shown.LastIndexOf("== screen")));
+		Assert.Contains("Welcome to your Weed Shop!", Fresh.Last(shown));
 		Assert.Contains("sound active at (0, 0, 0) rot (0, 0, 0) scale (1, 1, 1) sprite on", shown);
 		Assert.False(File.Exists(Cloud(Application.persistentDataPath)));
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound", 1));
@@ -100,7 +100,7 @@ public class ServicesTests
 		Assert.Contains("open: itms-apps://itunes.apple.com/app/idcom.velbemex.weedshop", shown);
 		Assert.Contains("Desc: $100 CASH MONEY\n\n50G. OF WEED\n\n3 REP. LEVEL", shown);
 		Assert.Contains("Cash: 5100\nWeed: 100/100\nLevel: 4", shown);
-		Assert.Contains("Message: Expired or Invalid Code!", shown.Substring(shown.LastIndexOf("== screen")));
+		Assert.Contains("Message: Expired or Invalid Code!", Fresh.Last(shown));
 	}
 
 	[Fact]
@@ -118,7 +118,7 @@ public class ServicesTests
 		string shown = Fresh.Play("wait 40\nresume\nscreen\nclick Banner\nclick Resume\nkey escape\nscreen\nclick SETTINGS\nclick More Games\ntap WeedPoster", "--data", dir, Sc, "Level1");
 		Assert.Contains("AdText: Try our other game!\n[Resume]", shown);
 		Assert.Contains("open: market://details?id=com.example.high", shown);
-		Assert.DoesNotContain("AdText", shown.Substring(shown.LastIndexOf("== screen")));
+		Assert.DoesNotContain("AdText", Fresh.Last(shown));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("open: itms-apps://itunes.apple.com/artist/sample-publisher/id836948222", shown);
 		Assert.Contains("open: market://details?id=com.weedfarmplanet.censored", shown);

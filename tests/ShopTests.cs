@@ -5,16 +5,12 @@ using Xunit;
 // Issue #6: the PC, missions, shop, pimps, in-app cash and stores (P1–P6).
 public class ShopTests
 {
-	// Store 1 with the tutorial played (so the controls are shown), at a saved level, then the commands.
+	// Store 1 past its tutorial, at a saved level, then the commands.
 	static string Shop(string commands, int level = 1)
 	{
-		string dir = Fresh.Start();
-		Fresh.Play("wait 30", "--data", dir, "--scene", "Level1");
-		if (level > 1) {
-			Game.Instance.xpLevel = level; Game.Instance.xp = 100 * level; Game.Instance.SaveData();
-			Fresh.Do("wait 2");
-			Fresh.Play("wait 1", "--data", dir, "--scene", "Level1");
-		}
+		string dir = Fresh.Played();
+		if (level > 1) dalreno.Singleton<ASS>.Instance.SetIntArray("GD", new[] { 5000, 50, 100 * level, level, 0, 0, 0 });
+		Fresh.Play("wait 1", "--data", dir, "--scene", "Level1");
 		return Fresh.Do(commands);
 	}
 	static string Saved(string tag) { return dalreno.Singleton<ASS>.Instance.GetInt(tag, 0).ToString(); }
@@ -22,16 +18,16 @@ public class ShopTests
 	[Fact]
 	public void P1_PcOpensPagesPowerGoesBackAndTheComputerShowsStats()
 	{
-		string dir = Fresh.Start();
-		Fresh.Play("wait 30", "--data", dir, "--scene", "Level1");
+		string dir = Fresh.Played();
+		Fresh.Play("wait 1", "--data", dir, "--scene", "Level1");
 		Game.Instance.EarnCash(25);
 		string s = Fresh.Do("tap Computer\nscreen\nclick PC\nwait 1\nscreen\nclick Seeds\nscreen\nclick Desktop\nclick Power\nwait 1\nscreen");
 		Assert.Contains("Profit: $25", s);
 		Assert.Contains("Today's Profit: $25", s);
 		Assert.Contains("[Stores]", s);
 		Assert.Contains("[White Widow $150]", s);
-		Assert.Contains("[PC 9]", s.Substring(s.LastIndexOf("== screen")));
-		Assert.DoesNotContain("[Power]", s.Substring(s.LastIndexOf("== screen")));
+		Assert.Contains("[PC 9]", Fresh.Last(s));
+		Assert.DoesNotContain("[Power]", Fresh.Last(s));
 
 		// another day: today's figures start again, the lifetime ones stay
 		int[] t = dalreno.Singleton<ASS>.Instance.GetIntArray("statsT");
@@ -127,7 +123,7 @@ public class ShopTests
 		Assert.Equal("Level2", Application.loadedLevelName);
 		Assert.Equal("Level2", GameSpecific.location);
 		Assert.Contains("Edibles: 0/10", s);
-		Assert.Contains("Level: 1", s.Substring(s.LastIndexOf("== screen")));
+		Assert.Contains("Level: 1", Fresh.Last(s));
 		s = Fresh.Do("click PC\nwait 1\nclick Stores\nclick Unlock1\nclick Go1\nwait 10\nscreen");
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.Contains("Cash: 3000", s);

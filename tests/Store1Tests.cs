@@ -9,9 +9,7 @@ public class Store1Tests
 	// A saved level-3 store 1 past its tutorial, whose customers (and the special) are all happy to come in.
 	static string Store(int cash, int weed, int hash = 0, params string[] merch)
 	{
-		string dir = Fresh.Start();
-		Fresh.Play("quit", "--data", dir, "--scene", "Level1");
-		ASS.Instance.SetInt("First", 0);
+		string dir = Fresh.Played();
 		ASS.Instance.SetIntArray("GD", new[] { cash, weed, 300, 3, 0, hash, 0 });
 		foreach (int id in new[] { 1, 2, 3, 4, 5, 9 }) ASS.Instance.SetIntArray("NPC_" + id, new[] { 100, 0, 0, 10, 3 });
 		foreach (string m in merch) ASS.Instance.SetInt("Merch_" + m, 1);

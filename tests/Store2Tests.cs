@@ -25,7 +25,6 @@ public class Store2Tests
 		}
 		return Fresh.Play("wait 8\n" + commands, "--data", dir);
 	}
-	static string Last(string s) { return s.Substring(s.LastIndexOf("== screen")); }
 	// Waits (up to max seconds) until a customer in the store, not yet served, meets want.
 	static AI Customer(Func<AI, bool> want, int max = 200)
 	{
@@ -47,7 +46,7 @@ public class Store2Tests
 		s = Fresh.Play("wait 8\nlook OvenSpot1\ntap OvenSpot1\nclick Remove Oven\nwait 1\nlook OvenSpot1\ntap OvenSpot1\nscreen", "--data", dir);
 		Assert.Contains("  Oven(Clone)", s.Substring(0, s.IndexOf("Remove Oven")));
 		Assert.DoesNotContain("Oven(Clone)", s.Substring(s.IndexOf("Remove Oven")));
-		Assert.Contains("[Basic Oven 1]", Last(s));
+		Assert.Contains("[Basic Oven 1]", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -71,8 +70,8 @@ public class Store2Tests
 		Game.Instance.weed = 50;
 		s = Fresh.Do("tap WeedBowl\nwait 2\ntap OvenSpot1\nwait 3\ntap OvenSpot1\nwait 1\nscreen\nclick Discard\nwait 4\ntap OvenSpot1\nwait 1\nscreen");
 		Assert.DoesNotContain("[Take Out]", s);
-		Assert.Contains("[Remove Oven]", Last(s));
-		Assert.Contains("Edibles: 0/10", Last(s));
+		Assert.Contains("[Remove Oven]", Fresh.Last(s));
+		Assert.Contains("Edibles: 0/10", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -81,7 +80,7 @@ public class Store2Tests
 		string s = Store2("tap OvenSpot1\nclick Clean\nwait 1\nclick Oven Cleaner\nwait 1\n" + BakeCake + "tap OvenSpot1\nclick Oven Boost\nwait 1\nscreen\nclick Oven Boost\nwait 1\nscreen",
 			"Bake_SpaceCake", 1, "Bake_OvenBoost", 1, "Bake_OvenCleaner", 1, "OvenSpot1", 2, "OvenSpot1_oven", 200f);
 		Assert.Contains("[Oven Boost 1]", s);
-		Assert.Contains("Time: 00:5", Last(s));
+		Assert.Contains("Time: 00:5", Fresh.Last(s));
 		Assert.True(UnityEngine.Object.FindObjectOfType<BakeStatus>().ovenHealth.fillAmount < 0.1f);
 		Assert.Equal(0, Save.GetInt("Level2Bake_OvenCleaner", 0));
 	}
@@ -94,7 +93,7 @@ public class Store2Tests
 		Assert.Contains("Fire: FIRE", s);
 		Assert.DoesNotContain("[Take Out]", s);
 		Assert.Contains("Your Oven's On Fire!", s);
-		Assert.Contains("[Shop]", Last(s));
+		Assert.Contains("[Shop]", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -102,9 +101,9 @@ public class Store2Tests
 	{
 		string s = Store2("wait 65\ntap OvenSpot1\nclick Take Out\nwait 4\ntap OvenSpot2\nclick Discard\nwait 4\nscreen\nlook OvenSpot1",
 			"OvenSpot1", 2, "OvenSpot2", 2, "OvenSpot1_edible", doneTray, "OvenSpot2_edible", doneTray, "OvenSpot2_oven", 230f, "/FirstFire", 1);
-		Assert.Contains("Edibles: 0/10", Last(s));
+		Assert.Contains("Edibles: 0/10", Fresh.Last(s));
 		Assert.Contains("  Oven(Clone)", s.Substring(s.LastIndexOf("look OvenSpot1")));
-		Assert.Contains("You've just let another oven go up in flames!", Last(s));
+		Assert.Contains("You've just let another oven go up in flames!", Fresh.Last(s));
 		Assert.DoesNotContain("Your Oven's On Fire!", s);
 	}
 
@@ -119,7 +118,7 @@ public class Store2Tests
 		Assert.Contains("  SpaceCakeTray(Clone)", s);
 		Assert.Contains("[Fridge $100]", s);
 		Assert.Contains("  Fridge1\n  Fridge2 (inactive)", s);
-		Assert.Contains("Edibles: 16/20", Last(s));
+		Assert.Contains("Edibles: 16/20", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -134,7 +133,7 @@ public class Store2Tests
 		int amount = int.Parse(s.Substring(s.IndexOf("Amount: $") + 9).Split('\n')[0]);
 		Assert.Equal(cash + amount, Game.Instance.cash);
 		Assert.Equal(weed - ai.weedQuantity, Game.Instance.weed);
-		Assert.Contains("Edibles: " + (12 - ai.edibleQuantity[0]) + "/10", Last(s));
+		Assert.Contains("Edibles: " + (12 - ai.edibleQuantity[0]) + "/10", Fresh.Last(s));
 		Assert.True(GameObject.Find("LeftDoor").transform.localPosition.z > 2);
 	}
 
@@ -144,12 +143,12 @@ public class Store2Tests
 		Store2("", "Edible_SpaceCake", 1, "Merch_VendingMachine", 1, "Vending_Weed", 0);
 		AI ai = Customer(a => a.edibles != null && a.edibles.Length > 0);
 		string s = Fresh.Do("tap " + ai.name + "\nwait 1\nclick Space Cake\nwait 1\nscreen");
-		Assert.Contains("Name: " + ai.person.customersName, Last(s));
+		Assert.Contains("Name: " + ai.person.customersName, Fresh.Last(s));
 		Assert.Equal(1, Save.GetInt("Level2Edible_SpaceCake", 0));
 		s = Fresh.Do("click Reject\nwait 1\ntap VendingMachine\nwait 1\nscreen\nclick Yes\nwait 1\nscreen");
 		Assert.Contains("you'll need 100g of weed", s);
-		Assert.Contains("Not enough weed! Grow some more!", Last(s));
-		Assert.Contains("VendingStock: 0", Last(s));
+		Assert.Contains("Not enough weed! Grow some more!", Fresh.Last(s));
+		Assert.Contains("VendingStock: 0", Fresh.Last(s));
 	}
 
 	[Fact]
@@ -175,7 +174,7 @@ public class Store2Tests
 		Assert.True(sold > 0 && Game.Instance.cash > cash);
 		s = Fresh.Do("tap VendingMachine\nwait 1\nscreen\nclick Yes\nwait 1\nscreen");
 		Assert.Contains("you'll need " + sold + "g of weed", s);
-		Assert.Contains("VendingStock: 100", Last(s));
+		Assert.Contains("VendingStock: 100", Fresh.Last(s));
 		Assert.Equal(weed - sold, Game.Instance.weed);
 	}
 	static VendingMachine FindVending() { return UnityEngine.Object.FindObjectOfType<VendingMachine>(); }

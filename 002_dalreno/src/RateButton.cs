@@ -94,8 +94,8 @@ public class RateButton : MonoBehaviour {
 		// An empty or null reply counts as an invalid or expired code.
 		if (result != null && result.Length > 0) {
 			string[] separators = { ":" };
-			// The reply is read as "cash:weed:level"; XPLevel takes a change, so the third value adds
-			// levels.
+			// The reply is read as "cash:weed:level"; the third value sets the XP level outright
+			// rather than adding to it.
 			string[] output = result.Split (separators, StringSplitOptions.RemoveEmptyEntries);
 			int c=int.Parse(output[0]);
 			int d=int.Parse(output[1]);
