@@ -74,30 +74,23 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		internal string state;
-		public float normalizedTime, length;
-		public bool IsName(string name) { return state == name; }
+		public float length;
 	}
 
 	// Keeps parameters; a state lasts one second.
 	public class Animator : Behaviour
 	{
 		Dictionary<string, object> pars = new Dictionary<string, object>();
-		string state = "";
-		float began;
-		public float speed = 1;
 		public bool applyRootMotion;
 		public void SetBool(string n, bool v) { pars[n] = v; }
 		public bool GetBool(string n) { object v; return pars.TryGetValue(n, out v) && (bool)v; }
-		public void SetFloat(string n, float v) { pars[n] = v; }
 		public void SetFloat(string n, float v, float dampTime, float deltaTime) { pars[n] = v; }
 		public float GetFloat(string n) { object v; return pars.TryGetValue(n, out v) ? (float)v : 0; }
 		public void SetTrigger(string n) { pars[n] = true; }
 		public void SetLayerWeight(int layer, float w) { }
-		public void Play(string stateName) { state = stateName; began = Time.time; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
-			return new AnimatorStateInfo { state = state, normalizedTime = Time.time - began, length = 1 };
+			return new AnimatorStateInfo { length = 1 };
 		}
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object m) { Console.WriteLine(m); }
-		public static void LogWarning(object m) { Console.WriteLine("warning: " + m); }
 		public static void LogError(object m) { Console.WriteLine("error: " + m); }
 	}
 
@@ -47,7 +46,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int v) { Set(key, v); }
 		public static void SetFloat(string key, float v) { Set(key, v); }
 		public static void SetString(string key, string v) { Set(key, v); }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
 		public static void DeleteAll() { Data.Clear(); Save(); }
 
 		public static void Save()

@@ -79,6 +79,5 @@ namespace UnityEngine
 	{
 		float alpha = 1;
 		public void SetAlpha(float a) { alpha = a; }
-		public float GetAlpha() { return alpha; }
 	}
 }
