@@ -64,10 +64,10 @@ public static partial class Scenes
 		SpawnManager sp = C<SpawnManager>(root, "Spawn");
 		sp.baseCustomers = 2;
 		sp.spawnSpots = new[] { At("SpawnA", st, -8, 8), At("SpawnB", st, 8, 8) };
-		sp.customers = new[] { Npc("Bob Marley", 1, "M", 35), Npc("Mary Jane", 2, "F", 28), Npc("Tommy Chong", 3, "M", 60), Npc("Lucy Sky", 4, "F", 22) };
-		sp.specials = new[] { Npc("Snoop", 9, "M", 45, true) };
+		sp.customers = new[] { Npc("Bob Green", 1, "M", 35), Npc("Mary Leaf", 2, "F", 28), Npc("Tom Budd", 3, "M", 60), Npc("Lucy Sky", 4, "F", 22) };
+		sp.specials = new[] { Npc("Dizzy", 9, "M", 45, true) };
 		specialJob.person = sp.specials[0].GetComponent<Personality>(); // the Special job: serve the special visitor
-		C<DlcList>(root, "Dlc").items = new[] { Npc("Cheech", 5, "M", 50) };
+		C<DlcList>(root, "Dlc").items = new[] { Npc("Casey", 5, "M", 50) };
 		ThievesAndRobbers tr = C<ThievesAndRobbers>(root, "Crooks");
 		tr.thieves = new[] { Crook("Thief", true) }; tr.robbers = new[] { Crook("Robber", false) };
 		tr.origin = At("CrookStart", st, 0, 10); tr.destination = At("CrookEnd", st, 0, 1);

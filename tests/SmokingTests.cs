@@ -102,13 +102,13 @@ public class SmokingTests
 		// a special customer only above a high of 30, at a 20% chance
 		Draw(true, 0.2f); basic.Init(30);
 		Assert.True(basic.high);
-		Assert.Null(GameObject.Find("Snoop(Clone)"));
+		Assert.Null(GameObject.Find("Dizzy(Clone)"));
 		basic.UpdateStoned(4);
 		Draw(false, 0.2f); basic.Init(40);
-		Assert.Null(GameObject.Find("Snoop(Clone)"));
+		Assert.Null(GameObject.Find("Dizzy(Clone)"));
 		basic.UpdateStoned(4);
 		Draw(true, 0.2f); basic.Init(40);
-		Assert.NotNull(GameObject.Find("Snoop(Clone)"));
+		Assert.NotNull(GameObject.Find("Dizzy(Clone)"));
 
 		// field of view and slow time by chance, both back when sober
 		Draw(false, 0.5f); time.Init(20);
@@ -122,6 +122,6 @@ public class SmokingTests
 		Fresh.Do("wait 4");
 		Assert.Equal(1f, Time.timeScale, 2);
 		Assert.Equal(60f, Camera.main.fieldOfView, 1);
-		Assert.Null(GameObject.Find("Snoop(Clone)"));
+		Assert.Null(GameObject.Find("Dizzy(Clone)"));
 	}
 }

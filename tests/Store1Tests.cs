@@ -37,7 +37,7 @@ public class Store1Tests
 		Assert.Contains("Door active at (0, 0, 6) rot (0, 170, 0)", o);
 		AI first = Front();
 		Assert.Equal(new Vector3(0, 0, 3), first.transform.position);
-		Assert.Contains(Manager.Instance.Spawn.Persons, p => p.customersName == "Cheech");   // from the DlcList
+		Assert.Contains(Manager.Instance.Spawn.Persons, p => p.customersName == "Casey");   // from the DlcList
 		Fresh.Do("wait 30");
 		Assert.InRange(LineManager.Instance.npcList.Count, 1, LineManager.Instance.Capacity);
 		Assert.Equal(new[] { 95, -1, 1 }, Npc(first).Take(3));
@@ -121,11 +121,11 @@ public class Store1Tests
 
 		// the special comes, is served for the Special job, and goes
 		Manager.Instance.Spawn.SpawnSpecial();
-		o = Fresh.Do("wait 25\ntap Snoop\nclick Sell\nwait 2\nscreen");
+		o = Fresh.Do("wait 25\ntap Dizzy\nclick Sell\nwait 2\nscreen");
 		Assert.Contains("\"Special Job\" Accomplished!", o);
 		Manager.Instance.Spawn.SpawnSpecial();
 		Manager.Instance.Spawn.DespawnSpecial();
-		Assert.Contains("not found: Snoop", Fresh.Do("wait 3\nlook Snoop"));
+		Assert.Contains("not found: Dizzy", Fresh.Do("wait 3\nlook Dizzy"));
 	}
 
 	[Fact]
