@@ -14,14 +14,7 @@ public class BillingManager : Singleton<BillingManager>
 
 	void Awake()
 	{
-		// A copy in a later scene removes itself; the kept one serves every scene.
-		if (instance != null && instance != this)
-		{
-			Destroy(gameObject);
-			return;
-		}
-		instance = this;
-		DontDestroyOnLoad(gameObject);
+		DontDestroyOnLoad(this);
 		foreach (Purchase p in purchases)
 		{
 			p.price = UnityPurchasing.AddProduct(p.productID, p.type).metadata.localizedPriceString;

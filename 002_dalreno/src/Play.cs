@@ -12,13 +12,7 @@ public class Play : Singleton<Play>
 
 	void Awake()
 	{
-		if (instance != null && instance != this)
-		{
-			Destroy(gameObject);
-			return;
-		}
-		instance = this;
-		DontDestroyOnLoad(gameObject);
+		DontDestroyOnLoad(this);
 	}
 
 	public void InitCloud()
