@@ -147,9 +147,11 @@ public class ServicesTests
 	[Fact]
 	public void M6_AConflictKeepsTheHigherScoreAndAWorseCloudSaveIsNotTaken()
 	{
+		// a new player's purchase is saved and comes back at the next start
 		string low = Dir();
-		Fresh.Play("wait 45\nkey escape", "--data", low);
+		Fresh.Play("wait 45\nclick PC\nwait 1\nclick Merch\nclick Safe\nclick Buy\nwait 2\nkey escape", "--data", low);
 		byte[] lowSave = File.ReadAllBytes(Cloud(low));
+		Assert.Contains("Cash: 4750", Fresh.Play("wait 8\nscreen", "--data", low));
 		string high = Data("{\"redeem\":{\"UP\":\"0:0:2\"}}");
 		Fresh.Play("wait 45\nclick SETTINGS\nclick Rate Us\nwait 3\ntype Code UP\nclick Submit\nwait 1\nclick Yes\nwait 1\nkey escape", "--data", high);
 		byte[] highSave = File.ReadAllBytes(Cloud(high));

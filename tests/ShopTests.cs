@@ -118,17 +118,21 @@ public class ShopTests
 	[Fact]
 	public void P6_BuyingStore2GoesThereWithItsOwnSaveAndStore1StaysAsItWas()
 	{
-		string s = Shop("click PC\nwait 1\nclick Stores\nscreen\nclick Unlock2\nwait 2\nclick Go2\nwait 40\nscreen", 3);
+		string s = Shop("wait 16\nclick PC\nwait 1\nclick Stores\nscreen\nclick Unlock2\nwait 2\nclick Go2\nwait 40\nscreen", 3);
 		Assert.Contains("Price: $2000", s);
 		Assert.Equal("Level2", Application.loadedLevelName);
 		Assert.Equal("Level2", GameSpecific.location);
 		Assert.Contains("Edibles: 0/10", s);
 		Assert.Contains("Level: 1", Fresh.Last(s));
-		s = Fresh.Do("click PC\nwait 1\nclick Stores\nclick Unlock1\nclick Go1\nwait 10\nscreen");
+		s = Fresh.Do("click PC\nwait 1\nclick Bakes\nclick Fridge\nclick Buy\nwait 2\nclick Desktop\nclick Stores\nclick Unlock1\nclick Go1\nwait 10\nscreen");
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.Contains("Cash: 3000", s);
 		Assert.Contains("Level: 3", s);
 		Assert.Equal("1", Saved("load"));
+		// store 2 is found as it was left, though the cloud copy was saved in store 1
+		s = Fresh.Do("click PC\nwait 1\nclick Stores\nclick Go2\nwait 10\nscreen");
+		Assert.Contains("Cash: 4900\nWeed: 50/100\nLevel: 1", s);
+		Assert.DoesNotContain("Welcome", s);
 	}
 
 	[Fact]

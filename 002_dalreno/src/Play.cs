@@ -2,8 +2,8 @@ using UnityEngine;
 using dalreno;
 
 /// <summary>
-/// Cloud saves: signs in, takes a better cloud save, then loads the saved store; saves and erases
-/// the cloud copy. Kept across scenes.
+/// Cloud saves: signs in and takes a better cloud save once, when the app starts, then loads the
+/// saved store; saves the local data to the cloud and erases the cloud copy. Kept across scenes.
 /// </summary>
 public class Play : Singleton<Play>
 {
@@ -17,8 +17,7 @@ public class Play : Singleton<Play>
 
 	public void InitCloud()
 	{
-		signedIn = CloudSave.SignIn();
-		byte[] server = signedIn ? CloudSave.Read(saveName) : null;
+		byte[] server = !signedIn && (signedIn = CloudSave.SignIn()) ? CloudSave.Read(saveName) : null;
 		if (server != null)
 		{
 			// Conflict picks the higher score; SetData takes it only when it beats the local one.
@@ -36,9 +35,7 @@ public class Play : Singleton<Play>
 	public void SaveGame()
 	{
 		if (!signedIn) return;
-		byte[] local = ASS.Instance.GetData();
-		byte[] server = CloudSave.Read(saveName);
-		CloudSave.Write(saveName, server == null ? local : ASS.Instance.Conflict(local, server));
+		CloudSave.Write(saveName, ASS.Instance.GetData());
 	}
 
 	public void EraseGame()
