@@ -84,6 +84,7 @@ public static partial class Scenes
 			ph.hudSpot = O("Hud", ph.gameObject, 0, 0, 0, 1);
 			if (i == 4) ph.gameObject.AddComponent<ShowOnLevel>().level = 2; // a fifth spot from level 2
 		}
+		O("StarterSign", st, -6, -3).AddComponent<HideOnLevel>().level = 2; // a beginner's sign until level 2
 		JarController jc = C<JarController>(st, "Jars");
 		jc.ammountPerJar = 100;
 		jc.jars = new JarScript[4];

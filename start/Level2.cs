@@ -9,7 +9,7 @@ public static partial class Scenes
 	{
 		// sliding doors replace the old door
 		SlidingDoors sd = O("SlidingDoors", st, 0, 6).AddComponent<SlidingDoors>();
-		line.door2 = sd; sd.oldWall = line.door.gameObject; sd.lDoor = N("LeftDoor", sd.gameObject); sd.rDoor = N("RightDoor", sd.gameObject);
+		line.door2 = sd; sd.oldWall = line.door.gameObject; sd.lDoor = O("LeftDoor", sd.gameObject, 0, sd.lDoorPos.y); sd.rDoor = O("RightDoor", sd.gameObject, 0, sd.rDoorPos.y);
 		// fridges and plates
 		FridgeController fc = C<FridgeController>(st, "Fridges");
 		fc.fridges = new[] { O("Fridge1", fc.gameObject, 8, 0), O("Fridge2", fc.gameObject, 8, 1) };

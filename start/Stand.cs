@@ -207,7 +207,7 @@ public static partial class Scenes
 		for (int i = 0; i < 3; i++) {
 			ps[i] = new Purchase();
 			ps[i].productID = "cash" + (i + 1); ps[i].googleID = ps[i].appleID = GameSpecific.billingPrefix + ".cash" + (i + 1);
-			ps[i].reward = 5000 * (i + 1) * (i + 1); ps[i].price = "$" + (i * 5 + 0.99f);
+			ps[i].reward = 5000 * (i + 1) * (i + 1);
 		}
 		bm.purchases.AddRange(ps);
 		g.SetActive(true);

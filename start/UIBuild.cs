@@ -87,6 +87,7 @@ public static partial class Scenes
 		ws.AddComponent<CanvasGroup>().alpha = 0;
 		w.fadeIn = Tw(ws, 1); w.fadeOut = Tw(ws, 0, "OnFaded");
 		w.water = I(ws, "Water"); w.health = I(ws, "Health"); w.healthMain = I(ws, "HealthIcon"); w.time = T(ws, "Time");
+		w.moldSprite = Spr("mold"); w.miteSprite = Spr("mites"); w.healthSprite = Spr("health");
 		ui.weedStatus = ws;
 		GameObject bs = Prefab(U("BakeStatus", null));
 		BakeStatus bst = bs.AddComponent<BakeStatus>();
@@ -162,8 +163,10 @@ public static partial class Scenes
 		Text[] ct = Texts(cu, "Name", "Age", "Sex", "Condition", "Satisfaction", "Loyalty", "Dialogue", "Amount");
 		c.customersName = ct[0]; c.customersAge = ct[1]; c.customersSex = ct[2]; c.customersCondition = ct[3];
 		c.customersSatisfaction = ct[4]; c.customersLoyalty = ct[5]; c.dialogue = ct[6]; c.amount = ct[7];
-		c.sellButton = BC<SellButton>(cu, "Sell");
-		c.sellButton.button = c.sellButton.GetComponent<Button>();
+		if (no == 1) {
+			c.sellButton = BC<SellButton>(cu, "Sell");
+			c.sellButton.button = c.sellButton.GetComponent<Button>();
+		}
 		c.rejectButton = BC<RejectButton>(cu, "Reject");
 		c.waitButton = BC<WaitButton>(cu, "Wait");
 		c.waitButton.timeText = T(c.waitButton.gameObject, "Timer");
@@ -181,7 +184,7 @@ public static partial class Scenes
 		GameObject io = U("Info", cv);
 		io.AddComponent<CanvasGroup>().alpha = 0;
 		InfoUI info = ui.infoUI = io.AddComponent<InfoUI>();
-		info.text = T(io, "Message"); info.fadeIn = Tw(io, 1); info.fadeOut = Tw(io, 0);
+		info.text = T(io, "Message"); info.fadeIn = Tw(io, 1, "Hide"); info.fadeOut = Tw(io, 0); info.fadeOut.delay = 3;
 
 		GameObject dg = Panel("Dialog", cv, out fi, out fo, null, true);
 		Dialog d = ui.dialog = dg.AddComponent<Dialog>();
@@ -312,7 +315,9 @@ public static partial class Scenes
 		rate.submitButton = B(rate.codeField.gameObject, "Submit", rate, "OnSubmit");
 		ShareButton share = BC<ShareButton>(p, "Share");
 		share.realScreen = true; share.sm = share.gameObject.AddComponent<ScrenshotMaker>();
-		BC<AdExpansionButton>(p, "More Games").goToButtons = new GameObject[0];
+		AdExpansionButton more = BC<AdExpansionButton>(p, "More Games");
+		more.level = 1; more.goToButtons = new[] { T(p, "NewGames", "NEW GAMES!").gameObject };
+		more.goToButtons[0].SetActive(false);
 	}
 
 	static void ShopPage(GameObject p, Shop.Type type)

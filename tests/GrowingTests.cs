@@ -45,7 +45,7 @@ public class GrowingTests
 	public void G2_PlantingASeedGrowsAPlantWithItsStatusAndUsesTheSeed()
 	{
 		Begin("Spot1", 0, "Weed_GreenCrack", 2);
-		string s = Run("tap Spot1; click Plant; screen; click Green Crack; wait 2; look Weed(Clone); tap Spot1; click Water; wait 5; screen");
+		string s = Run("tap Spot1; click Plant; screen; click Green Crack; wait 2; look Weed(Clone); tap Spot1; screen; click Water; wait 5; screen");
 		Assert.Contains("[Green Crack 2]", s);
 		Assert.Contains("Stem(Clone)", s);
 		Assert.Contains("Leaf(Clone)", s);
@@ -136,9 +136,10 @@ public class GrowingTests
 	public void G6_AMoldyHarvestYieldsNothingAndClearsItsBadge()
 	{
 		Begin(Plant("Spot1", 0, 0, 60, 60, 60, -1, 0, 3), "FirstMold", 3);
-		string s = Run("wait 1.5; screen; tap Spot1; click Harvest; wait 1; screen");
+		string s = Run("wait 1.5; screen; look HealthIcon; tap Spot1; click Harvest; wait 1; screen");
 		Assert.Contains("[WEED 1]", s);
 		Assert.Contains("Mold: MOLD", s);
+		Assert.Contains("sprite mold", s);
 		Assert.Contains("Weed: 50/100", Fresh.Last(s));
 		Assert.Contains("[WEED]", Fresh.Last(s));
 		Assert.DoesNotContain("MOLD", Fresh.Last(s));
@@ -162,14 +163,19 @@ public class GrowingTests
 	public void S4_EnoughXpLevelsUpUsesConsumablesRefreshesMissionsAndShowsLevelParts()
 	{
 		Begin("GD", new[] { 5000, 50, 75, 1, 0, 0, 0 }, "Merch_Poster", 1);
-		string s = Run("look LiveMerch; look Spot5; screen; click PC; click Supplies; click Clay Pot; click Buy; click Power; wait 3; screen; look LiveMerch; click Block; screen");
+		string s = Run("look LiveMerch; look Spot5; look StarterSign; look NewGames; screen; click PC; click Supplies; click Clay Pot; click Buy; click Power; wait 3; screen; look LiveMerch; click Block; screen");
 		Assert.Contains("Spot5 inactive", s);
+		Assert.Contains("StarterSign active", s);
+		Assert.Contains("NewGames inactive", s);
 		Assert.Contains("[PC 9]", s);
 		Assert.Contains("Title: LEVEL UP!", s);
 		Assert.Contains("NewLevel: 2", s);
 		Assert.InRange(s.IndexOf("  Poster\n"), 0, s.IndexOf("  Poster (inactive)"));
 		Assert.Contains("[PC 11]", Fresh.Last(s));
 		Assert.DoesNotContain("LEVEL UP!", Fresh.Last(s));
-		Assert.Contains("Spot5 active", Run("look Spot5"));
+		s = Run("look Spot5; look StarterSign; look NewGames");
+		Assert.Contains("Spot5 active", s);
+		Assert.Contains("StarterSign inactive", s);
+		Assert.Contains("NewGames active", s);
 	}
 }

@@ -160,7 +160,7 @@ public class Store1Tests
 		string dir = Store(5000, 100, 0, "StunGun", "SecurityCamera");
 		Play(dir, "wait 1");
 		Crook(false);
-		string o = Fresh.Do("wait 8\nscreen\nclick Yes\ntap Thief");
+		string o = Fresh.Do("wait 3\nscreen\nwait 5\nscreen\nclick Yes\ntap Thief");
 		Assert.Contains("Message: Warning! A known shoplifter has entered your store!", o);
 		Assert.Contains("Thieves: THIEF", o);
 		int least = 100; bool tazer = false;
@@ -185,7 +185,7 @@ public class Store1Tests
 			dir = Store(5000, 100, 0, "SecurityGuard");
 			Play(dir, "wait 1");
 			Crook(robber);
-			o = Fresh.Do("wait 8\nscreen");
+			o = Fresh.Do("wait 6\nscreen");
 			Assert.Contains(robber ? "repelled a robbery" : "stopped a shoplifting attempt", o);
 			Assert.Equal(new[] { 5000, 100 }, new[] { Game.Instance.Cash, Game.Instance.Weed });
 		}
@@ -204,8 +204,9 @@ public class Store1Tests
 		Assert.Contains("Cash: 4910", o);
 		Assert.Contains("[REGISTER]", o);
 		Assert.Empty(LineManager.Instance.npcList);
-		o = Fresh.Do("tap OpenSign\nclick Yes\nwait 20\nscreen");
+		o = Fresh.Do("tap OpenSign\nclick Yes\nwait 1\nscreen\nwait 19\nscreen");
 		Assert.Contains("Message: Weed Shop Open!", o);
+		Assert.DoesNotContain("Weed Shop Open!", Fresh.Last(o)); // the message fades
 		Assert.Contains("[REGISTER 1]", o);
 
 		// cash for two minutes only: the shop opens again

@@ -52,7 +52,7 @@ public class Store2Tests
 	[Fact]
 	public void B2_BakeMixesAddsWeedBakesInTheChosenOvenAndTakeOutFillsTheFridges()
 	{
-		string s = Store2(BakeCake + "wait 120\nscreen\ntap OvenSpot1\nwait 1\nscreen\nclick Take Out\nwait 4\nscreen\nlook Plates", "Bake_SpaceCake", 1, "OvenSpot1", 2);
+		string s = Store2(BakeCake + "wait 120\nscreen\ntap OvenSpot1\nwait 1\nscreen\nclick Take Out\nwait 2\nscreen\nlook Plates", "Bake_SpaceCake", 1, "OvenSpot1", 2);
 		foreach (string m in new[] { "Mix the ingredients!", "Add some weed!", "Choose your oven!", "Weed: 45/100", "Time: 01:5", "[BAKE 1]", "[Take Out]",
 			"\"Space Cake\" Progress: 100% Quantity: 6 pcs.", "Edibles: 6/10", "\"Bake Job\" Accomplished!", "  Plate\n" })
 			Assert.Contains(m, s);
@@ -125,16 +125,19 @@ public class Store2Tests
 	public void C3_AnEdibleCustomerIsServedByClickingTheStockRows()
 	{
 		Store2("", "Edible_SpaceCake", 12);
+		// the sliding doors start closed
+		Assert.Contains("LeftDoor active at (0, 0, 8.37)", Fresh.Play("wait 3\nlook LeftDoor", "--data", dir));
 		AI ai = Customer(a => a.edibles != null && a.edibles.Length > 0);
 		int cash = Game.Instance.cash, weed = Game.Instance.weed;
 		string s = Fresh.Do("tap " + ai.name + "\nwait 1\nscreen\nclick Space Cake\n" + (ai.weedQuantity > 0 ? "click Weed\n" : "") + "wait 1\nscreen");
 		Assert.Contains("title: Space Cake", s);
 		Assert.Contains("[Space Cake 12]", s);
+		Assert.DoesNotContain("[Sell]", s);
 		int amount = int.Parse(s.Substring(s.IndexOf("Amount: $") + 9).Split('\n')[0]);
 		Assert.Equal(cash + amount, Game.Instance.cash);
 		Assert.Equal(weed - ai.weedQuantity, Game.Instance.weed);
 		Assert.Contains("Edibles: " + (12 - ai.edibleQuantity[0]) + "/10", Fresh.Last(s));
-		Assert.True(GameObject.Find("LeftDoor").transform.localPosition.z > 2);
+		Assert.Equal(3.68f, GameObject.Find("LeftDoor").transform.localPosition.z, 2);
 	}
 
 	[Fact]
