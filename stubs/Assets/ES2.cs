@@ -13,6 +13,7 @@ public class ES2Data
 	public Dictionary<string, object> loadedData = new Dictionary<string, object>();
 }
 
+// A path with no tag holds the file's one value (under the empty tag).
 // Each tag holds [type, value]: type is "Int32", "Single", "Int64", "Boolean", "String", "Transform",
 // or an element type with "[]" (array) or "List:" (list) around it.
 public static class ES2
@@ -34,7 +35,7 @@ public static class ES2
 	{
 		string tag, file = FileOf(path, out tag);
 		Dictionary<string, JsonElement[]> data = Read(file);
-		data[tag] = new[] { JsonSerializer.SerializeToElement(type), JsonSerializer.SerializeToElement(value) };
+		data[tag ?? ""] = new[] { JsonSerializer.SerializeToElement(type), JsonSerializer.SerializeToElement(value) };
 		Put(file, JsonSerializer.SerializeToUtf8Bytes(data));
 	}
 
@@ -47,7 +48,7 @@ public static class ES2
 	static JsonElement[] Entry(string path)
 	{
 		string tag, file = FileOf(path, out tag);
-		return Read(file)[tag];
+		return Read(file)[tag ?? ""];
 	}
 
 	static object Scalar(string type, JsonElement v)

@@ -1,4 +1,4 @@
-// Stand-in for the Master Audio asset (DarkTonic): plays nothing; keeps the muted buses, the playlist mute and the playlist clip.
+// Stand-in for the Master Audio asset (DarkTonic): plays nothing; keeps the muted buses and the playlist mute.
 using System.Collections.Generic;
 
 namespace DarkTonic.MasterAudio
@@ -7,7 +7,6 @@ namespace DarkTonic.MasterAudio
 	{
 		public static readonly HashSet<string> MutedBuses = new HashSet<string>();
 		public static bool PlaylistMuted;
-		public static string PlaylistClip;
 
 		public static void PlaySound(string sound) {}
 		public static void StopBus(string bus) {}
@@ -15,6 +14,6 @@ namespace DarkTonic.MasterAudio
 		public static void UnmuteBus(string bus) { MutedBuses.Remove(bus); }
 		public static void MutePlaylist() { PlaylistMuted = true; }
 		public static void UnmutePlaylist() { PlaylistMuted = false; }
-		public static void TriggerPlaylistClip(string clip) { PlaylistClip = clip; }
+		public static void TriggerPlaylistClip(string clip) {}
 	}
 }

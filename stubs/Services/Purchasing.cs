@@ -8,7 +8,7 @@ namespace UnityEngine.Purchasing
 	public enum ProductType { Consumable, NonConsumable, Subscription }
 	public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
 
-	public class ProductDefinition { public string id; public ProductType type; }
+	public class ProductDefinition { public string id; }
 	public class ProductMetadata { public string localizedPriceString; }
 	public class Product { public ProductDefinition definition; public ProductMetadata metadata; }
 
@@ -24,7 +24,7 @@ namespace UnityEngine.Purchasing
 			Product p;
 			if (!products.TryGetValue(id, out p))
 			{
-				p = new Product { definition = new ProductDefinition { id = id, type = type },
+				p = new Product { definition = new ProductDefinition { id = id },
 					metadata = new ProductMetadata { localizedPriceString = tiers[Math.Min(products.Count, tiers.Length - 1)] } };
 				products[id] = p;
 			}

@@ -9,6 +9,9 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		// Nothing is drawn, so the screen has no pixels to read.
+		public void ReadPixels(Rect source, int destX, int destY) {}
+		public void Apply() {}
 		// A valid blank 1x1 PNG.
 		public byte[] EncodeToPNG() { return Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="); }
 		// Size from a PNG header, else Unity's 8x8 error texture.

@@ -27,7 +27,7 @@ namespace UnityEngine {
 			Time.Reset(); Input.Reset();
 			Application.persistentDataPath = Path.GetFullPath(dataFolder);
 			Directory.CreateDirectory(Application.persistentDataPath);
-			Application.loadedLevelName = ""; Application.loadedLevel = 0;
+			Application.loadedLevelName = "";
 			PlayerPrefs.Forget();
 			Random.InitState(seed);
 		}
@@ -42,7 +42,7 @@ namespace UnityEngine {
 			if (nextScene != null && (nextOp == null || Advance(nextOp))) {
 				string name = nextScene; AsyncOperation op = nextOp; nextScene = null; nextOp = null;
 				foreach (GameObject go in live.ToArray()) if (go.transform.parent == null && !go.keep) DestroyNow(go);
-				Application.loadedLevelName = name; Application.loadedLevel = scenes[name].Key;
+				Application.loadedLevelName = name;
 				Try(scenes[name].Value, "scene " + name);
 				if (op != null) { op.progress = 1; op.isDone = true; }
 			}
@@ -221,13 +221,12 @@ namespace UnityEngine {
 		internal static void Next() { time += deltaTime; unscaledTime += Host.Step; frameCount++; }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WebGLPlayer }
+	public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
 
 	public static class Application {
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string persistentDataPath = "";
 		public static string loadedLevelName { get; internal set; }
-		public static int loadedLevel { get; internal set; }
 		public static void OpenURL(string url) { Console.WriteLine("open: " + url); }
 		public static void Quit() { Console.WriteLine("quit"); }
 		public static void LoadLevel(string name) { Host.Load(name, null); }
@@ -271,5 +270,5 @@ namespace UnityEngine {
 
 namespace UnityEngine.SceneManagement {
 	// The game only names this namespace.
-	public static class SceneManager { public static void LoadScene(string name) { Application.LoadLevel(name); } }
+	public static class SceneManager {}
 }

@@ -106,8 +106,6 @@ namespace UnityEngine
 			catch (Exception e) { error = e.Message; }
 			if (bytes == null) bytes = new byte[0];
 		}
-		public bool isDone { get { return true; } }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return Texture2D.FromBytes(bytes); } }
 	}
 
@@ -115,7 +113,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string path) { return Load(path, null); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type type)
 		{
 			string file = Find(path);
@@ -123,13 +120,11 @@ namespace UnityEngine
 			if (type == null || type == typeof(Object))
 			{
 				string ext = Path.GetExtension(file).ToLowerInvariant();
-				type = ext == ".png" || ext == ".jpg" ? typeof(Texture2D) : ext == ".mat" ? typeof(Material) : typeof(GameObject);
+				type = ext == ".png" || ext == ".jpg" ? typeof(Texture2D) : typeof(GameObject);
 			}
 			string name = Path.GetFileName(path);
 			if (type == typeof(GameObject)) { var go = new GameObject(name); Host.MakePrefab(go); return go; }
 			if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(2, 2) { name = name };
-			if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.one * 0.5f, name);
-			if (type == typeof(Material)) return new Material { name = name };
 			return null;
 		}
 		static string Find(string path)

@@ -19,18 +19,15 @@ namespace UnityEngine.EventSystems
 		public bool IsPointerOverGameObject() { return false; }
 	}
 
-	public class BaseEventData { public BaseEventData(EventSystem eventSystem) { } }
-
 	public struct RaycastResult { public GameObject gameObject; }
 
-	public class PointerEventData : BaseEventData
+	public class PointerEventData
 	{
 		public Vector2 position;
 		public RaycastResult pointerPressRaycast;
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+		public PointerEventData(EventSystem eventSystem) { }
 	}
 
-	public interface IEventSystemHandler { }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+	public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
+	public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
 }
