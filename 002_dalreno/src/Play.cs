@@ -17,7 +17,12 @@ public class Play : Singleton<Play>
 
 	public void InitCloud()
 	{
-		byte[] server = !signedIn && (signedIn = CloudSave.SignIn()) ? CloudSave.Read(saveName) : null;
+		byte[] server = null;
+		if (!signedIn)
+		{
+			signedIn = CloudSave.SignIn();
+			if (signedIn) server = CloudSave.Read(saveName);
+		}
 		if (server != null)
 		{
 			// Conflict picks the higher score; SetData takes it only when it beats the local one.
