@@ -90,6 +90,11 @@ public class GrowingTests
 		Assert.DoesNotContain("MITES", s.Substring(s.IndexOf("Mite Spray\n")));
 		Assert.Matches("Water: [3-9]\\d%", Fresh.Last(s));
 		Assert.Equal(0, Inventory.Instance.supplyI.GetSupply(2).Quantity);
+
+		// a plant chopped while the spray is still at work stays gone
+		Begin(Plant("Spot3", 0, 40, 100, 60, 60, -1, 1, 0), "Supply_MiteSpray", 1, "FirstMite", 3);
+		Run("wait 1.5; tap Spot3; click Supplies; click Mite Spray; tap Spot3; click Harvest; wait 3");
+		Assert.Empty(Save.GetIntArray("Spot3_weed"));
 	}
 
 	[Fact]

@@ -48,9 +48,10 @@ public class Store1Tests
 	[Fact]
 	public void C1_TheLineGrowsWithTheLevelUpToItsMost()
 	{
-		string dir = Store(5000, 100);
+		string dir = Store(5000, 100, 0, "Safe");
 		ASS.Instance.SetIntArray("GD", new[] { 5000, 100, 3000, 9, 0, 0, 0 });
 		Play(dir, "wait 3");
+		Assert.Equal(7.84f, Brain.Instance.SpawnFrequency, 3);   // the Safe's popularity of 2 brings customers 2% sooner
 		int most = 0;
 		for (int i = 0; i < 24; i++) { Fresh.Do("wait 5"); most = System.Math.Max(most, LineManager.Instance.npcList.Count); }
 		Assert.Equal(4, most);   // 2 + 9 × 0.45, no more than maxCapacity
@@ -170,13 +171,14 @@ public class Store1Tests
 		Assert.Contains("with " + (100 - Game.Instance.Weed) + "g of weed", Fresh.Do("screen"));
 
 		// a robber takes 70% of the cash, or the weed above minWeed, a safe keeps the loss small
-		foreach (int[] c in new[] { new[] { 5000, 0, 1500, 100 }, new[] { 500, 0, 500, 50 }, new[] { 5000, 1, -1, 100 } }) {
+		// and never above the 70%
+		foreach (int[] c in new[] { new[] { 5000, 0, 1500, 100 }, new[] { 500, 0, 500, 50 }, new[] { 5000, 1, -1, 100 }, new[] { 1100, 1, -1, 100 } }) {
 			dir = c[1] == 1 ? Store(c[0], 100, 0, "Safe") : Store(c[0], 100);
 			Play(dir, "wait 1");
 			Crook(true);
 			o = Fresh.Do("wait 15\nscreen");
 			Assert.Contains("Jacked!", o);
-			if (c[2] > 0) Assert.Equal(c[2], Game.Instance.Cash); else Assert.InRange(Game.Instance.Cash, 4001, 4800);
+			if (c[2] > 0) Assert.Equal(c[2], Game.Instance.Cash); else Assert.InRange(Game.Instance.Cash, System.Math.Max(c[0] - 999, c[0] * 3 / 10), c[0] - 200);
 			Assert.Equal(c[3], Game.Instance.Weed);
 		}
 
@@ -189,6 +191,14 @@ public class Store1Tests
 			Assert.Contains(robber ? "repelled a robbery" : "stopped a shoplifting attempt", o);
 			Assert.Equal(new[] { 5000, 100 }, new[] { Game.Instance.Cash, Game.Instance.Weed });
 		}
+
+		// a guard bought while a robber is in the store sends him away too
+		dir = Store(5000, 100);
+		Play(dir, "wait 1");
+		Crook(true);
+		o = Fresh.Do("wait 1\nclick PC\nclick Merch\nclick Security Guard\nclick Buy\nclick Power\nwait 6\nscreen");
+		Assert.Contains("repelled a robbery", o);
+		Assert.Equal(4400, Game.Instance.Cash);   // only the guard's $600 spent
 	}
 
 	[Fact]
@@ -199,9 +209,9 @@ public class Store1Tests
 		Assert.Contains("it'll only cost you $30 a minute!", o);
 		Assert.Contains("Message: Weed Shop Closed!", o);
 		Assert.Contains("Closed: CLOSED", o);
-		Assert.Contains("Cash: 4940", o);
+		Assert.Contains("Cash: 4970", o);
 		o = Fresh.Do("wait 60\nscreen");
-		Assert.Contains("Cash: 4910", o);
+		Assert.Contains("Cash: 4940", o);
 		Assert.Contains("[REGISTER]", o);
 		Assert.Empty(LineManager.Instance.npcList);
 		o = Fresh.Do("tap OpenSign\nclick Yes\nwait 1\nscreen\nwait 19\nscreen");
@@ -209,8 +219,8 @@ public class Store1Tests
 		Assert.DoesNotContain("Weed Shop Open!", Fresh.Last(o)); // the message fades
 		Assert.Contains("[REGISTER 1]", o);
 
-		// cash for two minutes only: the shop opens again
-		dir = Store(70, 100);
+		// cash for one minute only: the shop opens again
+		dir = Store(40, 100);
 		o = Play(dir, "wait 3\ntap OpenSign\nclick Yes\nwait 61\nscreen");
 		Assert.Contains("Message: Weed Shop Open!", o);
 		Assert.Contains("[Cash1 5000 $0.99]", o);

@@ -68,7 +68,8 @@ public class Store2Tests
 		s = Fresh.Do("tap WeedBowl\nscreen");
 		Assert.Contains("This recipe requires 5g. of weed. Grow some more!", s);
 		Game.Instance.weed = 50;
-		s = Fresh.Do("tap WeedBowl\nwait 2\ntap OvenSpot1\nwait 3\ntap OvenSpot1\nwait 1\nscreen\nclick Discard\nwait 4\ntap OvenSpot1\nwait 1\nscreen");
+		s = Fresh.Do("tap WeedBowl\ntap WeedBowl\nwait 2\ntap OvenSpot1\nwait 3\ntap OvenSpot1\nwait 1\nscreen\nclick Discard\nwait 4\ntap OvenSpot1\nwait 1\nscreen");
+		Assert.Equal(45, Game.Instance.weed);   // a second tap while it pours takes no more
 		Assert.DoesNotContain("[Take Out]", s);
 		Assert.Contains("[Remove Oven]", Fresh.Last(s));
 		Assert.Contains("Edibles: 0/10", Fresh.Last(s));
@@ -164,6 +165,18 @@ public class Store2Tests
 		Assert.Contains("Edibles: " + Game.Instance.Edibles + "/10", s);
 		Assert.True(Game.Instance.Edibles < 12);
 		Assert.True(Game.Instance.cash > cash);
+
+		// two customers who waited for the stock are taken one at a time
+		int[] happy = { 100, 0, 0, 10, 3 };
+		Store2("", "Merch_BakedBuddy", 1, "NPC_1", happy, "NPC_2", happy, "NPC_3", happy, "NPC_4", happy, "NPC_5", happy, "NPC_9", happy);
+		Fresh.Play("wait 30", "--data", dir, "--seed", "2");
+		Save.SetInt("Level2Edible_SpaceCake", 12);
+		int most = 0;
+		for (int t = 0; t < 30; t++) {
+			Fresh.Do("wait 1");
+			most = Math.Max(most, LineManager.Instance.npcList.Count(g => g.GetComponent<AI>().target == BakedBuddy.Instance.transform && !g.GetComponent<AI>().served));
+		}
+		Assert.Equal(1, most);
 	}
 
 	[Fact]

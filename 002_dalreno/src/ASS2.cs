@@ -51,9 +51,11 @@ public class ASS2 : dalreno.Singleton<ASS2>
 
 	public void SetIntArray(string tag, int[] value)
 	{
-		// Stores the int[] itself, so the GetIntArray methods, which require object[], never
-		// return it and fall back to defaults.
-		dic[tag] = value;
+		// Arrays are held as object[] so that they match what ES2.LoadAll returns, which the
+		// GetIntArray type checks expect.
+		dic[tag] = System.Array.ConvertAll<int, object>(value, delegate(int item) {
+			return (object)item;
+		});
 		ES2.Save<int>(value,save + tag);
 	}
 

@@ -30,7 +30,7 @@ public class BakedBuddy : Singleton<BakedBuddy>{
 
             foreach(GameObject npc in npcs){
                 AI ai = npc.GetComponent<AI>();
-                ServableCustomer(ai);
+                if(ServableCustomer(ai)) break;
             }
 
             yield return new WaitForSeconds(10f);

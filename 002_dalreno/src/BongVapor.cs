@@ -36,6 +36,8 @@ public class BongVapor : Bong {
 	}
 
     public override void Reset() {
+        setup = false;
+        inflated = false;
         Singleton<SmokeGame>.Instance.SmokeStop();
         SmokeOff();
 

@@ -43,7 +43,7 @@ public class Brain:Singleton<Brain>
 	{
 		get
 		{
-			return baseSpawnFrequency;
+			return UpdateSpawnFrequency();
 		}
 	}
 

@@ -121,8 +121,9 @@ public class CAI : MonoBehaviour {
             int cashToJack = (int)(Singleton<Game>.Instance.Cash * .7f);
 
             if(Singleton<Inventory>.Instance.merchI.HasSafe){
-                // A safe caps the loss at a random amount from 200 up to below minCash.
-                cashToJack = UnityEngine.Random.Range(200, minCash);
+                // A safe caps the loss at a random amount from 200 up to below minCash, and never
+                // more than the 70 percent.
+                cashToJack = Mathf.Min(cashToJack, UnityEngine.Random.Range(200, minCash));
                 Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "You've Been Jacked!", "The perp only managed to get $" + cashToJack + " from the register. \n That safe just paid for itself!", "OK", null);
                 Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Jacked", Singleton<Game>.Instance.XPLevel);
             }else{

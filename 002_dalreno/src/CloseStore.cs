@@ -35,8 +35,7 @@ public class CloseStore : MonoBehaviour {
 
 
 	/// <summary>
-	/// The first minute is paid here; ClosedCost then pays again straight away before its first
-	/// wait.
+	/// The first minute is paid here; ClosedCost pays each later minute after its wait.
 	/// </summary>
 	void Close()
 	{
@@ -70,7 +69,7 @@ public class CloseStore : MonoBehaviour {
 
 		while(Brain.Instance.closed)
 		{
-			
+			yield return new WaitForSeconds(60);
 
 			// If the player cannot pay, the shop reopens and the closed flag ends the loop.
 			if(!Game.Instance.SpendCash(price))
@@ -81,10 +80,6 @@ public class CloseStore : MonoBehaviour {
 
 
 			}
-			
-
-
-			yield return new WaitForSeconds(60);
 		}
 	}
 

@@ -79,6 +79,7 @@ public class EdibleScript : MonoBehaviour {
 		}else{
 			timeRemaining = edible[1];
 			timeTotal = edible[2];			
+			addonID = edible[3];
 			fire = edible[4];
 			burnt = edible[5];
 		}

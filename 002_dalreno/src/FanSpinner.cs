@@ -5,7 +5,11 @@ public class FanSpinner : MonoBehaviour {
 
 	// Use this for initialization
 	void OnEnable () {
-		// Loops forever; each enable starts a new tween on the fan.
+		// Loops until the spinner is disabled; each enable starts it again.
 		LeanTween.rotateAround(fan, Vector3.up, 360f, 5f).setRepeat(-1);
+	}
+
+	void OnDisable () {
+		LeanTween.cancel(fan);
 	}
 }

@@ -16,7 +16,7 @@ public class Grinder : MonoBehaviour {
 	// Grinder can be opened
 	private void YoClick() {
         // The clicked flag blocks repeat grinding until Reset clears it.
-        if (!clicked && Singleton<SmokeGame>.Instance.nextStep(2)) {
+        if (!clicked && Singleton<SmokeGame>.Instance.nextStep(step)) {
             clicked = true;
             MasterAudio.PlaySound("click");
 

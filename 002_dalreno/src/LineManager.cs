@@ -90,14 +90,15 @@ public class LineManager : Singleton<LineManager>
 	}
 
 	/// <summary>
-	/// Picks a random free wait area. It loops forever if every area is occupied.
+	/// Picks a free wait area, looking on from a random one. If every area is occupied, it returns
+	/// the one it started from.
 	/// </summary>
 	public WaitArea WaitingArea()
 	{
 		int r = Random.Range(0, waitAreas.GetLength(0));
-		while(waitAreas[r].IsOccupied)
+		for(int i = 0; i < waitAreas.GetLength(0) && waitAreas[r].IsOccupied; i++)
 		{
-			r = Random.Range(0, waitAreas.GetLength(0));
+			r = (r + 1) % waitAreas.GetLength(0);
 		}
 		return waitAreas[r];
 	}

@@ -147,6 +147,7 @@ public class LorreDorAds : MonoBehaviour
                     WWW www = new WWW(banner.Url.AbsoluteUri);
                     yield return www;
                     image = www.texture;
+                    www.Dispose();
                     // The pivot is set at the centre of the sprite.
                     imageSprite = Sprite.Create(image, new Rect(0, 0, image.width, image.height), Vector2.one * 0.5f);
                 }
@@ -163,14 +164,13 @@ public class LorreDorAds : MonoBehaviour
                 }
             }
         }
-        else
+        else if (queryTask.Exception != null)
         {
             foreach (var e in queryTask.Exception.InnerExceptions)
             {
-                // The cast assumes every failure is a ParseException; any other exception throws
-                // here.
-                ParseException error = (ParseException)e;
-                Debug.Log("WEED GAMES ADS ERROR: " + error.Code);
+                // A ParseException logs its code; any other failure logs its message.
+                ParseException error = e as ParseException;
+                Debug.Log("WEED GAMES ADS ERROR: " + (error != null ? error.Code.ToString() : e.Message));
             }
         }
     }

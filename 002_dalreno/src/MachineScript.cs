@@ -136,7 +136,7 @@ public class MachineScript : MonoBehaviour {
 	void AddToInventory () {
 		switch(type){
 		case MachineManager.Type.Hash:
-			// The machine's output replaces the stored amount rather than adding to it.
+			// The Hash and Dabs setters take a change, so the output adds to the stored amount.
 			Singleton<Game>.Instance.Hash = quantity;
 			break;		
 		case MachineManager.Type.Dabs:				

@@ -38,8 +38,8 @@ public class Preview : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only one item field is expected to be set; the first non-null in this order wins, so showing
-	/// a different kind leaves the old reference in place and it still takes priority.
+	/// Only one item field is set at a time: each InitInfo clears the others, so this redraws the
+	/// last item shown.
 	/// </summary>
 	void OnEnable (){
 		if(seed)
@@ -65,6 +65,7 @@ public class Preview : MonoBehaviour {
 	public void InitInfo(Seed s)
 	{
 		this.seed=s;
+		merch=null; supply=null; bake=null; pimp=null;
 
 		// if is for oven or pot view
 		infoPanel.SetActive(true);
@@ -132,6 +133,7 @@ public class Preview : MonoBehaviour {
 	public void InitInfo(Supply s)
 	{
 		this.supply=s;
+		seed=null; merch=null; bake=null; pimp=null;
 
 		buyButton.gameObject.SetActive(true);
 		title.text=s.sName;
@@ -204,6 +206,7 @@ public class Preview : MonoBehaviour {
 	public void InitInfo(Bake s)
 	{
 		this.bake=s;
+		seed=null; merch=null; supply=null; pimp=null;
 		
 		buyButton.gameObject.SetActive(true);
 		title.text=s.bName;
@@ -261,6 +264,7 @@ public class Preview : MonoBehaviour {
 	{
 
 		this.merch=s;
+		seed=null; supply=null; bake=null; pimp=null;
 		
 		buyButton.gameObject.SetActive(true);
 		title.text=s.mName;
@@ -314,6 +318,7 @@ public class Preview : MonoBehaviour {
 	{
 		
 		this.pimp=s;
+		seed=null; merch=null; supply=null; bake=null;
 		
 		buyButton.gameObject.SetActive(true);
 		title.text=s.wName;

@@ -70,8 +70,9 @@ public class RateButton : MonoBehaviour {
 		var task1 = ParseCloud.CallFunctionAsync<string>("redeem",idDic).ContinueWith(t => {
 			if(t.Exception!=null){
 				result = string.Empty;
+			}else{
+				result = t.Result;
 			}
-			result = t.Result;
 			
 		});
 

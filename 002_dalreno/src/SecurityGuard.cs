@@ -11,7 +11,7 @@ public class SecurityGuard : MonoBehaviour
 	private bool steal;
 
 	// Use this for initialization
-	void Start ()
+	void Awake ()
 	{
 		anim = GetComponent<Animator>();
 	}

@@ -37,8 +37,9 @@ public class SeedList : MonoBehaviour
 	public void AddSeed(Seed seed)
     {
 		seed.AddToInventory();
-		// Adds again on each purchase, so a seed appears once per call.
-		seedInventory.Add(seed);
+		// A seed already owned is listed once.
+		if(!seedInventory.Contains(seed))
+			seedInventory.Add(seed);
     }
 	public void RemoveSeed(Seed seed)
     {

@@ -72,8 +72,9 @@ public class SpawnManager : MonoBehaviour
 			go = GetRandomCustomer();
 			tries++;
 		}
-		// All 10 redraws hit active customers, so this round spawns nothing and just reschedules.
-		if(tries == 10)
+		// When the last redraw still hits an active customer, this round spawns nothing and just
+		// reschedules.
+		if(InDictionary(go) && CheckIfActive(go))
 		{
 			Invoke("SpawnNPC", Brain.Instance.SpawnFrequency);
 			return;

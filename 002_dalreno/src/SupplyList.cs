@@ -35,8 +35,9 @@ public class SupplyList : MonoBehaviour
 	public void AddSupply(Supply supply)
     {
 		supply.AddToInventory();
-		// A duplicate entry is added on every purchase.
-		supplyInventory.Add(supply);
+		// A supply already owned is listed once.
+		if(!supplyInventory.Contains(supply))
+			supplyInventory.Add(supply);
     }
 	
 	public void RemoveSupply(Supply supply)

@@ -30,8 +30,8 @@ public class TouchManager : dalreno.Singleton<TouchManager>
 	
 	void HandleTouch(Vector3 pos)
 	{
-		// Taps landing on UI are not passed through to scene objects.
-		if(!EventSystem.current.IsPointerOverGameObject()) 
+		// Taps landing on UI are not passed through to scene objects; a touch is checked by its finger.
+		if(!EventSystem.current.IsPointerOverGameObject(Input.touches[0].fingerId)) 
 		{
 			Ray ray = Camera.main.ScreenPointToRay(pos);
 		    RaycastHit hit;

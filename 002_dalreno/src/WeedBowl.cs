@@ -29,6 +29,8 @@ public class WeedBowl : MonoBehaviour {
 			if( recipe.bWeedRequired <= Singleton<Game>.Instance.Weed ){
 
 				Singleton<Game>.Instance.Weed = -recipe.bWeedRequired;
+				// The weed goes in once; another tap during the pour takes no more.
+				recipe = null;
 
 				ShowFX();
 				MasterAudio.PlaySound("shake");

@@ -347,7 +347,8 @@ public class WeedScript:MonoBehaviour
 	
 	private void AttachMold()
 	{
-		if(mold >= moldMax)
+		// Before the plant is built there is no bud to hold the mold; GenerateWeedPlant attaches it.
+		if(mold >= moldMax && bud)
 		{
 			// The mold intro dialog shows at most three times.
 			int moldInt = Singleton<ASS>.Instance.GetInt("FirstMold", 0);
@@ -636,6 +637,8 @@ public class WeedScript:MonoBehaviour
 		DarkTonic.MasterAudio.MasterAudio.PlaySound("chop");
 
 		grow = false;
+		// A mite spray still at work would save the plant again into the cleared pot.
+		CancelInvoke("RemoveMites");
 
 		Supply[] _supplied = GetComponentsInChildren<Supply>();
 		

@@ -40,6 +40,8 @@ public class WeedSmall : MonoBehaviour {
 
 	public void Reset(){
 		clickable = false;
+		// A rise still under way must not make the nugs clickable again.
+		LeanTween.cancel( gameObject );
 
 		for( int i = 0; i < posOrig.GetLength( 0 ); i++){
 			LeanTween.cancel( nugs[i] );
@@ -64,7 +66,7 @@ public class WeedSmall : MonoBehaviour {
 		}
 
 		// Taps are ignored until the first second of the rise has passed.
-		LeanTween.delayedCall( 1f, Clickable );
+		LeanTween.delayedCall( gameObject, 1f, Clickable );
 	}
 
 	void Clickable(){

@@ -83,6 +83,11 @@ public static class LeanTween
 		return Add(null, delay, null).setOnComplete(callback);
 	}
 
+	public static LTDescr delayedCall(GameObject go, float delay, Action callback)
+	{
+		return Add(go, delay, null).setOnComplete(callback);
+	}
+
 	public static LTDescr value(GameObject go, Action<float> callback, float from, float to, float time)
 	{
 		return Add(go, time, () => f => callback(from + (to - from) * f));

@@ -238,6 +238,7 @@ namespace UnityEngine {
 	public struct Touch {
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
+		public int fingerId;
 	}
 	public enum KeyCode { None, Escape = 27 }
 

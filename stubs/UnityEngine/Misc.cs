@@ -107,6 +107,7 @@ namespace UnityEngine
 			if (bytes == null) bytes = new byte[0];
 		}
 		public Texture2D texture { get { return Texture2D.FromBytes(bytes); } }
+		public void Dispose() { bytes = new byte[0]; }
 	}
 
 	// Blank placeholder assets for files found under Resources/ (cwd, start/ or the program's folder).

@@ -26,13 +26,14 @@ namespace dalreno
 						}
 						else
 						{
-							// Every duplicate is destroyed, then a fresh instance is created
-							// below.
+							// The first instance is kept and every other one is destroyed.
 							Debug.LogError("You have more than one " + typeof(T).Name + " in the scene. You only need 1, it's a singleton!");
+							instance = instances[0];
 							foreach(T t in instances)
 							{
-								Destroy(t.gameObject);
+								if(t != instance) Destroy(t.gameObject);
 							}
+							return instance;
 						}
 					}
 					GameObject go = new GameObject("*Manager: " + typeof(T).Name, typeof(T));

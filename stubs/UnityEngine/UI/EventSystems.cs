@@ -16,7 +16,7 @@ namespace UnityEngine.EventSystems
 				return made;
 			}
 		}
-		public bool IsPointerOverGameObject() { return false; }
+		public bool IsPointerOverGameObject(int pointerId) { return false; }
 	}
 
 	public struct RaycastResult { public GameObject gameObject; }
