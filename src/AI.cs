@@ -135,18 +135,18 @@ public class AI : MonoBehaviour {
     /// </summary>
     IEnumerator DecideEnter(){
 
-        if(!hasEntered && Singleton<Brain>.Instance.EnterStore(person)){
+        if(!hasEntered && Brain.Instance.EnterStore(person)){
             
             // An empty line sends the customer to the front; otherwise it takes a wait-area slot
             // if the line has room.
-            if(Singleton<LineManager>.Instance.IsLineEmpty(gameObject)){
+            if(LineManager.Instance.IsLineEmpty(gameObject)){
                 GetInLine();
-                Singleton<LineManager>.Instance.OpenDoor();
+                LineManager.Instance.OpenDoor();
                 StartCoroutine("WaitRoutine");
-            }else if(Singleton<LineManager>.Instance.CanLineUp(gameObject)){
-                waitArea = Singleton<LineManager>.Instance.WaitingArea();
+            }else if(LineManager.Instance.CanLineUp(gameObject)){
+                waitArea = LineManager.Instance.WaitingArea();
                 nav.SetDestination(waitArea.Enter());
-                Singleton<LineManager>.Instance.OpenDoor();
+                LineManager.Instance.OpenDoor();
                 StartCoroutine("WaitRoutine");
             }
         }
@@ -161,7 +161,7 @@ public class AI : MonoBehaviour {
     }
 
     public void GetInLine(){
-    	nav.SetDestination(Singleton<LineManager>.Instance.frontOfLine.position);
+    	nav.SetDestination(LineManager.Instance.frontOfLine.position);
         // Falls back to joining the line after 5 seconds in case InLine is never called by
         // arrival.
         Invoke("InLine", 5.0f);
@@ -177,7 +177,7 @@ public class AI : MonoBehaviour {
         state = State.Inline;
         anim.SetTrigger(person.HelloAnim);
 
-        if(Singleton<Inventory>.Instance.merchI.HasJointBuddy){
+        if(Inventory.Instance.merchI.HasJointBuddy){
             StartCoroutine("JointRoutine");
         }
     }
@@ -193,23 +193,23 @@ public class AI : MonoBehaviour {
             waitArea.Leave();
         }
 
-        Singleton<LineManager>.Instance.LeaveLine(gameObject);
+        LineManager.Instance.LeaveLine(gameObject);
         nav.SetDestination(destination);
-        Singleton<LineManager>.Instance.OpenDoor();
+        LineManager.Instance.OpenDoor();
         state = State.Walking;
         left = true;
-        Singleton<Game>.Instance.RemoveNotification(this);
+        Game.Instance.RemoveNotification(this);
         Invoke("LeaveRepeat", 7.0f);
     }
 
     IEnumerator JointRoutine(){
         yield return new WaitForSeconds(3f);
-        Singleton<JointBuddy>.Instance.JointBuddySale(person);
+        JointBuddy.Instance.JointBuddySale(person);
 
         // Retries the joint buddy sale every 15 seconds until served.
         while(!served){
            yield return new WaitForSeconds(15f);
-           Singleton<JointBuddy>.Instance.JointBuddySale(person);
+           JointBuddy.Instance.JointBuddySale(person);
         }
     }
 
@@ -237,7 +237,7 @@ public class AI : MonoBehaviour {
 
     public void YoClick(){
         if(!served && instore && !left){
-            Singleton<Manager>.Instance.UI.ShowCustomerUI(person);
+            Manager.Instance.UI.ShowCustomerUI(person);
         }
     }
 
@@ -294,8 +294,8 @@ public class AI : MonoBehaviour {
         JointBuddyCheck();
         BakedBuddyCheck();
 
-    	waitTimer = Singleton<Brain>.Instance.WaitTime(person);
-        Singleton<Game>.Instance.AddNotification(this);
+    	waitTimer = Brain.Instance.WaitTime(person);
+        Game.Instance.AddNotification(this);
 
         while(waitTimer > 0){
         	yield return new WaitForSeconds(.01f);
@@ -305,12 +305,12 @@ public class AI : MonoBehaviour {
     }
 
     void DecidePurchase(){
-        if(!Singleton<Brain>.Instance.IsBuyWeed()){
-            if(Singleton<Brain>.Instance.IsBuyWeed()){
-                weedQuantity = Singleton<Brain>.Instance.WeedQuantity(person);
+        if(!Brain.Instance.IsBuyWeed()){
+            if(Brain.Instance.IsBuyWeed()){
+                weedQuantity = Brain.Instance.WeedQuantity(person);
             }
 
-            edibles = Singleton<Brain>.Instance.SelectEdibles();
+            edibles = Brain.Instance.SelectEdibles();
             edibleQuantity = new int[edibles.Length];
                 
             for(int i = 0; i < edibleQuantity.Length; i++){
@@ -323,31 +323,31 @@ public class AI : MonoBehaviour {
             // Slot 0 picks the product (1 hash, 2 dabs, 0 weed) and slot 1 holds its amount.
             edibleQuantity = new int[2];
             
-            if(Singleton<Inventory>.Instance.merchI.HasHashMachine && Random.Range(0f, 1f) < .25f){
+            if(Inventory.Instance.merchI.HasHashMachine && Random.Range(0f, 1f) < .25f){
                 edibleQuantity[0] = 1;
-                edibleQuantity[1] = Singleton<MachineManager>.Instance.HashSold;
-            }else if(Singleton<Inventory>.Instance.merchI.HasDabsMachine && Random.Range(0f, 1f) < .2f){
+                edibleQuantity[1] = MachineManager.Instance.HashSold;
+            }else if(Inventory.Instance.merchI.HasDabsMachine && Random.Range(0f, 1f) < .2f){
                 edibleQuantity[0] = 2;
-                edibleQuantity[1] = Singleton<MachineManager>.Instance.DabsSold;
+                edibleQuantity[1] = MachineManager.Instance.DabsSold;
             }else{
                 edibleQuantity[0] = 0;
-                edibleQuantity[1] = Singleton<Brain>.Instance.WeedQuantity(person);
+                edibleQuantity[1] = Brain.Instance.WeedQuantity(person);
             } 
         }else{
-            weedQuantity = Singleton<Brain>.Instance.WeedQuantity(person);
+            weedQuantity = Brain.Instance.WeedQuantity(person);
             VendingMachineCheck();
         }
     }
 
     void JointBuddyCheck(){
-        if(Singleton<Inventory>.Instance.merchI.HasJointBuddy){
-            target = Singleton<JointBuddy>.Instance.transform;
+        if(Inventory.Instance.merchI.HasJointBuddy){
+            target = JointBuddy.Instance.transform;
         }
     }
 
     void BakedBuddyCheck(){
-        if(Singleton<Inventory>.Instance.merchI.HasBakedBuddy){
-            Singleton<BakedBuddy>.Instance.Serve(this);
+        if(Inventory.Instance.merchI.HasBakedBuddy){
+            BakedBuddy.Instance.Serve(this);
         }
     }
 

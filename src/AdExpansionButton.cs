@@ -13,7 +13,7 @@ public class AdExpansionButton : MonoBehaviour {
 
 	void OnEnable(){
 		// Strictly greater: buttons show only after passing `level`.
-		if( Singleton<Game>.Instance.XPLevel > level ){
+		if( Game.Instance.XPLevel > level ){
 			foreach( GameObject go in goToButtons ){
 				go.SetActive( true );
 			}

@@ -7,8 +7,8 @@ public class AddonButton : MonoBehaviour {
 	public void OnClick(){
 
 		// Reads PlaceInfo before Hide hides the menu.
-		Singleton<Manager>.Instance.UI.inventoryUI.InitSupplyInventory( Singleton<Manager>.Instance.UI.plantMenu.PlaceInfo );
-		Singleton<Manager>.Instance.UI.plantMenu.Hide();
+		Manager.Instance.UI.inventoryUI.InitSupplyInventory( Manager.Instance.UI.plantMenu.PlaceInfo );
+		Manager.Instance.UI.plantMenu.Hide();
 
 		MasterAudio.PlaySound( "click" );
 	}

@@ -7,8 +7,8 @@ public class BakeBoostButton : MonoBehaviour {
 	public void OnClick(){
 
 		// Reads OvenInfo before Hide hides the menu.
-		Singleton<Manager>.Instance.UI.inventoryUI.InitBoostInventory( Singleton<Manager>.Instance.UI.bakeMenu.OvenInfo );
-		Singleton<Manager>.Instance.UI.bakeMenu.Hide();
+		Manager.Instance.UI.inventoryUI.InitBoostInventory( Manager.Instance.UI.bakeMenu.OvenInfo );
+		Manager.Instance.UI.bakeMenu.Hide();
 
 		MasterAudio.PlaySound( "click" );
 	}

@@ -35,10 +35,10 @@ public class BakeGame:Singleton<BakeGame>
 		activeIngredients = new List<GameObject>();
 
 		// A saved recipe index of -1 means no edible is in progress.
-		int x = Singleton<ASS>.Instance.GetInt("EdibleReady", -1);
+		int x = ASS.Instance.GetInt("EdibleReady", -1);
 		if(x != -1)
 		{
-			recipe = Singleton<Inventory>.Instance.bakeI.GetBake(x);
+			recipe = Inventory.Instance.bakeI.GetBake(x);
 		}
 	}
 
@@ -46,7 +46,7 @@ public class BakeGame:Singleton<BakeGame>
 	{
 		if(recipe == null)
 		{
-			Singleton<Manager>.Instance.UI.inventoryUI.InitRecipieInventory();
+			Manager.Instance.UI.inventoryUI.InitRecipieInventory();
 		}
 		else
 		{			
@@ -98,7 +98,7 @@ public class BakeGame:Singleton<BakeGame>
 			InitTray();
 			InitIngredients();
 			step++;
-			Singleton<Manager>.Instance.UI.ShowMessage("Mix the ingredients!");
+			Manager.Instance.UI.ShowMessage("Mix the ingredients!");
 			break;
 			// Once every ingredient is added, step advances and Cook recurses into step 2 at once.
 			case 1:
@@ -111,11 +111,11 @@ public class BakeGame:Singleton<BakeGame>
 			break;
 			case 2:
 			weedBowl.Init(recipe);
-			Singleton<Manager>.Instance.UI.ShowMessage("Add some weed!");
+			Manager.Instance.UI.ShowMessage("Add some weed!");
 			break;
 			case 3:
-			Singleton<Manager>.Instance.UI.ShowMessage("Choose your oven!");
-			Singleton<Manager>.Instance.Cam.GoTo(Singleton<CameraPresets>.Instance.ovenCamera);
+			Manager.Instance.UI.ShowMessage("Choose your oven!");
+			Manager.Instance.Cam.GoTo(CameraPresets.Instance.ovenCamera);
 			break;
 		}
 
@@ -197,14 +197,14 @@ public class BakeGame:Singleton<BakeGame>
 	public void EnterBake()
 	{
 		bakeTouch.SetActive(false);
-		Singleton<Manager>.Instance.UI.BakeOn();
+		Manager.Instance.UI.BakeOn();
 		Cook();
 	}
 
 	public void ExitBake()
 	{
 		bakeTouch.SetActive(true);
-		Singleton<Manager>.Instance.UI.BakeOff();
+		Manager.Instance.UI.BakeOff();
 
 	}
 }

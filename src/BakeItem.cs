@@ -60,13 +60,13 @@ public class BakeItem : MonoBehaviour {
 	
 			MasterAudio.PlaySound( "click" );
 	
-			Singleton<Manager>.Instance.UI.inventoryUI.Hide();
+			Manager.Instance.UI.inventoryUI.Hide();
 
 			// If this is being called from oven holder. add item to the oven
 			if( place != null ){
 				place.AddOven( bake );
 
-				Singleton<Inventory>.Instance.bakeI.RemoveBake( bake );
+				Inventory.Instance.bakeI.RemoveBake( bake );
 
 			}
 			else if( oven != null ){
@@ -86,7 +86,7 @@ public class BakeItem : MonoBehaviour {
 				}
 			}
 			else{
-				Singleton<BakeGame>.Instance.AddRecipe( bake );
+				BakeGame.Instance.AddRecipe( bake );
 			}
 		}
 	}

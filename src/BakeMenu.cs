@@ -72,7 +72,7 @@ public class BakeMenu : MonoBehaviour {
 
 		MasterAudio.PlaySound( "weed" );
 
-		Singleton<Manager>.Instance.UI.ShowMessage( "\"" + ovenS.Edible.bake.bName +
+		Manager.Instance.UI.ShowMessage( "\"" + ovenS.Edible.bake.bName +
 			"\" Progress: " + Mathf.FloorToInt( ovenS.Edible.Percent*100 ) +"% Quantity: " + ovenS.Edible.bake.pieces +" pcs." );
 	}
 

@@ -8,6 +8,6 @@ public class BakeTouch:MonoBehaviour
 	/// </summary>
 	private void YoClick()
 	{
-		Singleton<BakeGame>.Instance.YoClick();
+		BakeGame.Instance.YoClick();
 	}
 }

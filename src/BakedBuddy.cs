@@ -26,7 +26,7 @@ public class BakedBuddy : Singleton<BakedBuddy>{
      /// </summary>
      IEnumerator FindCustomer(){
         while(currentCustomer == null){
-            GameObject[] npcs = Singleton<LineManager>.Instance.npcList.ToArray();
+            GameObject[] npcs = LineManager.Instance.npcList.ToArray();
 
             foreach(GameObject npc in npcs){
                 AI ai = npc.GetComponent<AI>();
@@ -62,7 +62,7 @@ public class BakedBuddy : Singleton<BakedBuddy>{
     bool ServableCustomer(AI ai){
         if(!ai.served && ai.edibles != null && ai.edibles.Length > 0){
 
-            if(ai.weedQuantity > Singleton<Game>.Instance.Weed){
+            if(ai.weedQuantity > Game.Instance.Weed){
                 return false;
             }
 
@@ -118,14 +118,14 @@ public class BakedBuddy : Singleton<BakedBuddy>{
             if(!person.ai.served){
                 // Stock is checked again at sale time because it may have dropped since
                 // assignment.
-                int weedPrice = Singleton<Brain>.Instance.WeedQuantity(person);
+                int weedPrice = Brain.Instance.WeedQuantity(person);
                 int salePrice = 0;
 
-                if(weedPrice <= Singleton<Game>.Instance.Weed && IsEnoughEdibles(person.ai)){
+                if(weedPrice <= Game.Instance.Weed && IsEnoughEdibles(person.ai)){
                     // Assigning a negative value here is used to subtract, as the name weedPrice
                     // holds a quantity.
-                    Singleton<Game>.Instance.Weed = -weedPrice;
-                    salePrice += Singleton<Brain>.Instance.WeedPrice(person); 
+                    Game.Instance.Weed = -weedPrice;
+                    salePrice += Brain.Instance.WeedPrice(person); 
 
                     for(int i = 0; i < currentCustomer.edibles.Length; i++){
                         Bake edible = currentCustomer.edibles[i];
@@ -141,7 +141,7 @@ public class BakedBuddy : Singleton<BakedBuddy>{
                     if(person.Steal){
                         person.Stolen();  
                     }else{
-                        Singleton<Game>.Instance.EarnCash(salePrice);
+                        Game.Instance.EarnCash(salePrice);
                         person.Sale();
                         MasterAudio.PlaySound("sell");
                     }

@@ -49,13 +49,13 @@ public class Bong : MonoBehaviour {
         // An active windZone marks this bong as already selected, so repeat clicks do nothing.
         if (!windZone.activeSelf) {
             MasterAudio.PlaySound("click");
-            Singleton<SmokeGame>.Instance.ResetAll();
+            SmokeGame.Instance.ResetAll();
             SelectBong();
         }
     }
 
     public virtual void SelectBong() {
-        Singleton<SmokeGame>.Instance.SelectBong(this);
+        SmokeGame.Instance.SelectBong(this);
         LeanTween.move(gameObject, bongPosition.transform.position, 1).setDelay(0);
         LeanTween.rotate(gameObject, bongPosition.transform.rotation.eulerAngles, 1).setDelay(0);
 
@@ -72,8 +72,8 @@ public class Bong : MonoBehaviour {
 
     public virtual void Next() {
         // Advances the game to step 4 once the bong reaches the smoking position.
-        Singleton<SmokeGame>.Instance.Step = 4;
-        Singleton<SmokeGame>.Instance.trippyController.Init();
+        SmokeGame.Instance.Step = 4;
+        SmokeGame.Instance.trippyController.Init();
     }
 
 	public void LightUp() {

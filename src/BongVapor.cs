@@ -38,7 +38,7 @@ public class BongVapor : Bong {
     public override void Reset() {
         setup = false;
         inflated = false;
-        Singleton<SmokeGame>.Instance.SmokeStop();
+        SmokeGame.Instance.SmokeStop();
         SmokeOff();
 
         LeanTween.cancel(bag);
@@ -55,7 +55,7 @@ public class BongVapor : Bong {
 		//Ensures bong holder hasn't been pulled by the vapor bull
 		if (!windZone.activeSelf) {
 			MasterAudio.PlaySound("click");
-			Singleton<SmokeGame>.Instance.ResetAll();
+			SmokeGame.Instance.ResetAll();
 			SelectBong ();
 		} else if (setup) {							// The bong is set up with mouth piece and lighter attached
 			InflateBag();
@@ -87,7 +87,7 @@ public class BongVapor : Bong {
 	}
 
 	private void Inhale() {
-        Singleton<SmokeGame>.Instance.SmokeStart();
+        SmokeGame.Instance.SmokeStart();
 		innerSmoke.Play ();
 
 		// Deflate Bag
@@ -101,7 +101,7 @@ public class BongVapor : Bong {
 
         // Start Trippy
 
-        Singleton<SmokeGame>.Instance.trippyController.Init();
+        SmokeGame.Instance.trippyController.Init();
 	}
 
 	// Particle System Turns On

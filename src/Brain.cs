@@ -36,7 +36,7 @@ public class Brain:Singleton<Brain>
 
 	private void Awake()
 	{
-		merchs = dalreno.Singleton<Inventory>.Instance.merchI.merchs;
+		merchs = Inventory.Instance.merchI.merchs;
 	}
 
 	public float SpawnFrequency
@@ -50,7 +50,7 @@ public class Brain:Singleton<Brain>
 	public int WeedQuantity(Personality p)
 	{
 		// Satisfaction 40 at XP level 5 adds 2.5, rounded up with the base quantity.
-		float sat = (p.Satisfaction * 0.05f) + (dalreno.Singleton<Game>.Instance.XPLevel * 0.1f);
+		float sat = (p.Satisfaction * 0.05f) + (Game.Instance.XPLevel * 0.1f);
 
 		int amount = Mathf.CeilToInt(p.BaseQuantity + sat);
 
@@ -101,24 +101,24 @@ public class Brain:Singleton<Brain>
 		{
 			case 0:
 			// These setters receive a negative amount, which the Game properties treat as a delta.
-			Singleton<Game>.Instance.Weed = -quantity;
+			Game.Instance.Weed = -quantity;
 			break;
 			case 1:
-			Singleton<Game>.Instance.Hash = -quantity;
+			Game.Instance.Hash = -quantity;
 			break;
 			case 2:
-			Singleton<Game>.Instance.Dabs = -quantity;
+			Game.Instance.Dabs = -quantity;
 			break;
 		}
 	}
 
 	public Bake[] SelectEdibles()
 	{	
-		Bake[] edibles = dalreno.Singleton<Inventory>.Instance.bakeI.edibles;
+		Bake[] edibles = Inventory.Instance.bakeI.edibles;
 	
 		// Customers pick from 1 to XPLevel/8+1 random edibles, capped at 5; duplicates are dropped
 		// so fewer may return.
-		int rLimit = (dalreno.Singleton<Game>.Instance.XPLevel/8);
+		int rLimit = (Game.Instance.XPLevel/8);
 
 		List<Bake> currentEdibles = new List<Bake>();
 
@@ -224,7 +224,7 @@ public class Brain:Singleton<Brain>
 			}
 		}
 		// At XP below 3, unhappy customers enter half the time regardless of popularity.
-		if(dalreno.Singleton<Game>.Instance.XPLevel < 3 && satisfation < 30 && Random.Range(0f,1f) > 0.5f)
+		if(Game.Instance.XPLevel < 3 && satisfation < 30 && Random.Range(0f,1f) > 0.5f)
 			return true;
 
 		// Popularity narrows the roll range, making low rolls and entry more likely.

@@ -41,8 +41,8 @@ public class CAI : MonoBehaviour {
         player = GameObject.FindGameObjectWithTag("Player").transform;
 
         // From XP level 10 the steal rate scales with level: level 15 multiplies it by 1.5.
-        if(Singleton<Game>.Instance.XPLevel > 9){
-            stealWeed = stealWeed * (Singleton<Game>.Instance.XPLevel * .1f);
+        if(Game.Instance.XPLevel > 9){
+            stealWeed = stealWeed * (Game.Instance.XPLevel * .1f);
         }
     }
 
@@ -101,7 +101,7 @@ public class CAI : MonoBehaviour {
 
     IEnumerator Rob(){
         jacked = true;
-        Singleton<LineManager>.Instance.OpenDoor();
+        LineManager.Instance.OpenDoor();
         yield return new WaitForSeconds(2f);
         Personality[] persons = FindObjectsOfType<Personality>();
 
@@ -111,38 +111,38 @@ public class CAI : MonoBehaviour {
             }
         }
 
-        Singleton<Manager>.Instance.Cam.GoTo(Singleton<CameraPresets>.Instance.registerCamera);
-        Singleton<Manager>.Instance.UI.HideControls();
+        Manager.Instance.Cam.GoTo(CameraPresets.Instance.registerCamera);
+        Manager.Instance.UI.HideControls();
         yield return new WaitForSeconds(3f);
         MasterAudio.PlaySound("alert");
 
         // With more than minCash the robber takes 70 percent: 1000 cash loses 700.
-        if(Singleton<Game>.Instance.Cash > minCash){
-            int cashToJack = (int)(Singleton<Game>.Instance.Cash * .7f);
+        if(Game.Instance.Cash > minCash){
+            int cashToJack = (int)(Game.Instance.Cash * .7f);
 
-            if(Singleton<Inventory>.Instance.merchI.HasSafe){
+            if(Inventory.Instance.merchI.HasSafe){
                 // A safe caps the loss at a random amount from 200 up to below minCash, and never
                 // more than the 70 percent.
                 cashToJack = Mathf.Min(cashToJack, UnityEngine.Random.Range(200, minCash));
-                Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "You've Been Jacked!", "The perp only managed to get $" + cashToJack + " from the register. \n That safe just paid for itself!", "OK", null);
-                Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Jacked", Singleton<Game>.Instance.XPLevel);
+                Manager.Instance.UI.ShowDialog(gameObject, "You've Been Jacked!", "The perp only managed to get $" + cashToJack + " from the register. \n That safe just paid for itself!", "OK", null);
+                ASS.Instance.SetInt(Game.Instance.Location + "Jacked", Game.Instance.XPLevel);
             }else{
 
-                Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "Ouch! You've Been Jacked!", "You've just lost $" + cashToJack + " and it might happen again. Invest in a safe or hire some security to make sure this doesn't happen again!", "OK", null);
-                Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Jacked", Singleton<Game>.Instance.XPLevel);
+                Manager.Instance.UI.ShowDialog(gameObject, "Ouch! You've Been Jacked!", "You've just lost $" + cashToJack + " and it might happen again. Invest in a safe or hire some security to make sure this doesn't happen again!", "OK", null);
+                ASS.Instance.SetInt(Game.Instance.Location + "Jacked", Game.Instance.XPLevel);
             }
 
-            Singleton<Game>.Instance.Cash = -cashToJack;
-        }else if(Singleton<Game>.Instance.Weed > minWeed){
+            Game.Instance.Cash = -cashToJack;
+        }else if(Game.Instance.Weed > minWeed){
             // Without enough cash, weed above minWeed is taken, leaving minWeed behind.
-            int weedAmount = Singleton<Game>.Instance.Weed - minWeed;
+            int weedAmount = Game.Instance.Weed - minWeed;
 
-            int jarCap = (int)Singleton<Inventory>.Instance.supplyI.GetSupply(11).improveCapacity;
-            Singleton<Game>.Instance.Weed = -weedAmount;
-            Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "Ouch! You've Been Jacked!", "Since you didn't have enough money saved up the perp just took all your weed! Get some security or keep at least $" + minCash + " in cash just in case this happens again!", "OK", null);
-            Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Jacked", Singleton<Game>.Instance.XPLevel);
+            int jarCap = (int)Inventory.Instance.supplyI.GetSupply(11).improveCapacity;
+            Game.Instance.Weed = -weedAmount;
+            Manager.Instance.UI.ShowDialog(gameObject, "Ouch! You've Been Jacked!", "Since you didn't have enough money saved up the perp just took all your weed! Get some security or keep at least $" + minCash + " in cash just in case this happens again!", "OK", null);
+            ASS.Instance.SetInt(Game.Instance.Location + "Jacked", Game.Instance.XPLevel);
         }else{
-            Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "You Almost Got Jacked!", "Fortunately you didn't have enough weed or cash in the store and the perp left empty handed. Next time you might not be so lucky unless you invest in some security. ", "OK", null);
+            Manager.Instance.UI.ShowDialog(gameObject, "You Almost Got Jacked!", "Fortunately you didn't have enough weed or cash in the store and the perp left empty handed. Next time you might not be so lucky unless you invest in some security. ", "OK", null);
         }
 
         yield return new WaitForSeconds(1f);
@@ -153,22 +153,22 @@ public class CAI : MonoBehaviour {
     IEnumerator Steal(){
 
         // FirstSL counts shoplifter visits; the long explanation dialogs only show the first time.
-        int noti = Singleton<ASS>.Instance.GetInt("FirstSL", 0);
+        int noti = ASS.Instance.GetInt("FirstSL", 0);
         
         if(noti < 1){
             MasterAudio.PlaySound("alert");
-            Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "Shoplifter Alert!", "Shoplifters will try to steal your weed stash whenever they get a chance so don't forget to check your front shop from time to time. One of them is about to enter your shop! Kick him out ASAP!", "OK", null);
+            Manager.Instance.UI.ShowDialog(gameObject, "Shoplifter Alert!", "Shoplifters will try to steal your weed stash whenever they get a chance so don't forget to check your front shop from time to time. One of them is about to enter your shop! Kick him out ASAP!", "OK", null);
         }
 
         steal = true;
         jacked = true;
-        Singleton<LineManager>.Instance.OpenDoor();
+        LineManager.Instance.OpenDoor();
         yield return new WaitForSeconds(1f);
 
-        if(Singleton<Inventory>.Instance.merchI.HasCam){
+        if(Inventory.Instance.merchI.HasCam){
             MasterAudio.PlaySound("alert");
-            Singleton<Manager>.Instance.UI.ShowMessage("Warning! A known shoplifter has entered your store!");
-            Singleton<Manager>.Instance.UI.eventUI.EnableThieves(true);
+            Manager.Instance.UI.ShowMessage("Warning! A known shoplifter has entered your store!");
+            Manager.Instance.UI.eventUI.EnableThieves(true);
         }
 
         while(steal){
@@ -177,36 +177,36 @@ public class CAI : MonoBehaviour {
             // Weed is removed in whole grams once at least one has built up; the rest carries
             // over.
             if(score > 1){
-                Singleton<Game>.Instance.Weed = -(int)score;
+                Game.Instance.Weed = -(int)score;
                 score = 0;
             }
         }
 
         // The taser gets back half of the total stolen, rounded down.
-        if(Singleton<Inventory>.Instance.merchI.HasTazer){
-            Singleton<Hud3D>.Instance.ShowTazer();
+        if(Inventory.Instance.merchI.HasTazer){
+            Hud3D.Instance.ShowTazer();
             yield return new WaitForSeconds(1f);
             totalScore = totalScore / 2;
-            Singleton<Game>.Instance.Weed = (int)totalScore;
+            Game.Instance.Weed = (int)totalScore;
         }else{
-            Singleton<Hud3D>.Instance.ThrowBottle(gameObject.transform.position);
+            Hud3D.Instance.ThrowBottle(gameObject.transform.position);
         }
 
         nav.destination = origin.position;
         anim.SetBool("Sneak", false);
-        Singleton<LineManager>.Instance.OpenDoor();
+        LineManager.Instance.OpenDoor();
         yield return new WaitForSeconds(1f);
 
         if(noti < 1){
             MasterAudio.PlaySound("alert");
-            Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "Shoplifters In Da House!", "A shoplifter just bounced from your store with " + Mathf.FloorToInt(totalScore) + "g of weed. Get a security camera and you'll be notified evey time shoplifters enter your store or hire security personel to keep them out for good.", "ok", null);
-            Singleton<ASS>.Instance.SetInt("FirstSL", ++noti);
+            Manager.Instance.UI.ShowDialog(gameObject, "Shoplifters In Da House!", "A shoplifter just bounced from your store with " + Mathf.FloorToInt(totalScore) + "g of weed. Get a security camera and you'll be notified evey time shoplifters enter your store or hire security personel to keep them out for good.", "ok", null);
+            ASS.Instance.SetInt("FirstSL", ++noti);
         }else{
             MasterAudio.PlaySound("alert");
-            Singleton<Manager>.Instance.UI.ShowMessage("A shoplifter just bounced from your store with " + Mathf.FloorToInt(totalScore) + "g of weed.");
+            Manager.Instance.UI.ShowMessage("A shoplifter just bounced from your store with " + Mathf.FloorToInt(totalScore) + "g of weed.");
         }
 
-        Singleton<Manager>.Instance.UI.eventUI.EnableThieves(false);
+        Manager.Instance.UI.eventUI.EnableThieves(false);
     }
 
     /// <summary>
@@ -223,16 +223,16 @@ public class CAI : MonoBehaviour {
     }
 
     void Leave(){
-        Singleton<Manager>.Instance.UI.ShowControls();
+        Manager.Instance.UI.ShowControls();
         nav.destination = origin.position;
-        Singleton<LineManager>.Instance.OpenDoor();
+        LineManager.Instance.OpenDoor();
     }
 
     /// <summary>
     /// Setting jacked stops Enter from restarting a routine after cancelling.
     /// </summary>
     public void CancelRoutines(){
-        Singleton<LineManager>.Instance.OpenDoor();
+        LineManager.Instance.OpenDoor();
         steal = false;
         jacked = true;
         StopCoroutine("Steal");
@@ -243,7 +243,7 @@ public class CAI : MonoBehaviour {
         anim.SetLayerWeight(1, 0);
         anim.SetBool("Hands", true);
         nav.destination = origin.position;
-        Singleton<LineManager>.Instance.OpenDoor();
+        LineManager.Instance.OpenDoor();
     }
 
     public void RunAway(){

@@ -71,7 +71,7 @@ public class EdibleScript : MonoBehaviour {
 		bakeStatus = oven.Place.AddBakeStatus();
 		// Saved layout is bake id, time remaining, time total, addon id, fire, burnt; an array
 		// shorter than two means nothing was saved and a fresh bake starts.
-		int[] edible = Singleton<ASS>.Instance.GetIntArray(Singleton<Game>.Instance.Location + oven.Place.gameObject.name + "_edible");
+		int[] edible = ASS.Instance.GetIntArray(Game.Instance.Location + oven.Place.gameObject.name + "_edible");
 		if(edible.GetLength(0) < 2){
 			//Bake id, time remaining, time total, addon id, fire, burnt
 
@@ -98,8 +98,8 @@ public class EdibleScript : MonoBehaviour {
 		// The tray slides in from x=2 to the cooking spot over one second; baking only starts when
 		// that tween completes.
 		LeanTween.moveLocal(gameObject, new Vector3(-0.086f, .3f, 0f), 1).setOnComplete(FinishCooking);		
-		Singleton<BakeGame>.Instance.ResetCookArea();
-		Singleton<BakeGame>.Instance.ExitBake();
+		BakeGame.Instance.ResetCookArea();
+		BakeGame.Instance.ExitBake();
 		return this;
 	}
 	
@@ -118,7 +118,7 @@ public class EdibleScript : MonoBehaviour {
 		// nothing.
 		if(percent >= .95f && burnt == 0){
 			bake.EQuantity = bake.pieces;
-			Singleton<Manager>.Instance.MC.SetProgress(Mission.Type.Bake, bake.pieces, bake.bName.Replace(" ", string.Empty));
+			Manager.Instance.MC.SetProgress(Mission.Type.Bake, bake.pieces, bake.bName.Replace(" ", string.Empty));
 		}
 		MasterAudio.PlaySound("beep");
 		StopCoroutine("BakeGoods");
@@ -145,7 +145,7 @@ public class EdibleScript : MonoBehaviour {
 	void FinishCooking () {
 		MasterAudio.PlaySound("beep");
 		oven.StartBaking();	
-		Singleton<Inventory>.Instance.bakeI.RemoveBake(bake);
+		Inventory.Instance.bakeI.RemoveBake(bake);
 		// Passing null keeps the bake already set on this edible, and a saved array for the slot
 		// resumes its timers.
 		oven.Edible.Init(oven, null);
@@ -177,7 +177,7 @@ public class EdibleScript : MonoBehaviour {
 	}
 	
 	public void AddAddon (Bake supply) {
-		Singleton<Inventory>.Instance.bakeI.RemoveBake(supply);
+		Inventory.Instance.bakeI.RemoveBake(supply);
 		addonID = supply.id;		
 		// Addons shorten both remaining and total time by the same seconds, so progress stays
 		// consistent; remaining is clamped at zero.
@@ -220,7 +220,7 @@ public class EdibleScript : MonoBehaviour {
 		}
 		if(timeRemaining <= 0f){
 			percent = 1f;
-			Singleton<Game>.Instance.AddNotification(this);
+			Game.Instance.AddNotification(this);
 			MasterAudio.PlaySound("timer");
 			ChangeTexture(true);
 			UpdateSave();
@@ -260,7 +260,7 @@ public class EdibleScript : MonoBehaviour {
 		if(finished){
 			t = finishedTexture;						
 		}else{
-			t = Singleton<BakeGame>.Instance.doughTexture;
+			t = BakeGame.Instance.doughTexture;
 		}
 		Renderer[] correctMaterial = gameObject.GetComponentsInChildren<Renderer>();
 		// Starts at 1 so the first renderer, the tray itself, keeps its own texture.
@@ -279,7 +279,7 @@ public class EdibleScript : MonoBehaviour {
 	
 	void BurnOven () {
 		bakeStatus.Burnt(0);
-		Singleton<Manager>.Instance.UI.eventUI.EnableFire(this, true);
+		Manager.Instance.UI.eventUI.EnableFire(this, true);
 		AddFire();
 		SaveProgress();
 	}
@@ -322,15 +322,15 @@ public class EdibleScript : MonoBehaviour {
 
 	public void SaveProgress () {
 		// Times are truncated to whole seconds when saved.
-		Singleton<ASS>.Instance.SetIntArray(Singleton<Game>.Instance.Location + oven.Place.gameObject.name + "_edible", new int[]{bake.id, (int)timeRemaining, (int)timeTotal, addonID, fire, burnt});
+		ASS.Instance.SetIntArray(Game.Instance.Location + oven.Place.gameObject.name + "_edible", new int[]{bake.id, (int)timeRemaining, (int)timeTotal, addonID, fire, burnt});
 		oven.Condition = ovenTimer;
 	}
 	
 	void DestroySelf () {
-		Singleton<Manager>.Instance.UI.eventUI.EnableFire(this, false);
+		Manager.Instance.UI.eventUI.EnableFire(this, false);
 		// An empty array marks the slot as free, which Init reads as no saved bake.
-		Singleton<ASS>.Instance.SetIntArray(Singleton<Game>.Instance.Location + oven.Place.gameObject.name + "_edible", new int[]{});
-		Singleton<Game>.Instance.RemoveNotification(this);
+		ASS.Instance.SetIntArray(Game.Instance.Location + oven.Place.gameObject.name + "_edible", new int[]{});
+		Game.Instance.RemoveNotification(this);
 		transform.parent = null;
 		// A fire destroys the oven: its condition resets, it is removed from the holder and its
 		// bake is taken from the inventory.
@@ -341,17 +341,17 @@ public class EdibleScript : MonoBehaviour {
 			oven.Condition = 0f;
 			oven.Place.RemoveOven();
 			
-			Singleton<Inventory>.Instance.bakeI.RemoveBake(oven.Bak);
+			Inventory.Instance.bakeI.RemoveBake(oven.Bak);
 			// The full dialog shows only on the first fire ever; later fires get a short message.
-			int firstFire = Singleton<ASS>.Instance.GetInt("FirstFire", 0);
+			int firstFire = ASS.Instance.GetInt("FirstFire", 0);
 			if(firstFire < 1){		
 				MasterAudio.PlaySound("alert");
-				Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "Your Oven's On Fire!", 
+				Manager.Instance.UI.ShowDialog(gameObject, "Your Oven's On Fire!", 
 					"One of your ovens just went up in flames and unfortunately, you won't be able to use it anymore. \nClean and maintain your ovens regularly to prevent this from happening again!", 
 					"YesAction");	
-				Singleton<ASS>.Instance.SetInt("FirstFire", ++firstFire);
+				ASS.Instance.SetInt("FirstFire", ++firstFire);
 			}else{
-				Singleton<Manager>.Instance.UI.ShowMessage("You've just let another oven go up in flames!");
+				Manager.Instance.UI.ShowMessage("You've just let another oven go up in flames!");
 			}		
 		}
 		if(smokeFX){

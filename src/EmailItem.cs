@@ -22,7 +22,7 @@ public class EmailItem : MonoBehaviour
 
         // The unread marker shows until the key for this shop location and mission name is set to
         // a non-zero value; a fresh save reads the default 0, so it counts as unread.
-        if (Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "mission_n_" + mission.name, 0) == 0)
+        if (ASS.Instance.GetInt(Game.Instance.Location + "mission_n_" + mission.name, 0) == 0)
         {
             notification.enabled = true;
         }
@@ -37,7 +37,7 @@ public class EmailItem : MonoBehaviour
         emailView.Init(mission);
         // The key is written before hiding the marker so the task stays read the next time the
         // list is built.
-        Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "mission_n_" + mission.name, 1);
+        ASS.Instance.SetInt(Game.Instance.Location + "mission_n_" + mission.name, 1);
         notification.enabled = false;
         DarkTonic.MasterAudio.MasterAudio.PlaySound("click");
     }

@@ -19,7 +19,7 @@ public class ExpansionManager:Singleton<ExpansionManager>
 	{
 		if(room1)
 		{
-			if(!dalreno.Singleton<Inventory>.Instance.merchI.HasUpgrade)
+			if(!Inventory.Instance.merchI.HasUpgrade)
 			{
 				room1.SetActive(true);
 			}

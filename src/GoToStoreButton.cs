@@ -17,7 +17,7 @@ public class GoToStoreButton : MonoBehaviour
 	private bool IsUnlocked()
 	{
 		// A store counts as unlocked once its saved Unlock_Level key is above zero.
-		if(Singleton<ASS>.Instance.GetInt("Unlock_Level"+storeNo,0) > 0)
+		if(ASS.Instance.GetInt("Unlock_Level"+storeNo,0) > 0)
 			return true;
 		return false;
 	}
@@ -41,7 +41,7 @@ public class GoToStoreButton : MonoBehaviour
 		
 		// The level gate runs even for unlocked stores; the buy button is already hidden in that
 		// case.
-		if(level > Singleton<Game>.Instance.XPLevel)
+		if(level > Game.Instance.XPLevel)
 		{
 			buyButton.interactable = false;
 			lockedText.text = "REQUIRES \nLEVEL  " + level;
@@ -59,9 +59,9 @@ public class GoToStoreButton : MonoBehaviour
 		DarkTonic.MasterAudio.MasterAudio.PlaySound("click");
 		// Nothing is saved when SpendCash returns false, so a failed purchase leaves the store
 		// locked.
-		if(Singleton<Game>.Instance.SpendCash(price))
+		if(Game.Instance.SpendCash(price))
 		{
-			Singleton<ASS>.Instance.SetInt("Unlock_Level" + storeNo, 1);
+			ASS.Instance.SetInt("Unlock_Level" + storeNo, 1);
 			// Init runs again after saving so the buy button hides and the go-to button enables
 			// straight away.
 			Init();
@@ -84,7 +84,7 @@ public class GoToStoreButton : MonoBehaviour
 	{
 		DarkTonic.MasterAudio.MasterAudio.PlaySound("click");
 		// The target store number is saved for the Loading scene before it is loaded.
-		Singleton<ASS>.Instance.SetInt("load",storeNo);
+		ASS.Instance.SetInt("load",storeNo);
         Application.LoadLevel("Loading");
 	}
 }

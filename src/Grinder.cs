@@ -16,7 +16,7 @@ public class Grinder : MonoBehaviour {
 	// Grinder can be opened
 	private void YoClick() {
         // The clicked flag blocks repeat grinding until Reset clears it.
-        if (!clicked && Singleton<SmokeGame>.Instance.nextStep(step)) {
+        if (!clicked && SmokeGame.Instance.nextStep(step)) {
             clicked = true;
             MasterAudio.PlaySound("click");
 
@@ -38,7 +38,7 @@ public class Grinder : MonoBehaviour {
 		MasterAudio.PlaySound("grind");
 
 		groundWeed.SetActive(true);          // turns on ground weed
-        Singleton<SmokeGame>.Instance.weedBig.Reset();
+        SmokeGame.Instance.weedBig.Reset();
 
 		// Every swing below is measured from this single starting angle, so the top stays near its
 		// start instead of spinning further.
@@ -63,8 +63,8 @@ public class Grinder : MonoBehaviour {
 
     public void ShowNugz() {
         // With the default step of 2, this sets the game step to 3.
-        Singleton<SmokeGame>.Instance.Step = step + 1;
-        Singleton<SmokeGame>.Instance.weedSmall.RiseUp();
+        SmokeGame.Instance.Step = step + 1;
+        SmokeGame.Instance.weedSmall.RiseUp();
     }
 
     public void Reset() {

@@ -6,7 +6,7 @@ public class HarvestButton : MonoBehaviour
     public void OnClick()
     {
         // The menu is hidden before the plant is removed from the pot the menu refers to.
-        Singleton<Manager>.Instance.UI.plantMenu.Hide();
-        Singleton<Manager>.Instance.UI.plantMenu.PotInfo.RemoveWeed();
+        Manager.Instance.UI.plantMenu.Hide();
+        Manager.Instance.UI.plantMenu.PotInfo.RemoveWeed();
     }
 }

@@ -32,8 +32,8 @@ public class HashItem : MonoBehaviour
 			machine.AddWeed(need);
 			// Assigning a negative amount to Weed is how this code deducts the weed given to the
 			// machine.
-			Singleton<Game>.Instance.Weed = -need;
-			Singleton<Manager>.Instance.UI.inventoryUI.Hide();
+			Game.Instance.Weed = -need;
+			Manager.Instance.UI.inventoryUI.Hide();
 			DarkTonic.MasterAudio.MasterAudio.PlaySound("click");
 		}
 	}

@@ -70,7 +70,7 @@ public class HashMenu : MonoBehaviour
 	public void ShowWeedInventory()
 	{
 		MasterAudio.PlaySound("click");
-		Singleton<Manager>.Instance.UI.inventoryUI.InitAddWeedInventory(machine);
+		Manager.Instance.UI.inventoryUI.InitAddWeedInventory(machine);
 		Hide();
 	}
 
@@ -81,10 +81,10 @@ public class HashMenu : MonoBehaviour
 		switch (machine.type)
 		{
 			case MachineManager.Type.Hash:
-				Singleton<Manager>.Instance.UI.inventoryUI.InitHashInventory(machine);
+				Manager.Instance.UI.inventoryUI.InitHashInventory(machine);
 				break;
 			case MachineManager.Type.Dabs:
-				Singleton<Manager>.Instance.UI.inventoryUI.InitDabsInventory(machine);
+				Manager.Instance.UI.inventoryUI.InitDabsInventory(machine);
 				break;
 		}
 

@@ -37,7 +37,7 @@ public class InventoryUI : MonoBehaviour {
 	// Pots for an empty spot
 	public void InitPotInventory( PlaceHolder place ){
 		Clear();
-		foreach( Supply s in Singleton<Inventory>.Instance.supplyI.supplies ){
+		foreach( Supply s in Inventory.Instance.supplyI.supplies ){
 			if( s.sPot && s.Quantity > 0 ) AddRow( supplyItem ).GetComponent<SupplyItem>().Init( s, place );
 		}
 		Show( 2 );
@@ -46,7 +46,7 @@ public class InventoryUI : MonoBehaviour {
 	// Plant supplies for the plant on this spot (jars only raise capacity and are not used here)
 	public void InitSupplyInventory( PlaceHolder place ){
 		Clear();
-		foreach( Supply s in Singleton<Inventory>.Instance.supplyI.supplies ){
+		foreach( Supply s in Inventory.Instance.supplyI.supplies ){
 			if( !s.sPot && s.type == Supply.Type.Weed && s.improveCapacity <= 0 && s.Quantity > 0 )
 				AddRow( supplyItem ).GetComponent<SupplyItem>().Init( s, place );
 		}
@@ -56,7 +56,7 @@ public class InventoryUI : MonoBehaviour {
 	// Seeds for the plant menu
 	public void InitSeedInventory( PotScript pot ){
 		Clear();
-		foreach( Seed s in Singleton<Inventory>.Instance.seedI.seeds ){
+		foreach( Seed s in Inventory.Instance.seedI.seeds ){
 			if( s.Quantity > 0 ) AddRow( seedItem ).GetComponent<SeedItem>().Init( pot, s );
 		}
 		Show( 1 );
@@ -64,7 +64,7 @@ public class InventoryUI : MonoBehaviour {
 
 	public void InitRecipieInventory(){
 		Clear();
-		foreach( Bake b in Singleton<Inventory>.Instance.bakeI.bakes ){
+		foreach( Bake b in Inventory.Instance.bakeI.bakes ){
 			if( b.bType == Bake.Type.Repice && b.Quantity > 0 ) AddRow( bakeItem ).GetComponent<BakeItem>().Init( b );
 		}
 		Show( 3 );
@@ -72,7 +72,7 @@ public class InventoryUI : MonoBehaviour {
 
 	public void InitOvenInventory( OvenHolder holder ){
 		Clear();
-		foreach( Bake b in Singleton<Inventory>.Instance.bakeI.bakes ){
+		foreach( Bake b in Inventory.Instance.bakeI.bakes ){
 			if( b.bType == Bake.Type.Oven && b.Quantity > 0 ) AddRow( bakeItem ).GetComponent<BakeItem>().Init( b, holder );
 		}
 		Show( 3 );
@@ -89,8 +89,8 @@ public class InventoryUI : MonoBehaviour {
 	// Strains to smoke: each takes its yield times need from the weed stock
 	public void InitWeedInventory( int need ){
 		Clear();
-		foreach( Seed s in Singleton<Inventory>.Instance.seedI.seeds ){
-			if( s.wLevel <= Singleton<Game>.Instance.XPLevel && Singleton<Game>.Instance.Weed >= s.wYield*need )
+		foreach( Seed s in Inventory.Instance.seedI.seeds ){
+			if( s.wLevel <= Game.Instance.XPLevel && Game.Instance.Weed >= s.wYield*need )
 				AddRow( weedItem ).GetComponent<WeedItem>().Init( need, s );
 		}
 		Show( 0 );
@@ -100,7 +100,7 @@ public class InventoryUI : MonoBehaviour {
 	public void InitAddWeedInventory( MachineScript machine ){
 		Clear();
 		foreach( int n in weedAmounts ){
-			if( Singleton<Game>.Instance.Weed >= n ) AddRow( hashItem ).GetComponent<HashItem>().Init( n, machine );
+			if( Game.Instance.Weed >= n ) AddRow( hashItem ).GetComponent<HashItem>().Init( n, machine );
 		}
 		Show( 0 );
 	}
@@ -121,14 +121,14 @@ public class InventoryUI : MonoBehaviour {
 
 		if( shown ){
 			shown = false;
-			Singleton<Manager>.Instance.UI.block.SetActive( false );
-			Singleton<Manager>.Instance.UI.SetupTouch();
+			Manager.Instance.UI.block.SetActive( false );
+			Manager.Instance.UI.SetupTouch();
 		}
 	}
 
 	void InitOvenSupplies( OvenScript oven, Bake.Type type ){
 		Clear();
-		foreach( Bake b in Singleton<Inventory>.Instance.bakeI.bakes ){
+		foreach( Bake b in Inventory.Instance.bakeI.bakes ){
 			if( b.bType == type && b.Quantity > 0 ) AddRow( bakeItem ).GetComponent<BakeItem>().Init( b, oven );
 		}
 		Show( 3 );
@@ -136,7 +136,7 @@ public class InventoryUI : MonoBehaviour {
 
 	void InitMachineSupplies( MachineScript machine, Supply.Type type ){
 		Clear();
-		foreach( Supply s in Singleton<Inventory>.Instance.supplyI.supplies ){
+		foreach( Supply s in Inventory.Instance.supplyI.supplies ){
 			if( s.type == type && s.Quantity > 0 ) AddRow( supplyItem ).GetComponent<SupplyItem>().Init( s, machine );
 		}
 		Show( 2 );
@@ -160,12 +160,12 @@ public class InventoryUI : MonoBehaviour {
 	void Show( int shopScreen ){
 		if( rows == 0 ){
 			if( shopScreen > 0 ) AddRow( shopButton ).GetComponent<ShopButton>().Init( shopScreen );
-			else Singleton<Manager>.Instance.UI.ShowMessage( "Not enough weed! Grow some more!" );
+			else Manager.Instance.UI.ShowMessage( "Not enough weed! Grow some more!" );
 		}
 
 		shown = true;
-		Singleton<Manager>.Instance.UI.block.SetActive( true );
-		Singleton<TouchManager>.Instance.Touch = false;
+		Manager.Instance.UI.block.SetActive( true );
+		TouchManager.Instance.Touch = false;
 
 		fadeOut.Stop();
 		fadeIn.Play();

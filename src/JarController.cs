@@ -9,12 +9,12 @@ public class JarController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		UpdateJars();
-		Singleton<Manager>.Instance.JC = this;
+		Manager.Instance.JC = this;
 	}
 	
 	public void UpdateJars () {
 		// Supply 11's quantity is the number of jars the player owns.
-		int jarNum = Singleton<Inventory>.Instance.supplyI.GetSupply(11).Quantity;
+		int jarNum = Inventory.Instance.supplyI.GetSupply(11).Quantity;
 		for(int i=0; i<jars.GetLength(0);i++){
 			if(i<jarNum){
 				jars[i].gameObject.SetActive(true);
@@ -28,8 +28,8 @@ public class JarController : MonoBehaviour {
 
 	public void UpdateWeed () {
 		// The first 100 units fill no jar.
-		int weed = Singleton<Game>.Instance.Weed - 100;
-		float improve = Singleton<Inventory>.Instance.supplyI.GetSupply(11).improveCapacity;
+		int weed = Game.Instance.Weed - 100;
+		float improve = Inventory.Instance.supplyI.GetSupply(11).improveCapacity;
 		// Example: weed 350, capacity 100 gives 2 full jars after the offset and the third at
 		// half.
 		int jarToUpdate = (int) (weed/improve);

@@ -19,7 +19,7 @@ public class JointBuddy : Singleton<JointBuddy> {
 	void OnEnable(){
 		Invoke("RandomBored", 2.0f);
         //Check all npc's to see if they are in line still
-        GameObject[] npcs = Singleton<LineManager>.Instance.npcList.ToArray();
+        GameObject[] npcs = LineManager.Instance.npcList.ToArray();
 
         foreach(GameObject npc in npcs){
             AI ai = npc.GetComponent<AI>();
@@ -46,15 +46,15 @@ public class JointBuddy : Singleton<JointBuddy> {
         // Served customers only have their routines stopped, which also ends their retry loop.
         if(!person.ai.served){
 
-            if(Singleton<Game>.Instance.HasEnoughProduct(edibles)){
-                int salePrice = Singleton<Brain>.Instance.WeedPrice(person, edibles); 
-                Singleton<Brain>.Instance.PurchaseProduct(person, edibles);
+            if(Game.Instance.HasEnoughProduct(edibles)){
+                int salePrice = Brain.Instance.WeedPrice(person, edibles); 
+                Brain.Instance.PurchaseProduct(person, edibles);
                 RandomBored();
 
                 if(person.Steal){
                     person.Stolen(); 
                 }else{
-                    Singleton<Game>.Instance.EarnCash(salePrice);
+                    Game.Instance.EarnCash(salePrice);
                     person.Sale();
                     DarkTonic.MasterAudio.MasterAudio.PlaySound("sell");
                 }

@@ -33,7 +33,7 @@ public class Lighter : MonoBehaviour {
 
 	void YoClick(){
 
-		if( Singleton<SmokeGame>.Instance.nextStep( step ) ){
+		if( SmokeGame.Instance.nextStep( step ) ){
 
 			MasterAudio.PlaySound( "click" );
 
@@ -73,10 +73,10 @@ public class Lighter : MonoBehaviour {
 		LeanTween.cancel( gameObject );
 
 		// Lowers the lighter to the bong
-		LeanTween.move( gameObject, Singleton<SmokeGame>.Instance.bong.lighterPosition.transform.position, 1f );
+		LeanTween.move( gameObject, SmokeGame.Instance.bong.lighterPosition.transform.position, 1f );
 		// Fire starts only when the rotation finishes. A LightOut before then cancels the tween,
 		// so no fire or smoke starts.
-		LeanTween.rotate( gameObject, Singleton<SmokeGame>.Instance.bong.lighterPosition.transform.rotation.eulerAngles, 1f ).setOnComplete( FireOn );
+		LeanTween.rotate( gameObject, SmokeGame.Instance.bong.lighterPosition.transform.rotation.eulerAngles, 1f ).setOnComplete( FireOn );
 	}
 
 	public void LightOut(){
@@ -97,11 +97,11 @@ public class Lighter : MonoBehaviour {
 		MasterAudio.PlaySound( "burn" );
 
 		fire.SetActive( true );
-		Singleton<SmokeGame>.Instance.weedSmall.LightUp();
-		Singleton<SmokeGame>.Instance.bong.LightUp();
+		SmokeGame.Instance.weedSmall.LightUp();
+		SmokeGame.Instance.bong.LightUp();
 
 		// Puffs the smoke on the burning bowl
-		Singleton<SmokeGame>.Instance.SmokeStart();
+		SmokeGame.Instance.SmokeStart();
 	}
 
 	void FireOff(){
@@ -113,10 +113,10 @@ public class Lighter : MonoBehaviour {
 			MasterAudio.StopBus( "SFX" );
 
 			// Turns off the fire and smoke
-			Singleton<SmokeGame>.Instance.weedSmall.LightOut();
-			Singleton<SmokeGame>.Instance.SmokeStop();
+			SmokeGame.Instance.weedSmall.LightOut();
+			SmokeGame.Instance.SmokeStop();
 			fire.SetActive( false );
-			Singleton<SmokeGame>.Instance.bong.LightOut();
+			SmokeGame.Instance.bong.LightOut();
 		}
 	}
 

@@ -30,7 +30,7 @@ public class LoadManager : MonoBehaviour
 
 	void Awake()
 	{
-        dalreno.Singleton<ASS>.Instance.LoadAll();
+        ASS.Instance.LoadAll();
         Handheld.ClearShaderCache();
 	}
 	
@@ -97,7 +97,7 @@ public class LoadManager : MonoBehaviour
 	{
         // On the first launch, and about one time in five later, the disclaimer is shown instead
         // of a tip.
-        if (dalreno.Singleton<ASS>.Instance.GetInt(GameSpecific.location + "First", 1) != 1 && Random.Range(0,5) != 1)
+        if (ASS.Instance.GetInt(GameSpecific.location + "First", 1) != 1 && Random.Range(0,5) != 1)
         {
 			TipList t = tips[0];
 		    if (t)

@@ -29,7 +29,7 @@ public class MachineScript : MonoBehaviour {
 	void Awake () {
 		// Saved layout is time remaining, time total, quantity; a default of length 3 avoids index
 		// errors on a fresh save.
-		int[] machine = Singleton<ASS>.Instance.GetIntArray(GameSpecific.location + "Machine_" + type.ToString(), 0, 3);
+		int[] machine = ASS.Instance.GetIntArray(GameSpecific.location + "Machine_" + type.ToString(), 0, 3);
 		timeRemaining = machine[0];
 		timeTotal = machine[1];
 		quantity = machine[2];
@@ -44,7 +44,7 @@ public class MachineScript : MonoBehaviour {
 	}
 	
 	void OnEnable () {
-		Singleton<MachineManager>.Instance.EnableHashDabs();
+		MachineManager.Instance.EnableHashDabs();
 	}
 
 	// Update is called once per frame
@@ -78,7 +78,7 @@ public class MachineScript : MonoBehaviour {
 
 	void AddStatus () {
 		GameObject statusUIObject = Instantiate(statusUI) as GameObject;
-		statusUIObject.transform.SetParent(Singleton<Manager>.Instance.UI.liveUI.transform, true);
+		statusUIObject.transform.SetParent(Manager.Instance.UI.liveUI.transform, true);
 		shitStatus = statusUIObject.GetComponent<WeedStatus>();
 		shitStatus.AssignTo(statsAnchor);
 	}
@@ -124,7 +124,7 @@ public class MachineScript : MonoBehaviour {
 			p.rotation = Quaternion.Euler(new Vector3(-90,0,0));
 			PathologicalGames.PoolManager.Pools["Main"].Despawn(p, 5f);
 		}		
-		Singleton<Game>.Instance.RemoveNotification(this);
+		Game.Instance.RemoveNotification(this);
 		RemoveStatus();
 		RemoveAnimation();
 		timeTotal = 0;
@@ -137,16 +137,16 @@ public class MachineScript : MonoBehaviour {
 		switch(type){
 		case MachineManager.Type.Hash:
 			// The Hash and Dabs setters take a change, so the output adds to the stored amount.
-			Singleton<Game>.Instance.Hash = quantity;
+			Game.Instance.Hash = quantity;
 			break;		
 		case MachineManager.Type.Dabs:				
-			Singleton<Game>.Instance.Dabs = quantity;
+			Game.Instance.Dabs = quantity;
 			break;		
 		}
 	}
 
 	void Save () {
-		Singleton<ASS>.Instance.SetIntArray(GameSpecific.location + "Machine_" + type.ToString(), new int[]{(int)timeRemaining, timeTotal, quantity});
+		ASS.Instance.SetIntArray(GameSpecific.location + "Machine_" + type.ToString(), new int[]{(int)timeRemaining, timeTotal, quantity});
 	}
 
 	#region Notification click
@@ -154,12 +154,12 @@ public class MachineScript : MonoBehaviour {
 		MasterAudio.PlaySound("click");
 		if(IsWorking){
 			if(IsFinished){
-				Singleton<Manager>.Instance.UI.hashMenu.InitFinishedMenu(this);
+				Manager.Instance.UI.hashMenu.InitFinishedMenu(this);
 			}else{
-				Singleton<Manager>.Instance.UI.hashMenu.InitWorkingMenu(this);
+				Manager.Instance.UI.hashMenu.InitWorkingMenu(this);
 			}
 		}else{
-			Singleton<Manager>.Instance.UI.hashMenu.InitEmptyMenu(this);
+			Manager.Instance.UI.hashMenu.InitEmptyMenu(this);
 		}
 	}
 	#endregion
@@ -186,7 +186,7 @@ public class MachineScript : MonoBehaviour {
 			
 			timeRemaining = 0;
 			percent = 1f;
-			Singleton<Game>.Instance.AddNotification(this);
+			Game.Instance.AddNotification(this);
 			UpdateAnimation(percent);
 			StopAnimation();
 			shitStatus.UpdateInfo(1f - percent, percent, timeRemaining);			

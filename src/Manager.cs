@@ -27,7 +27,7 @@ public class Manager : Singleton<Manager>
         mission = FindObjectOfType<MissionControl>();
         moneyMaker = FindObjectOfType<MoneyMaker>();
         quality = FindObjectOfType<QualityManager>();
-        billing = Singleton<BillingManager>.Instance;
+        billing = BillingManager.Instance;
         stats = FindObjectOfType<StatManager>();
         spawn = FindObjectOfType<SpawnManager>();
         pimp = FindObjectOfType<PimpManager>();

@@ -57,7 +57,7 @@ public class Mission : MonoBehaviour
 
     public void Init()
     {
-        progress = dalreno.Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "Mission_" + name, 0);
+        progress = ASS.Instance.GetInt(Game.Instance.Location + "Mission_" + name, 0);
     }
 
     /// <summary>
@@ -141,7 +141,7 @@ public class Mission : MonoBehaviour
         get
         {
             int reached = 0;
-            foreach (Personality p in Singleton<Manager>.Instance.Spawn.Persons)
+            foreach (Personality p in Manager.Instance.Spawn.Persons)
             {
                 if (p.Satisfaction >= percent)
                 {
@@ -160,13 +160,13 @@ public class Mission : MonoBehaviour
 		set 
 		{ 
 			progress = value;
-            Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Mission_" + name, value);
+            ASS.Instance.SetInt(Game.Instance.Location + "Mission_" + name, value);
 		}
 		get
 		{
 			if (progress == -1)
 			{
-                progress = Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "Mission_" + name, 0);
+                progress = ASS.Instance.GetInt(Game.Instance.Location + "Mission_" + name, 0);
 			}
 			return progress;
 		}
@@ -237,6 +237,6 @@ public class Mission : MonoBehaviour
     /// </summary>
     public void Migrate(string loc)
     {
-        Singleton<ASS>.Instance.SetInt(loc + "Mission_" + name, PlayerPrefs.GetInt(loc + "Mission_" + name, 0));
+        ASS.Instance.SetInt(loc + "Mission_" + name, PlayerPrefs.GetInt(loc + "Mission_" + name, 0));
     }
 }

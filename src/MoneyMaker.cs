@@ -11,7 +11,7 @@ public class MoneyMaker : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Singleton<Manager>.Instance.Money = this;
+		Manager.Instance.Money = this;
 		moneyList = new List<GameObject>();
 		// Low quality skips the cash pile entirely.
 		if(PlayerPrefs.GetInt("Quality")==0){
@@ -24,7 +24,7 @@ public class MoneyMaker : MonoBehaviour {
 		if(PlayerPrefs.GetInt("Quality")==0){return;}
 		
 		CancelInvoke("UpdateCash");
-		int newC = Singleton<Game>.Instance.Cash;
+		int newC = Game.Instance.Cash;
 			
 		// One stack per 10,000 cash, capped at 30; stacks are added one every half second.
 		if(newC > moneyList.Count*10000 && moneyList.Count < 30){			

@@ -11,9 +11,9 @@ public class OvenHolder : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The saved value is the oven's bake id, -1 for an empty holder.
-		int id = Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + name, -1);		
+		int id = ASS.Instance.GetInt(Game.Instance.Location + name, -1);		
 		if(id != -1){
-			AddOven(Singleton<Inventory>.Instance.bakeI.GetBake(id));
+			AddOven(Inventory.Instance.bakeI.GetBake(id));
 		}
 	}
 	
@@ -27,16 +27,16 @@ public class OvenHolder : MonoBehaviour {
 			oven = o.GetComponent<OvenScript>();			
 			oven.Init(this, b);
 
-			Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + name, b.id);
+			ASS.Instance.SetInt(Game.Instance.Location + name, b.id);
 		}
 	}
 
 	public void RemoveOven(){
 		// An oven holding a tray is never removed; when removed it returns to the inventory.
 		if(!oven.IsOccupied){
-			Singleton<Inventory>.Instance.bakeI.AddBake(oven.Bak);			
+			Inventory.Instance.bakeI.AddBake(oven.Bak);			
 			DestroyImmediate(oven.gameObject);
-			Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + name, -1);
+			ASS.Instance.SetInt(Game.Instance.Location + name, -1);
 		}		
 	}
 	
@@ -54,8 +54,8 @@ public class OvenHolder : MonoBehaviour {
 
 	public void YoClick () {
 		if(!IsOccupied){
-			Singleton<Manager>.Instance.UI.inventoryUI.InitOvenInventory(this);
-			Singleton<Manager>.Instance.UI.bakeMenu.Hide();
+			Manager.Instance.UI.inventoryUI.InitOvenInventory(this);
+			Manager.Instance.UI.bakeMenu.Hide();
 			MasterAudio.PlaySound("click");			
 		}else{
 			oven.YoClick();			
@@ -64,8 +64,8 @@ public class OvenHolder : MonoBehaviour {
 	
 	#region BakeStatus
 	public BakeStatus AddBakeStatus(){
-		GameObject w = Instantiate(Singleton<Manager>.Instance.UI.bakeStatus) as GameObject;
-		w.transform.parent = Singleton<Manager>.Instance.UI.liveUI.transform;
+		GameObject w = Instantiate(Manager.Instance.UI.bakeStatus) as GameObject;
+		w.transform.parent = Manager.Instance.UI.liveUI.transform;
 		w.transform.localScale = Vector3.one;
 		ws = w.GetComponent<BakeStatus>();
 		// Uses the oven's hud spot, so an oven must exist before this is called.
@@ -80,6 +80,6 @@ public class OvenHolder : MonoBehaviour {
 	
 	public void Migrate (string loc) {
 		// Copies the PlayerPrefs value into the ASS store under the same key.
-		Singleton<ASS>.Instance.SetInt(loc + name, PlayerPrefs.GetInt(loc + name, -1));
+		ASS.Instance.SetInt(loc + name, PlayerPrefs.GetInt(loc + name, -1));
 	}
 }

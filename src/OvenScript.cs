@@ -30,9 +30,9 @@ public class OvenScript : MonoBehaviour
 		bake 		= b;
 		// Only the first saved id is used; an empty array leaves the oven empty with its door
 		// open.
-		int[] edibles = Singleton<ASS>.Instance.GetIntArray(Singleton<Game>.Instance.Location + Place.name + "_edible");
+		int[] edibles = ASS.Instance.GetIntArray(Game.Instance.Location + Place.name + "_edible");
 		if (edibles.GetLength(0) > 0) {
-			AddEdible(Singleton<Inventory>.Instance.bakeI.GetBake(edibles[0]));
+			AddEdible(Inventory.Instance.bakeI.GetBake(edibles[0]));
 			StartBaking();
 		} else {
 			OpenDoor();
@@ -45,7 +45,7 @@ public class OvenScript : MonoBehaviour
 		// inventory.
 		Condition = 0;
 		MasterAudio.PlaySound("spray");
-		Singleton<Inventory>.Instance.bakeI.RemoveBake(supply);
+		Inventory.Instance.bakeI.RemoveBake(supply);
 		Transform clean = PoolManager.Pools["Main"].Spawn("CleanFX");
 		clean.position = transform.position;
 		// The effect returns to the pool after 6 seconds, so the spawned instance is never leaked.
@@ -57,8 +57,8 @@ public class OvenScript : MonoBehaviour
 	/// value.
 	/// </summary>
 	public float Condition {
-		get	{ return Singleton<ASS>.Instance.GetFloat(Singleton<Game>.Instance.Location + Place.name + "_oven", 0); }
-		set	{ Singleton<ASS>.Instance.SetFloat(Singleton<Game>.Instance.Location + Place.name + "_oven", value); }
+		get	{ return ASS.Instance.GetFloat(Game.Instance.Location + Place.name + "_oven", 0); }
+		set	{ ASS.Instance.SetFloat(Game.Instance.Location + Place.name + "_oven", value); }
 	}
 	
 	void AddEdible(Bake recipe)
@@ -91,8 +91,8 @@ public class OvenScript : MonoBehaviour
 		if (IsOccupied) {
 			// When the fridges are full, the edible stays in the oven and the dialog's
 			// "GoSupplies" answer calls back into this object.
-			if (Singleton<Game>.Instance.Edibles >= Singleton<Game>.Instance.EdibleCapacity) {
-				Singleton<Manager>.Instance.UI.ShowDialog(gameObject,
+			if (Game.Instance.Edibles >= Game.Instance.EdibleCapacity) {
+				Manager.Instance.UI.ShowDialog(gameObject,
 				"More Fridges Needed!",
 				"All of your fridges are currently full. You won't be able to store any more edibles unless you start selling your current inventory or buy more fridges.\nWanna get a brand new fridge now?", "GoSupplies", "No");
 			} else {
@@ -123,14 +123,14 @@ public class OvenScript : MonoBehaviour
 	{
 		MasterAudio.PlaySound("click");
 		if (IsOccupied) {
-			Singleton<Manager>.Instance.UI.bakeMenu.InitBakeMenu(this);
+			Manager.Instance.UI.bakeMenu.InitBakeMenu(this);
 		} else {
-			if (Singleton<BakeGame>.Instance.ReadyToBake) {
+			if (BakeGame.Instance.ReadyToBake) {
 				// Cancelling first means repeated clicks within the second queue only one insert.
 				CancelInvoke("DelayedInsert");
 				Invoke("DelayedInsert", 1);
 			} else {
-				Singleton<Manager>.Instance.UI.bakeMenu.InitOvenMenu(this);
+				Manager.Instance.UI.bakeMenu.InitOvenMenu(this);
 			}
 		}
 	}
@@ -138,7 +138,7 @@ public class OvenScript : MonoBehaviour
 	void DelayedInsert()
 	{
 		// The edible is taken when the delay ends, not at click time.
-		edible = Singleton<BakeGame>.Instance.Edible;
+		edible = BakeGame.Instance.Edible;
 		edible.InsertTray(this);
 	}
 	
@@ -159,7 +159,7 @@ public class OvenScript : MonoBehaviour
 	
 	public void GoSupplies()
 	{
-		Singleton<Manager>.Instance.UI.PCOn(3);
+		Manager.Instance.UI.PCOn(3);
 	}
 	
 }

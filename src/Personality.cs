@@ -42,7 +42,7 @@ public class Personality : MonoBehaviour {
 	void GetData(){
 		// Key is per location and per id, so the same customer keeps separate stats in each
 		// location.
-		int[] ints = Singleton<ASS>.Instance.GetIntArray(Singleton<Game>.Instance.Location + "NPC_" + id);
+		int[] ints = ASS.Instance.GetIntArray(Game.Instance.Location + "NPC_" + id);
 		// An empty array means nothing stored under the current key, so fall back to PlayerPrefs
 		// and fresh random values.
 		if(ints.GetLength(0) == 0){
@@ -54,13 +54,13 @@ public class Personality : MonoBehaviour {
 			if(baseWeedPrice == 0){
 				// Price floor rises by one per ten XP levels, rounded up; at level 25 mod is 3,
 				// giving 11 to 14.
-				int mod = Mathf.CeilToInt(Singleton<Game>.Instance.XPLevel * 0.1f);
+				int mod = Mathf.CeilToInt(Game.Instance.XPLevel * 0.1f);
 				baseWeedPrice = Random.Range(8 + mod,12 + mod);
 			}
 			if(baseWeedQuantity == 0){
 				// Quantity rises by one per three and a bit levels, rounded down; at level 10 mod
 				// is 3, giving 6 or 7 (upper bound of integer Random.Range is exclusive).
-				int mod = Mathf.FloorToInt(Singleton<Game>.Instance.XPLevel * 0.3f);
+				int mod = Mathf.FloorToInt(Game.Instance.XPLevel * 0.3f);
 				baseWeedQuantity = Random.Range(3 + mod, 5 + mod);
 			}
 		} else {
@@ -74,7 +74,7 @@ public class Personality : MonoBehaviour {
 	
 	void SaveData(){
 		// Order matters: GetData reads the array back by these same positions.
-		Singleton<ASS>.Instance.SetIntArray(Singleton<Game>.Instance.Location + "NPC_" + id,new int[]{customersSatisfaction,customersLoyalty,customerRejected,baseWeedPrice,baseWeedQuantity});
+		ASS.Instance.SetIntArray(Game.Instance.Location + "NPC_" + id,new int[]{customersSatisfaction,customersLoyalty,customerRejected,baseWeedPrice,baseWeedQuantity});
 	}
 	
 	public int Satisfaction{
@@ -147,7 +147,7 @@ public class Personality : MonoBehaviour {
 	/// </summary>
 	public string Dialogue(){
 		if(quantity == 0){
-			quantity = Singleton<Brain>.Instance.WeedQuantity(this);
+			quantity = Brain.Instance.WeedQuantity(this);
 		}
 		string greeting;
 		if(customersHandle == string.Empty){
@@ -230,25 +230,25 @@ public class Personality : MonoBehaviour {
 	
 	public void NoSale(){
 		// Satisfaction and Loyalty add what is assigned, so these are deltas.
-		Satisfaction = Singleton<Brain>.Instance.DecreaseSatisfaction(this);
+		Satisfaction = Brain.Instance.DecreaseSatisfaction(this);
 		Rejection = 1;
 		Loyalty = -1;
 		ai.Served(NoSaleAnim);
-		Singleton<Manager>.Instance.Stats.Rejected = 1;
+		Manager.Instance.Stats.Rejected = 1;
 		// Saving is delayed by a second; every stat change above is already applied.
 		Invoke("SaveData",1.0f);
 	}
 	
 	public void Sale(){
-		Satisfaction = Singleton<Brain>.Instance.IncreaseSatisfaction(this);
+		Satisfaction = Brain.Instance.IncreaseSatisfaction(this);
 		Loyalty = 1;
 		ai.Served(SaleAnim);
-		Singleton<Manager>.Instance.Stats.Served = 1;
+		Manager.Instance.Stats.Served = 1;
 		Invoke("SaveData",1.0f);
 	}
 	
 	public void Stolen(){
-		Satisfaction = Singleton<Brain>.Instance.IncreaseSatisfaction(this);
+		Satisfaction = Brain.Instance.IncreaseSatisfaction(this);
 		// Assigning the negatives resets rejections and loyalty to zero.
 		Rejection = -Rejection;
 		Loyalty = -Loyalty;
@@ -267,17 +267,17 @@ public class Personality : MonoBehaviour {
 		
 		yield return new WaitForSeconds(3.5f);
 		DarkTonic.MasterAudio.MasterAudio.PlaySound("alert");
-		int noti = Singleton<ASS>.Instance.GetInt("FirstSteal",0);
+		int noti = ASS.Instance.GetInt("FirstSteal",0);
 		// The full explanation is shown to the player only the first three times; later thefts get
 		// short messages.
 		if(noti < 3){
-			Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "You Didn't Get Paid!", "Frustrated customers are more likely to grab the stash and dash without paying. " +
+			Manager.Instance.UI.ShowDialog(gameObject, "You Didn't Get Paid!", "Frustrated customers are more likely to grab the stash and dash without paying. " +
 				"Improve your customer satisfaction and try to keep the rejections to a minimum or this will become a regular occurence.", "Yes", null);
-			Singleton<ASS>.Instance.SetInt("FirstSteal",++noti);
+			ASS.Instance.SetInt("FirstSteal",++noti);
 		} else {
-			Singleton<Manager>.Instance.UI.ShowMessage(customersName.Split(" "[0])[0] + " left without paying!");
+			Manager.Instance.UI.ShowMessage(customersName.Split(" "[0])[0] + " left without paying!");
 			yield return new WaitForSeconds(2.0f);
-			Singleton<Manager>.Instance.UI.ShowMessage("Improve your customers' satisfaction!");
+			Manager.Instance.UI.ShowMessage("Improve your customers' satisfaction!");
 		}
 	}
 	
@@ -318,10 +318,10 @@ public class Personality : MonoBehaviour {
 
 	public void Migrate(string loc){
 		// Copies this customer's stored array for loc from PlayerPrefsX into the ASS store.
-		Singleton<ASS>.Instance.SetIntArray(loc + "NPC_" + id, PlayerPrefsX.GetIntArray(loc + "NPC_" + id));
+		ASS.Instance.SetIntArray(loc + "NPC_" + id, PlayerPrefsX.GetIntArray(loc + "NPC_" + id));
 	}
 
 	public void Migrate(string loc, ASS2 ass){
-		Singleton<ASS>.Instance.SetIntArray(loc + "NPC_" + id, ass.GetIntArray(loc + "NPC_" + id));
+		ASS.Instance.SetIntArray(loc + "NPC_" + id, ass.GetIntArray(loc + "NPC_" + id));
 	}
 }

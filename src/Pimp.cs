@@ -36,11 +36,11 @@ public class Pimp : MonoBehaviour
         set
         {
             // The saved count becomes current + value. Nothing stops it from going below zero.
-            Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Pimp_" + wName.Replace(" ", string.Empty), Quantity + value);
+            ASS.Instance.SetInt(Game.Instance.Location + "Pimp_" + wName.Replace(" ", string.Empty), Quantity + value);
         }
         get
         {
-            return Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "Pimp_" + wName.Replace(" ", string.Empty), 0);
+            return ASS.Instance.GetInt(Game.Instance.Location + "Pimp_" + wName.Replace(" ", string.Empty), 0);
         }
     }
 }

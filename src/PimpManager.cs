@@ -16,13 +16,13 @@ public class PimpManager : MonoBehaviour
 
     public void SetPimpable(Pimp pimp)
     {
-        Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "AP" + pimp.pimpName, pimp.pimpLevel);
+        ASS.Instance.SetInt(Game.Instance.Location + "AP" + pimp.pimpName, pimp.pimpLevel);
 		UpdatePimpables(pimp);
     }
 
     public bool IsUsed(Pimp pimp)
     {
-        return Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "AP" + pimp.pimpName, 0) == pimp.pimpLevel;
+        return ASS.Instance.GetInt(Game.Instance.Location + "AP" + pimp.pimpName, 0) == pimp.pimpLevel;
     }
 
     private void UpdatePimpables(Pimp pimp)

@@ -15,7 +15,7 @@ public class PimpableLights : Pimpable
 			foreach (Light l in lights) {
 				// The saved level is 1-based; minus one indexes lightColors, so level n needs at
 				// least n colours.
-				int clvl = Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "AP" + parentName, 0) - 1;
+				int clvl = ASS.Instance.GetInt(Game.Instance.Location + "AP" + parentName, 0) - 1;
 				if (clvl > -1) {
 					l.color = lightColors[clvl];
 				}

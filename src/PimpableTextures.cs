@@ -12,7 +12,7 @@ public class PimpableTextures : Pimpable
 	    public override void Init()
     {
 			base.Init();
-			int clvl = Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "AP" + parentName, 0);
+			int clvl = ASS.Instance.GetInt(Game.Instance.Location + "AP" + parentName, 0);
 			// With dontChangeBase set, level 0 keeps the scene's own texture; otherwise the level
 			// 0 texture is loaded too.
 			if (!dontChangeBase || clvl > 0) {

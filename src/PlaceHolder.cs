@@ -20,9 +20,9 @@ public class PlaceHolder : MonoBehaviour
 	
 	void Start()
 	{
-		int pot = Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + name, -1);
+		int pot = ASS.Instance.GetInt(Game.Instance.Location + name, -1);
 		if (pot != -1) {
-			AddPot(Singleton<Inventory>.Instance.supplyI.GetSupply(pot));
+			AddPot(Inventory.Instance.supplyI.GetSupply(pot));
 		}
 	}
 	
@@ -37,7 +37,7 @@ public class PlaceHolder : MonoBehaviour
 			ps					= pGO.GetComponent<PotScript>();
 			ps.Init(this, s);
 			
-			Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + name, s.id);
+			ASS.Instance.SetInt(Game.Instance.Location + name, s.id);
 		}
 	}
 	
@@ -46,11 +46,11 @@ public class PlaceHolder : MonoBehaviour
 		// A pot with a plant in it cannot be removed; otherwise its supply returns to the
 		// inventory.
 		if (!ps.IsOccupied) {
-			Singleton<Inventory>.Instance.supplyI.AddSupply(ps.Supl);
+			Inventory.Instance.supplyI.AddSupply(ps.Supl);
 			// Immediate destruction lets IsOccupied, which searches the children, see the pot as
 			// gone in the same frame.
 			DestroyImmediate(ps.gameObject);
-			Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + name, -1);
+			ASS.Instance.SetInt(Game.Instance.Location + name, -1);
 		}
 	}
 	
@@ -72,8 +72,8 @@ public class PlaceHolder : MonoBehaviour
 	public void YoClick()
 	{
 		if (!IsOccupied) {
-			Singleton<Manager>.Instance.UI.inventoryUI.InitPotInventory(this);
-			Singleton<Manager>.Instance.UI.plantMenu.Hide();
+			Manager.Instance.UI.inventoryUI.InitPotInventory(this);
+			Manager.Instance.UI.plantMenu.Hide();
 			MasterAudio.PlaySound("click");
 		} else {
 			ps.YoClick();
@@ -84,8 +84,8 @@ public class PlaceHolder : MonoBehaviour
 	
 	public WeedStatus AddWeedStatus()
 	{
-		GameObject wsGO		= Instantiate(Singleton<Manager>.Instance.UI.weedStatus) as GameObject;	
-		wsGO.transform.parent			= Singleton<Manager>.Instance.UI.liveUI.transform;
+		GameObject wsGO		= Instantiate(Manager.Instance.UI.weedStatus) as GameObject;	
+		wsGO.transform.parent			= Manager.Instance.UI.liveUI.transform;
 		ws						= wsGO.GetComponent<WeedStatus>();
 		// The status follows hudSpot while it sits under the live UI canvas.
 		ws.AssignTo(hudSpot);

@@ -56,7 +56,7 @@ public class PlantMenu : MonoBehaviour {
 
 		MasterAudio.PlaySound( "weed" );
 
-		Singleton<Manager>.Instance.UI.ShowMessage( "\"" + potS.Weed.s.wName +
+		Manager.Instance.UI.ShowMessage( "\"" + potS.Weed.s.wName +
 			"\" Progress: " + Mathf.FloorToInt( potS.Weed.Percent*100 ) + "% Water: " + Mathf.FloorToInt( potS.Weed.Water*100 ) + "%" );
 	}
 
@@ -65,7 +65,7 @@ public class PlantMenu : MonoBehaviour {
 
 		MasterAudio.PlaySound( "click" );
 
-		Singleton<Manager>.Instance.UI.inventoryUI.InitSeedInventory( potS );
+		Manager.Instance.UI.inventoryUI.InitSeedInventory( potS );
 		Hide();
 	}
 

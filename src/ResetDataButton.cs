@@ -9,7 +9,7 @@ public class ResetDataButton : MonoBehaviour {
 	/// </summary>
 	public void OnClick () {
         MasterAudio.PlaySound("click");
-        Singleton<Manager>.Instance.UI.ShowDialog(gameObject, "Warning!", "This will erase all your game progress! All you cash, weed, reputation and stats will be gone. Are you sure you wish to start from the bottom again?", "Reset", "Nope");
+        Manager.Instance.UI.ShowDialog(gameObject, "Warning!", "This will erase all your game progress! All you cash, weed, reputation and stats will be gone. Are you sure you wish to start from the bottom again?", "Reset", "Nope");
     }
 
     /// <summary>
@@ -19,8 +19,8 @@ public class ResetDataButton : MonoBehaviour {
     public void Reset(){
         PlayerPrefs.DeleteAll();
         PlayerPrefs.Save();
-        Singleton<ASS>.Instance.DeleteData();
-        Singleton<Play>.Instance.EraseGame();
+        ASS.Instance.DeleteData();
+        Play.Instance.EraseGame();
         Application.LoadLevel(1);
     }
 }

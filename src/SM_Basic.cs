@@ -14,14 +14,14 @@ public class SM_Basic : StonedMode {
 
 		high = true;
 
-		Singleton<SmokeGame>.Instance.fxObject.SetActive( true );
+		SmokeGame.Instance.fxObject.SetActive( true );
 		stonedFX = new EchoPFX( "MainCamera", "Stoned" );
 		stonedFX.Start();
 
 		// Above a high of 30 there is a 20% chance of a special spawn.
 		if( highLevel > 30 && Random.Range( 0f, 1f ) < 0.2f ){
 
-			Singleton<Manager>.Instance.Spawn.SpawnSpecial();
+			Manager.Instance.Spawn.SpawnSpecial();
 	}
 
 	}
@@ -36,7 +36,7 @@ public class SM_Basic : StonedMode {
 			stonedFX.Stop();
 		}
 
-		Singleton<Manager>.Instance.Spawn.DespawnSpecial();
+		Manager.Instance.Spawn.DespawnSpecial();
 	}
 
 	#endregion

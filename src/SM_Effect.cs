@@ -16,9 +16,9 @@ public class SM_Effect : StonedMode {
 			high = true;
 
 			// The effect only starts when fxObject is already active in the hierarchy.
-			if( Singleton<SmokeGame>.Instance.fxObject.activeInHierarchy ){
+			if( SmokeGame.Instance.fxObject.activeInHierarchy ){
 
-				Singleton<SmokeGame>.Instance.fxObject.SetActive( true );
+				SmokeGame.Instance.fxObject.SetActive( true );
 
 				// The int Range excludes its maximum, so the index runs from 0 to Length-1. An
 				// empty fxNames has no valid index.

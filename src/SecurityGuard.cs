@@ -61,8 +61,8 @@ public class SecurityGuard : MonoBehaviour
 		yield return new WaitForSeconds(1);
 
 		MasterAudio.PlaySound("alert");
-		if(!steal)dalreno.Singleton<Manager>.Instance.UI.ShowMessage("Your security guard has just repelled a robbery!");
-		else dalreno.Singleton<Manager>.Instance.UI.ShowMessage("Your security guard has just stopped a shoplifting attempt!");
+		if(!steal)Manager.Instance.UI.ShowMessage("Your security guard has just repelled a robbery!");
+		else Manager.Instance.UI.ShowMessage("Your security guard has just stopped a shoplifting attempt!");
 
 		yield return new WaitForSeconds(2);
 

@@ -48,11 +48,11 @@ public class Seed : MonoBehaviour
         set
         {
             // This setter adds: writing 1 stores the old count + 1.
-            Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Weed_" + wName.Replace(" ", string.Empty), Quantity + value);
+            ASS.Instance.SetInt(Game.Instance.Location + "Weed_" + wName.Replace(" ", string.Empty), Quantity + value);
         }
         get
         {
-            return Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "Weed_" + wName.Replace(" ", string.Empty), 0);
+            return ASS.Instance.GetInt(Game.Instance.Location + "Weed_" + wName.Replace(" ", string.Empty), 0);
         }
     }
     /// <summary>
@@ -63,11 +63,11 @@ public class Seed : MonoBehaviour
     {
         set
         {
-            Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "WeedPrice_" + wName.Replace(" ", string.Empty), value);
+            ASS.Instance.SetInt(Game.Instance.Location + "WeedPrice_" + wName.Replace(" ", string.Empty), value);
         }
         get
         {
-            return Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "WeedPrice_" + wName.Replace(" ", string.Empty), wSalePrice);
+            return ASS.Instance.GetInt(Game.Instance.Location + "WeedPrice_" + wName.Replace(" ", string.Empty), wSalePrice);
         }
     }
 
@@ -79,12 +79,12 @@ public class Seed : MonoBehaviour
     {
         set
         {
-            Singleton<Game>.Instance.Weed = value;
-            Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Weeds_" + wName.Replace(" ", string.Empty), WQuantity + value);
+            Game.Instance.Weed = value;
+            ASS.Instance.SetInt(Game.Instance.Location + "Weeds_" + wName.Replace(" ", string.Empty), WQuantity + value);
         }
         get
         {
-            return Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "Weeds_" + wName.Replace(" ", string.Empty), 0);
+            return ASS.Instance.GetInt(Game.Instance.Location + "Weeds_" + wName.Replace(" ", string.Empty), 0);
         }
     }
 }

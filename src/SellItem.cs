@@ -31,7 +31,7 @@ public class SellItem : MonoBehaviour
     {
         title.text = "Weed";
         // The weed count is capped at 99 here only; UpdateInventory shows the uncapped count.
-        int w = dalreno.Singleton<Game>.Instance.Weed;
+        int w = Game.Instance.Weed;
         if (w > 99)
             w = 99;
 
@@ -48,12 +48,12 @@ public class SellItem : MonoBehaviour
             quantity.text = (bake.EQuantity - amount).ToString();
         }
         else
-            quantity.text = (dalreno.Singleton<Game>.Instance.Weed - amount).ToString();
+            quantity.text = (Game.Instance.Weed - amount).ToString();
     }
 
     public void OnClick()
     {
         DarkTonic.MasterAudio.MasterAudio.PlaySound("click");
-        dalreno.Singleton<Manager>.Instance.UI.customerUI.ProcessClick(this);
+        Manager.Instance.UI.customerUI.ProcessClick(this);
     }
 }

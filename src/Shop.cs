@@ -24,7 +24,7 @@ public class Shop : MonoBehaviour
             case Type.Seed:
                 // Each case makes the same Pack set-up and passes the item index, so the order of
                 // the inventory array is the order on screen.
-                Seed[] seedTemp = dalreno.Singleton<Inventory>.Instance.seedI.seeds;
+                Seed[] seedTemp = Inventory.Instance.seedI.seeds;
                 for (int i = 0; i < seedTemp.GetLength(0); i++)
                 {
                     // Parent, scale, rotation and position are reset after parenting so each pack
@@ -39,7 +39,7 @@ public class Shop : MonoBehaviour
                 }
                 break;
             case Type.Supply:
-                Supply[] supplyTemp = dalreno.Singleton<Inventory>.Instance.supplyI.supplies;
+                Supply[] supplyTemp = Inventory.Instance.supplyI.supplies;
                 for (int i = 0; i < supplyTemp.GetLength(0); i++)
                 {
                     GameObject p = Instantiate(itemPack) as GameObject;
@@ -51,7 +51,7 @@ public class Shop : MonoBehaviour
                 }
                 break;
             case Type.Merch:
-                Merch[] merchTemp = dalreno.Singleton<Inventory>.Instance.merchI.merchs;
+                Merch[] merchTemp = Inventory.Instance.merchI.merchs;
                 for (int i = 0; i < merchTemp.GetLength(0); i++)
                 {
                     GameObject p = Instantiate(itemPack) as GameObject;
@@ -63,7 +63,7 @@ public class Shop : MonoBehaviour
                 }
                 break;     
             case Type.Bake:
-                Bake[] bakeTemp = dalreno.Singleton<Inventory>.Instance.bakeI.bakes;
+                Bake[] bakeTemp = Inventory.Instance.bakeI.bakes;
                 for (int i = 0; i < bakeTemp.GetLength(0); i++)
                 {
                     GameObject p = Instantiate(itemPack) as GameObject;
@@ -75,7 +75,7 @@ public class Shop : MonoBehaviour
                 }
                 break;
             case Type.Pimp:
-                Pimp[] pimpTemp = dalreno.Singleton<Inventory>.Instance.pimpI.pimps;
+                Pimp[] pimpTemp = Inventory.Instance.pimpI.pimps;
                 for (int i = 0; i < pimpTemp.GetLength(0); i++)
                 {
                     GameObject p = Instantiate(itemPack) as GameObject;

@@ -16,7 +16,7 @@ public class ShopButton : MonoBehaviour
     {
         MasterAudio.PlaySound("click");
         // The inventory is hidden before the PC screen opens, so both are never shown at once.
-        dalreno.Singleton<Manager>.Instance.UI.inventoryUI.Hide();
-        dalreno.Singleton<Manager>.Instance.UI.PCOn(shopScreen);
+        Manager.Instance.UI.inventoryUI.Hide();
+        Manager.Instance.UI.PCOn(shopScreen);
     }
 }

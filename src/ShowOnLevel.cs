@@ -11,7 +11,7 @@ public class ShowOnLevel : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	     if(Singleton<Game>.Instance.XPLevel < level){
+	     if(Game.Instance.XPLevel < level){
             gameObject.SetActive(false);
         }else{
             gameObject.SetActive(true);

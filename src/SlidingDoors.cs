@@ -20,7 +20,7 @@ public class SlidingDoors : MonoBehaviour
 		// Enabling the doors hides the old wall and tells the line manager that sliding doors are
 		// in use.
 		if (oldWall != null) oldWall.SetActive(false);
-		dalreno.Singleton<LineManager>.Instance.Sliding = true;
+		LineManager.Instance.Sliding = true;
 	}
 
     public void OpenDoor()

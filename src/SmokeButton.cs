@@ -10,10 +10,10 @@ public class SmokeButton : MonoBehaviour
         MasterAudio.PlaySound("click");
 
         // Both checks are separate ifs; only the current UI state decides which mini-game is left.
-        if (dalreno.Singleton<Manager>.Instance.UI.state == UIManager.UI.Smoke)
-            dalreno.Singleton<SmokeGame>.Instance.QuitSmoke();
+        if (Manager.Instance.UI.state == UIManager.UI.Smoke)
+            SmokeGame.Instance.QuitSmoke();
 
-        if (dalreno.Singleton<Manager>.Instance.UI.state == UIManager.UI.Bake)
-            dalreno.Singleton<BakeGame>.Instance.ExitBake();
+        if (Manager.Instance.UI.state == UIManager.UI.Bake)
+            BakeGame.Instance.ExitBake();
     }
 }

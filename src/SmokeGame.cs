@@ -98,18 +98,18 @@ public class SmokeGame : Singleton<SmokeGame> {
 
 		smokeTouch.SetActive( false );
 
-		Singleton<Manager>.Instance.UI.SmokeOn();
+		Manager.Instance.UI.SmokeOn();
 	}
 
 	public void QuitSmoke(){
 
 		ResetAll();
 
-		Singleton<Manager>.Instance.UI.SmokeOff();
+		Manager.Instance.UI.SmokeOff();
 
 		smokeTouch.SetActive( true );
 
-		Singleton<Manager>.Instance.Cam.EnableControllers( true );
+		Manager.Instance.Cam.EnableControllers( true );
 	}
 
 	public void SelectWeed( int amount ){
@@ -117,7 +117,7 @@ public class SmokeGame : Singleton<SmokeGame> {
 
 		// The setter is given the negative amount, the same pattern WeedBox and WeedBowl use to
 		// take weed off the stock.
-		Singleton<Game>.Instance.Weed = -amount;
+		Game.Instance.Weed = -amount;
 
 		weedBox.WeedSelected();
 	}

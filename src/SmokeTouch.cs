@@ -9,7 +9,7 @@ public class SmokeTouch : MonoBehaviour {
 #region YoSuckTouch Methods
 
 	void YoClick(){
-		Singleton<SmokeGame>.Instance.EnterSmoke();
+		SmokeGame.Instance.EnterSmoke();
 
 	}
 

@@ -8,7 +8,7 @@ using dalreno;
 public class StatsClick : MonoBehaviour
 {
 	void YoClick() {
-		Singleton<Manager>.Instance.Stats.gameObject.SetActive(true);
-		Singleton<Manager>.Instance.Stats.Show();
+		Manager.Instance.Stats.gameObject.SetActive(true);
+		Manager.Instance.Stats.Show();
 	}
 }

@@ -50,11 +50,11 @@ public class Supply : MonoBehaviour
         set
         {
             // Adds the value: 1 adds one and -1 removes one.
-            Singleton<ASS>.Instance.SetInt(Singleton<Game>.Instance.Location + "Supply_" + sName.Replace(" ", string.Empty), Quantity + value);
+            ASS.Instance.SetInt(Game.Instance.Location + "Supply_" + sName.Replace(" ", string.Empty), Quantity + value);
         }
         get
         {
-            return Singleton<ASS>.Instance.GetInt(Singleton<Game>.Instance.Location + "Supply_" + sName.Replace(" ", string.Empty), 0);
+            return ASS.Instance.GetInt(Game.Instance.Location + "Supply_" + sName.Replace(" ", string.Empty), 0);
         }
     }
 }

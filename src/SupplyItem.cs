@@ -46,24 +46,24 @@ public class SupplyItem : MonoBehaviour
             // Pots always go to place, so a pot row must be built with the PlaceHolder overload.
             if (supply.sPot)
             {
-                dalreno.Singleton<Inventory>.Instance.supplyI.RemoveSupply(supply);
+                Inventory.Instance.supplyI.RemoveSupply(supply);
                 place.AddPot(supply);
             }
             else
             {
-                dalreno.Singleton<Inventory>.Instance.supplyI.RemoveSupply(supply);
+                Inventory.Instance.supplyI.RemoveSupply(supply);
 
                 // With neither place nor machine set, the supply is taken from inventory but given
                 // to nothing.
                 if (place != null)
-                    dalreno.Singleton<Manager>.Instance.UI.plantMenu.PotInfo.Weed.AddSupply(supply, true);
+                    Manager.Instance.UI.plantMenu.PotInfo.Weed.AddSupply(supply, true);
                 else if (machine != null)
                     machine.AddSupply(supply);
 
             }
 
             // The inventory is hidden after every use, so the row is not clicked again.
-            dalreno.Singleton<Manager>.Instance.UI.inventoryUI.Hide();
+            Manager.Instance.UI.inventoryUI.Hide();
         }
     }
 }

@@ -79,11 +79,11 @@ public class ToggleScript : MonoBehaviour
                     // Flips between 0 and 2; any other saved quality goes to 2.
                     if (PlayerPrefs.GetInt("Quality", 0) == 2)
                     {
-                        dalreno.Singleton<Manager>.Instance.Quality.SetQuality(0);
+                        Manager.Instance.Quality.SetQuality(0);
                     }
                     else
                     {
-                        dalreno.Singleton<Manager>.Instance.Quality.SetQuality(2);
+                        Manager.Instance.Quality.SetQuality(2);
                     }
                     break;
             }

@@ -12,8 +12,8 @@ public class TouchBlockEvents : MonoBehaviour
     public void OnClick()
     {
         print("touch hide");
-        dalreno.Singleton<Manager>.Instance.UI.inventoryUI.Hide();
-        dalreno.Singleton<Manager>.Instance.UI.levelUp.Hide();
-        dalreno.Singleton<Manager>.Instance.UI.SetupTouch();
+        Manager.Instance.UI.inventoryUI.Hide();
+        Manager.Instance.UI.levelUp.Hide();
+        Manager.Instance.UI.SetupTouch();
     }
 }

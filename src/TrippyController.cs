@@ -15,15 +15,15 @@ public class TrippyController : MonoBehaviour {
 #region MonoBehaviour Methods	
 	public void Init(){
 
-		Singleton<SmokeGame>.Instance.fxObject.SetActive( true );
+		SmokeGame.Instance.fxObject.SetActive( true );
 
 		// Reads the selected bong, so this must run after SelectBong.
-		smokeTime = Singleton<SmokeGame>.Instance.bong.smokeTime;
+		smokeTime = SmokeGame.Instance.bong.smokeTime;
 
-		if( !Singleton<SmokeGame>.Instance.useWeedInventory )
-			weedAmount = Singleton<SmokeGame>.Instance.bong.highStrength;
+		if( !SmokeGame.Instance.useWeedInventory )
+			weedAmount = SmokeGame.Instance.bong.highStrength;
 		else
-			weedAmount = Singleton<SmokeGame>.Instance.Weed;
+			weedAmount = SmokeGame.Instance.Weed;
 
 		// Example: weedAmount 200 gives a strength of 10 + 10 = 20. Amounts of 100 or less give
 		// 10.
@@ -50,7 +50,7 @@ public class TrippyController : MonoBehaviour {
 			// Zeroed so the reset runs once, not every frame.
 			smokeTime = 0;
 
-			Singleton<SmokeGame>.Instance.ResetAll();
+			SmokeGame.Instance.ResetAll();
 		}
 
 		if( highLevel > 0 ){

@@ -42,7 +42,7 @@ public class UIManager : MonoBehaviour
         NavOn();
         showCashText.Play();
         easyTouch.enable = true;
-        dalreno.Singleton<TouchManager>.Instance.Touch = true;
+        TouchManager.Instance.Touch = true;
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public class UIManager : MonoBehaviour
         pcNav.Disable();
         sideNav.Hide();
         easyTouch.enable = false;
-        dalreno.Singleton<TouchManager>.Instance.Touch = false;
+        TouchManager.Instance.Touch = false;
     }
 
     public void NavOn()
@@ -79,7 +79,7 @@ public class UIManager : MonoBehaviour
 
         NavOff();
 
-        dalreno.Singleton<Manager>.Instance.Cam.GoTo(dalreno.Singleton<CameraPresets>.Instance.pcCamera);
+        Manager.Instance.Cam.GoTo(CameraPresets.Instance.pcCamera);
 
         powerButton.Show();
         pcNav.Enable(screen);
@@ -124,7 +124,7 @@ public class UIManager : MonoBehaviour
         state = UI.Smoke;
         SetupTouch();
 
-        dalreno.Singleton<Manager>.Instance.Cam.GoTo(dalreno.Singleton<CameraPresets>.Instance.smokeCamera);
+        Manager.Instance.Cam.GoTo(CameraPresets.Instance.smokeCamera);
         sideNav.ShowExit();
     }
 
@@ -140,7 +140,7 @@ public class UIManager : MonoBehaviour
         state = UI.Bake;
         SetupTouch();
 
-        dalreno.Singleton<Manager>.Instance.Cam.GoTo(dalreno.Singleton<CameraPresets>.Instance.cookCamera);
+        Manager.Instance.Cam.GoTo(CameraPresets.Instance.cookCamera);
         sideNav.ShowExit();
     }
 
@@ -162,23 +162,23 @@ public class UIManager : MonoBehaviour
         {
             case UI.Navigation:
                 easyTouch.enable = true;
-                dalreno.Singleton<TouchManager>.Instance.Touch = true;
+                TouchManager.Instance.Touch = true;
                 break;
             case UI.Smoke:
                 easyTouch.enable = false;
-                dalreno.Singleton<TouchManager>.Instance.Touch = true;
+                TouchManager.Instance.Touch = true;
                 break;
             case UI.PC:
                 easyTouch.enable = false;
-                dalreno.Singleton<TouchManager>.Instance.Touch = false;
+                TouchManager.Instance.Touch = false;
                 break;
             case UI.Customer:
                 easyTouch.enable = false;
-                dalreno.Singleton<TouchManager>.Instance.Touch = false;
+                TouchManager.Instance.Touch = false;
                 break;
             case UI.Bake:
                 easyTouch.enable = false;
-                dalreno.Singleton<TouchManager>.Instance.Touch = true;
+                TouchManager.Instance.Touch = true;
                 break;
         }
     }

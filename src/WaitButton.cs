@@ -32,7 +32,7 @@ public class WaitButton : MonoBehaviour
 
     void DelayedHide()
     {
-        dalreno.Singleton<Manager>.Instance.UI.HideCustomerUI();
+        Manager.Instance.UI.HideCustomerUI();
     }
     
 

@@ -4,7 +4,7 @@ public class WaterButton : MonoBehaviour
 {
     public void OnClick()
     {
-        dalreno.Singleton<Manager>.Instance.UI.plantMenu.PotInfo.Weed.AddWater();
-        dalreno.Singleton<Manager>.Instance.UI.plantMenu.Hide();
+        Manager.Instance.UI.plantMenu.PotInfo.Weed.AddWater();
+        Manager.Instance.UI.plantMenu.Hide();
     }
 }

@@ -18,7 +18,7 @@ public class WeedBig : MonoBehaviour {
 	/// The clicked flag blocks repeat taps while the weed is in flight.
 	/// </summary>
 	void YoClick(){
-		if( !clicked && Singleton<SmokeGame>.Instance.nextStep( step ) ){
+		if( !clicked && SmokeGame.Instance.nextStep( step ) ){
 
 			clicked = true;
 
@@ -26,7 +26,7 @@ public class WeedBig : MonoBehaviour {
 
 			FlyToGrinder();
 			
-			Singleton<SmokeGame>.Instance.weedBox.Close();
+			SmokeGame.Instance.weedBox.Close();
 		}
 	}
 	#endregion
@@ -58,7 +58,7 @@ public class WeedBig : MonoBehaviour {
 
 	public void StopRotate(){
 		// The step advances only when the weed arrives at the grinder.
-		Singleton<SmokeGame>.Instance.Step = step + 1;
+		SmokeGame.Instance.Step = step + 1;
 		LeanTween.cancel( gameObject );
 	}
 }

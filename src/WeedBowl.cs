@@ -26,9 +26,9 @@ public class WeedBowl : MonoBehaviour {
 
 		// recipe is set by Init. Null means the other ingredients are not added yet.
 		if( recipe != null ){
-			if( recipe.bWeedRequired <= Singleton<Game>.Instance.Weed ){
+			if( recipe.bWeedRequired <= Game.Instance.Weed ){
 
-				Singleton<Game>.Instance.Weed = -recipe.bWeedRequired;
+				Game.Instance.Weed = -recipe.bWeedRequired;
 				// The weed goes in once; another tap during the pour takes no more.
 				recipe = null;
 
@@ -41,10 +41,10 @@ public class WeedBowl : MonoBehaviour {
 
 				MasterAudio.PlaySound("wrong");
 
-				Singleton<Manager>.Instance.UI.ShowMessage( "This recipe requires " + recipe.bWeedRequired + "g. of weed. Grow some more!"  );
+				Manager.Instance.UI.ShowMessage( "This recipe requires " + recipe.bWeedRequired + "g. of weed. Grow some more!"  );
 			}
 		}else{
-			Singleton<Manager>.Instance.UI.ShowMessage( "Leave the best for last and add the other ingredients first!"  );
+			Manager.Instance.UI.ShowMessage( "Leave the best for last and add the other ingredients first!"  );
 		}
 	}
 #endregion
@@ -53,11 +53,11 @@ public class WeedBowl : MonoBehaviour {
 		// The "Ingredients" pool must hold a prefab with particleObject's name. It is despawned
 		// after 2 seconds.
 		Transform go = PathologicalGames.PoolManager.Pools["Ingredients"].Spawn( particleObject.name );
-		go.position = Singleton<BakeGame>.Instance.trayPosition.transform.position;
+		go.position = BakeGame.Instance.trayPosition.transform.position;
 		PathologicalGames.PoolManager.Pools["Ingredients"].Despawn( go, 2f );
 	}
 
 	void OnDone(){
-		Singleton<BakeGame>.Instance.AddWeed();
+		BakeGame.Instance.AddWeed();
 	}
 }

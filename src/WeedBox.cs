@@ -13,35 +13,35 @@ public class WeedBox : MonoBehaviour {
 	public void YoClick(){
 
 		// clicked stops a second tap from taking weed again.
-		if( !clicked &&  Singleton<SmokeGame>.Instance.bong != null && Singleton<SmokeGame>.Instance.nextStep( step ) ){
+		if( !clicked &&  SmokeGame.Instance.bong != null && SmokeGame.Instance.nextStep( step ) ){
 
 			// In inventory mode nothing is taken here. WeedSelected later sets clicked and raises
 			// the weed.
-			if( Singleton<SmokeGame>.Instance.useWeedInventory ){
+			if( SmokeGame.Instance.useWeedInventory ){
 
-				Singleton<Manager>.Instance.UI.inventoryUI.InitWeedInventory( Singleton<SmokeGame>.Instance.bong.weedNeeded );
+				Manager.Instance.UI.inventoryUI.InitWeedInventory( SmokeGame.Instance.bong.weedNeeded );
 				Open();
 
 			}else{
 
-				if( Singleton<Game>.Instance.Weed >= Singleton<SmokeGame>.Instance.bong.weedNeeded ){
+				if( Game.Instance.Weed >= SmokeGame.Instance.bong.weedNeeded ){
 
-					Singleton<Game>.Instance.Weed = -Singleton<SmokeGame>.Instance.bong.weedNeeded;
+					Game.Instance.Weed = -SmokeGame.Instance.bong.weedNeeded;
 
 					clicked = true;
 
 					Open();
 
-					Singleton<SmokeGame>.Instance.weedBig.RiseUp();
+					SmokeGame.Instance.weedBig.RiseUp();
 
 				}else{
 
-					Singleton<Manager>.Instance.UI.ShowDialog
+					Manager.Instance.UI.ShowDialog
 					( 
 						gameObject,	"Not Enough Marijuana!",
 
-						" You need to have at least " + Singleton<SmokeGame>.Instance.bong.weedNeeded +
-						"g. of weed to smoke from the " + Singleton<SmokeGame>.Instance.bong.merch.mName + ". \n" +
+						" You need to have at least " + SmokeGame.Instance.bong.weedNeeded +
+						"g. of weed to smoke from the " + SmokeGame.Instance.bong.merch.mName + ". \n" +
 						"If only there was a Medical Marijuana Dispensary nearby...",
 
 						"Ok", null
@@ -58,7 +58,7 @@ public class WeedBox : MonoBehaviour {
 	public void WeedSelected(){
 		clicked = true;
 
-		Singleton<SmokeGame>.Instance.weedBig.RiseUp();
+		SmokeGame.Instance.weedBig.RiseUp();
 	}
 
 	public void Open(){
@@ -68,7 +68,7 @@ public class WeedBox : MonoBehaviour {
 	}
 
 	void Next(){
-		Singleton<SmokeGame>.Instance.Step = step + 1;
+		SmokeGame.Instance.Step = step + 1;
 	}
 
 	public void Close(){

@@ -21,7 +21,7 @@ public class WeedItem : MonoBehaviour
         title.text = seed.wName;
         // Shows how many smokes the stock covers, e.g. weed 50, yield 5 and need 2 gives 5;
         // integer division rounds down.
-        quantity.text = (dalreno.Singleton<Game>.Instance.Weed/(seed.wYield*need)).ToString();
+        quantity.text = (Game.Instance.Weed/(seed.wYield*need)).ToString();
         button.sprite = seed.wImg;
     }
 
@@ -31,8 +31,8 @@ public class WeedItem : MonoBehaviour
         if (!clicked)
         {
             clicked = true;
-            dalreno.Singleton<SmokeGame>.Instance.SelectWeed(seed.wYield * need);
-            dalreno.Singleton<Manager>.Instance.UI.inventoryUI.Hide();
+            SmokeGame.Instance.SelectWeed(seed.wYield * need);
+            Manager.Instance.UI.inventoryUI.Hide();
             MasterAudio.PlaySound("click");
         }
     }

@@ -88,19 +88,19 @@ public class WeedScript:MonoBehaviour
 			
 			// Save key is location plus pot name plus "_weed"; SaveProgress and DestroySelf must
 			// build the same string.
-			int[] weedInt = Singleton<ASS>.Instance.GetIntArray(Singleton<Game>.Instance.Location + ((pot.Place).name + "_weed"));
+			int[] weedInt = ASS.Instance.GetIntArray(Game.Instance.Location + ((pot.Place).name + "_weed"));
 
 			// Fewer than six ints means no usable save: a fresh plant consumes the seed and starts
 			// from wTime minutes converted to seconds.
 			if(weedInt.GetLength(0) < 6)
 			{
-				Singleton<Inventory>.Instance.seedI.RemoveSeed(seed);
+				Inventory.Instance.seedI.RemoveSeed(seed);
 				weedStatus.UpdateInfo(waterRemaining/waterCapacity, 0,s.wTime*60);
 				timeTotal = timeRemaining = s.wTime * 60;
 
 				// Fresh plants have roughly a 1 in 11 chance of starting with mites once XP level
 				// is above 4.
-				if(Random.Range(0,11) < 1 && Singleton<Game>.Instance.XPLevel > 4)
+				if(Random.Range(0,11) < 1 && Game.Instance.XPLevel > 4)
 				{
 					mites = 1;
 				}
@@ -123,7 +123,7 @@ public class WeedScript:MonoBehaviour
 				{
 					// Passing false re-attaches the supply model without applying its time and
 					// water bonus a second time.
-					AddSupply(Singleton<Inventory>.Instance.supplyI.GetSupply(supplyID), false);
+					AddSupply(Inventory.Instance.supplyI.GetSupply(supplyID), false);
 				}
 			}
 
@@ -293,27 +293,27 @@ public class WeedScript:MonoBehaviour
 		// miteFX exists.
 		if(mites > 0 && percent > 0.5f && miteFX == null)
 		{
-			int miteInt = Singleton<ASS>.Instance.GetInt("FirstMite", 0);
+			int miteInt = ASS.Instance.GetInt("FirstMite", 0);
 			// The intro dialog shows only for the first three mite infestations across saves.
 			if(miteInt < 3)
 			{
-				dalreno.Singleton<Manager>.Instance.UI.ShowDialog(
+				Manager.Instance.UI.ShowDialog(
 					gameObject, 
 					"Introducing The Spider Mites", 
 					"Spider Mites have infested one of your plants! Treat your weed with Mite Spray to prevent them from speading and infecting your other plants.", 
 					"YesAction", 
 					null
 				);
-				Singleton<ASS>.Instance.SetInt("FirstMite", ++miteInt);
+				ASS.Instance.SetInt("FirstMite", ++miteInt);
 			}
 
 			miteFX = PathologicalGames.PoolManager.Pools["Main"].Spawn("MitesFX");
 
 			miteFX.transform.position = gameObject.transform.position;
 
-			dalreno.Singleton<Game>.Instance.AddNotification(this);
+			Game.Instance.AddNotification(this);
 			weedStatus.Infected(1);
-			Singleton<Manager>.Instance.UI.eventUI.EnableMites(this, true);
+			Manager.Instance.UI.eventUI.EnableMites(this, true);
 		}
 		weedStatus.Refresh();
 	}
@@ -328,7 +328,7 @@ public class WeedScript:MonoBehaviour
 			miteFX = null;
 		}
 
-		dalreno.Singleton<Game>.Instance.RemoveNotification(this);
+		Game.Instance.RemoveNotification(this);
 		// Status 0 keeps the mold state showing when mites clear; -1 clears infection display.
 		if(mold >= moldMax)
 		{
@@ -339,7 +339,7 @@ public class WeedScript:MonoBehaviour
 			weedStatus.Infected(-1);
 		}
 
-		dalreno.Singleton<Manager>.Instance.UI.eventUI.EnableMites(this, false);
+		Manager.Instance.UI.eventUI.EnableMites(this, false);
 
 		SaveProgress();
 		weedStatus.Refresh();
@@ -351,17 +351,17 @@ public class WeedScript:MonoBehaviour
 		if(mold >= moldMax && bud)
 		{
 			// The mold intro dialog shows at most three times.
-			int moldInt = Singleton<ASS>.Instance.GetInt("FirstMold", 0);
+			int moldInt = ASS.Instance.GetInt("FirstMold", 0);
 			if(moldInt < 3)
 			{
-				dalreno.Singleton<Manager>.Instance.UI.ShowDialog(
+				Manager.Instance.UI.ShowDialog(
 					gameObject, 
 					"Here Comes The Mold!", 
 					"One of your plants is suffering from mold which was caused by excessive watering. Harvesting the weed now will return no yield but prevent the mold from speading and infecting your other plants.", 
 					"YesAction", 
 					"No"
 				);
-				Singleton<ASS>.Instance.SetInt("FirstMold", ++moldInt);
+				ASS.Instance.SetInt("FirstMold", ++moldInt);
 			}
 
 			moldFX = PathologicalGames.PoolManager.Pools["Main"].Spawn("MoldFX");
@@ -370,8 +370,8 @@ public class WeedScript:MonoBehaviour
 			moldFX.localPosition = Vector3.zero;
 			moldFX.localScale = new Vector3(1,1,1);
 
-			dalreno.Singleton<Game>.Instance.AddNotification(this);
-			Singleton<Manager>.Instance.UI.eventUI.EnableMold(this, true);
+			Game.Instance.AddNotification(this);
+			Manager.Instance.UI.eventUI.EnableMold(this, true);
 			weedStatus.Infected(0);
 		}
 		weedStatus.Refresh();
@@ -386,7 +386,7 @@ public class WeedScript:MonoBehaviour
 			{
 				mites = 1;
 				AttachMites();
-				Singleton<Manager>.Instance.UI.ShowDialog(
+				Manager.Instance.UI.ShowDialog(
 					gameObject, 
 					"Mite Outbreak Alert!",
 					"Some of your weeds have been infected by spider mites! Treat the affected plants ASAP before they spread and destroy your whole crop!",
@@ -401,7 +401,7 @@ public class WeedScript:MonoBehaviour
 			{
 				mold = moldMax;
 				AttachMold();
-				Singleton<Manager>.Instance.UI.ShowDialog(
+				Manager.Instance.UI.ShowDialog(
 					gameObject, 
 					"Mold Outbreak Alert!",
 					"Some of your weeds have been infected by gray mold! Remove the affected plants ASAP before it spreads and destroys your whole crop!",
@@ -475,13 +475,13 @@ public class WeedScript:MonoBehaviour
 		{
 			mold++;
 			if(mold == moldMax - 1) 
-				Singleton<Manager>.Instance.UI.ShowMessage("Careful! Watering plants too often will lead to a mold outbreak!");
+				Manager.Instance.UI.ShowMessage("Careful! Watering plants too often will lead to a mold outbreak!");
 
 			AttachMold();
 		}
 
 		notify = true;
-		Singleton<Game>.Instance.RemoveNotification(this);
+		Game.Instance.RemoveNotification(this);
 		waterRemaining = waterCapacity;
 		
 		Transform wat = PathologicalGames.PoolManager.Pools["Main"].Spawn("WaterFX");
@@ -501,7 +501,7 @@ public class WeedScript:MonoBehaviour
 			{
 				if(notify)
 				{
-					Singleton<Game>.Instance.AddNotification(this);
+					Game.Instance.AddNotification(this);
 					notify = false;
 				}
 			}
@@ -534,7 +534,7 @@ public class WeedScript:MonoBehaviour
 			percent = 1;
 
 
-			Singleton<Game>.Instance.AddNotification(this);
+			Game.Instance.AddNotification(this);
 			DarkTonic.MasterAudio.MasterAudio.PlaySound("weed");
 			ScaleStuff();
 			weedStatus.UpdateInfo(waterRemaining/waterCapacity, percent,timeRemaining);
@@ -618,13 +618,13 @@ public class WeedScript:MonoBehaviour
 		weedMe[6] = mites;
 		weedMe[7] = mold;
 		
-		Singleton<ASS>.Instance.SetIntArray(Singleton<Game>.Instance.Location + (pot.Place).name + "_weed", weedMe);
+		ASS.Instance.SetIntArray(Game.Instance.Location + (pot.Place).name + "_weed", weedMe);
 	}
 	
 	public void DestroySelf()
 	{
-		Singleton<Manager>.Instance.UI.eventUI.EnableMites(this, false);
-		Singleton<Manager>.Instance.UI.eventUI.EnableMold(this, false);
+		Manager.Instance.UI.eventUI.EnableMites(this, false);
+		Manager.Instance.UI.eventUI.EnableMold(this, false);
 		if(moldFX)
 		{
 			moldFX.parent = null;
@@ -648,8 +648,8 @@ public class WeedScript:MonoBehaviour
 		}
 		
 		// An empty array clears the save so the pot loads as empty next time.
-		Singleton<ASS>.Instance.SetIntArray(Singleton<Game>.Instance.Location + (pot.Place).name + "_weed", new int[0]);
-		dalreno.Singleton<Game>.Instance.RemoveNotification(this);
+		ASS.Instance.SetIntArray(Game.Instance.Location + (pot.Place).name + "_weed", new int[0]);
+		Game.Instance.RemoveNotification(this);
 		
 		StopCoroutine("GrowWeed");
 
@@ -674,7 +674,7 @@ public class WeedScript:MonoBehaviour
 
 	private void YesAction()
 	{
-		Singleton<Manager>.Instance.Cam.GoTo(Singleton<CameraPresets>.Instance.weedCamera);
+		Manager.Instance.Cam.GoTo(CameraPresets.Instance.weedCamera);
 	}
 
 }

@@ -28,7 +28,7 @@ public class WeedSmall : MonoBehaviour {
 
 #region YoSuckTouch Methods
 	void YoClick(){
-		if( clickable && Singleton<SmokeGame>.Instance.nextStep( step ) ){
+		if( clickable && SmokeGame.Instance.nextStep( step ) ){
 			clickable = false;
 
 			MasterAudio.PlaySound( "click" );
@@ -77,12 +77,12 @@ public class WeedSmall : MonoBehaviour {
 
 		for( int i = 0; i < posOrig.GetLength( 0 ); i++){
 			LeanTween.cancel( nugs[i] );
-			LeanTween.move( nugs[i], Singleton<SmokeGame>.Instance.bong.weedPosition.transform.position, 1f ).setEase( LeanTweenType.easeInBack ).setDelay( 0.2f * i );
+			LeanTween.move( nugs[i], SmokeGame.Instance.bong.weedPosition.transform.position, 1f ).setEase( LeanTweenType.easeInBack ).setDelay( 0.2f * i );
 			// Reparented so the nugs move with the bong. Reset puts them back under this object.
-			nugs[i].transform.parent = Singleton<SmokeGame>.Instance.bong.weedPosition.transform;
+			nugs[i].transform.parent = SmokeGame.Instance.bong.weedPosition.transform;
 		}
 
-		Singleton<SmokeGame>.Instance.bong.PositionBong();
+		SmokeGame.Instance.bong.PositionBong();
 	}
 
 	public void LightUp(){
