@@ -149,7 +149,7 @@ public class ASS : dalreno.Singleton<ASS>
 		// Arrays are held as object[] so that they match what ES2.LoadAll returns, which the
 		// GetIntArray type checks expect.
 		dic[tag] = System.Array.ConvertAll<int, object>(value, delegate(int item) {
-			return (object)item;
+			return item;
 		});
 		ES2.Save<int>(value,save + tag);
 	}
@@ -258,7 +258,7 @@ public class ASS : dalreno.Singleton<ASS>
 	{
 		if(ES2.Exists(save + tag))
 		{
-			return (Transform)ES2.Load<Transform>(save + tag);
+			return ES2.Load<Transform>(save + tag);
 		}
 		return trans;
 	}

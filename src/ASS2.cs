@@ -54,7 +54,7 @@ public class ASS2 : dalreno.Singleton<ASS2>
 		// Arrays are held as object[] so that they match what ES2.LoadAll returns, which the
 		// GetIntArray type checks expect.
 		dic[tag] = System.Array.ConvertAll<int, object>(value, delegate(int item) {
-			return (object)item;
+			return item;
 		});
 		ES2.Save<int>(value,save + tag);
 	}
