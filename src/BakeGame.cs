@@ -152,7 +152,7 @@ public class BakeGame:Singleton<BakeGame>
 	private void ScaleEdibles()
 	{
 		// Edible grows as ingredients are used: 1 of 4 left gives scale 0.75.
-		float w = 1-(float)activeIngredients.Count/(float)recipe.ingredients.GetLength(0);
+		float w = 1-(float)activeIngredients.Count/recipe.ingredients.GetLength(0);
 
 		edible.ScaleTo(w);
 	}
