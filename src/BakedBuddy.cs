@@ -118,13 +118,12 @@ public class BakedBuddy : Singleton<BakedBuddy>{
             if(!person.ai.served){
                 // Stock is checked again at sale time because it may have dropped since
                 // assignment.
-                int weedPrice = Brain.Instance.WeedQuantity(person);
+                int weedQuantity = Brain.Instance.WeedQuantity(person);
                 int salePrice = 0;
 
-                if(weedPrice <= Game.Instance.Weed && IsEnoughEdibles(person.ai)){
-                    // Assigning a negative value here is used to subtract, as the name weedPrice
-                    // holds a quantity.
-                    Game.Instance.Weed = -weedPrice;
+                if(weedQuantity <= Game.Instance.Weed && IsEnoughEdibles(person.ai)){
+                    // Assigning a negative value here is used to subtract.
+                    Game.Instance.Weed = -weedQuantity;
                     salePrice += Brain.Instance.WeedPrice(person); 
 
                     for(int i = 0; i < currentCustomer.edibles.Length; i++){
