@@ -137,7 +137,6 @@ public class CAI : MonoBehaviour {
             // Without enough cash, weed above minWeed is taken, leaving minWeed behind.
             int weedAmount = Game.Instance.Weed - minWeed;
 
-            int jarCap = (int)Inventory.Instance.supplyI.GetSupply(11).improveCapacity;
             Game.Instance.Weed = -weedAmount;
             Manager.Instance.UI.ShowDialog(gameObject, "Ouch! You've Been Jacked!", "Since you didn't have enough money saved up the perp just took all your weed! Get some security or keep at least $" + minCash + " in cash just in case this happens again!", "OK", null);
             ASS.Instance.SetInt(Game.Instance.Location + "Jacked", Game.Instance.XPLevel);
