@@ -266,10 +266,9 @@ public class Game  : Singleton<Game> {
 	/// ≈ 0.48.
 	/// </summary>
 	public float GetXPPercent(){
-		float next = XP;
-		float prevTotal = CalculateNextXP(XPLevel);
+		float nextTotal = CalculateNextXP(XPLevel);
 		float currentTotal = CalculateNextXP(XPLevel-1);
-		return (XP - currentTotal)/(prevTotal-currentTotal);
+		return (XP - currentTotal)/(nextTotal-currentTotal);
 	}
 	/// <summary>
 	/// Total XP that ends a level: (level*xpScale)^1.5*xpBase, truncated. With the defaults, level
