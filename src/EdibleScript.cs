@@ -131,7 +131,7 @@ public class EdibleScript : MonoBehaviour {
 		}
 	}
 	
-	void AddGlitte(){
+	void AddGlitter(){
 		Transform p = PathologicalGames.PoolManager.Pools["Main"].Spawn("Glitter");
 		p.position = gameObject.transform.position;
 		p.rotation = Quaternion.Euler(new Vector3(-90,0,0));
@@ -262,10 +262,10 @@ public class EdibleScript : MonoBehaviour {
 		}else{
 			t = BakeGame.Instance.doughTexture;
 		}
-		Renderer[] correctMaterial = gameObject.GetComponentsInChildren<Renderer>();
+		Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
 		// Starts at 1 so the first renderer, the tray itself, keeps its own texture.
-		for(int i=1; i< correctMaterial.GetLength(0); i++){
-			correctMaterial[i].material.mainTexture = t;
+		for(int i=1; i< renderers.GetLength(0); i++){
+			renderers[i].material.mainTexture = t;
 		}		
 	}
 	
