@@ -19,9 +19,9 @@ public class MachineManager : Singleton<MachineManager>
 	void Awake () 
     {
         // Reads two saved counters: [0] hash and [1] dabs.
-        int[] hexes = ASS.Instance.GetIntArray(GameSpecific.location + "hashStats", 0, 2);
-        hashSold = hexes[0];
-        dabsSold = hexes[1];
+        int[] soldCounts = ASS.Instance.GetIntArray(GameSpecific.location + "hashStats", 0, 2);
+        hashSold = soldCounts[0];
+        dabsSold = soldCounts[1];
 	}
 
     void Start()
@@ -49,7 +49,7 @@ public class MachineManager : Singleton<MachineManager>
             // Example: 250 sold gives val 3, so the result is 4 to 6, because the integer
             // Random.Range excludes its upper bound.
             int val = (int)(hashSold / 100f + 1f); 
-            return (int)Random.Range(val+1, val+4);
+            return Random.Range(val+1, val+4);
         }
         set
         {
@@ -63,7 +63,7 @@ public class MachineManager : Singleton<MachineManager>
         get
         {
             int val = (int)(dabsSold / 100f + 1f);
-            return (int)Random.Range(val + 1, val + 4);
+            return Random.Range(val + 1, val + 4);
         }
         set
         {
