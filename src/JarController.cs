@@ -29,11 +29,11 @@ public class JarController : MonoBehaviour {
 	public void UpdateWeed () {
 		// The first 100 units fill no jar.
 		int weed = Game.Instance.Weed - 100;
-		float improve = Inventory.Instance.supplyI.GetSupply(11).improveCapacity;
+		float capacity = Inventory.Instance.supplyI.GetSupply(11).improveCapacity;
 		// Example: weed 350, capacity 100 gives 2 full jars after the offset and the third at
 		// half.
-		int jarToUpdate = (int) (weed/improve);
-		float jarPercent = (weed%improve)/improve;
+		int jarToUpdate = (int) (weed/capacity);
+		float jarPercent = (weed%capacity)/capacity;
 		int counter=0;
 		for(int i=0; i< jarToUpdate; i++){			
 			if(i >= jars.GetLength(0)){

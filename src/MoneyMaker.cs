@@ -24,17 +24,17 @@ public class MoneyMaker : MonoBehaviour {
 		if(PlayerPrefs.GetInt("Quality")==0){return;}
 		
 		CancelInvoke("UpdateCash");
-		int newC = Game.Instance.Cash;
+		int cash = Game.Instance.Cash;
 			
 		// One stack per 10,000 cash, capped at 30; stacks are added one every half second.
-		if(newC > moneyList.Count*10000 && moneyList.Count < 30){			
+		if(cash > moneyList.Count*10000 && moneyList.Count < 30){			
 			Transform spot = safeSpot;			
 			GameObject m = Instantiate(money, spot.position, Quaternion.Euler(new Vector3(Random.Range(0, 350),Random.Range(0, 350),Random.Range(0, 350)))) as GameObject;
 			m.transform.parent = spot;						
 			moneyList.Add(m);
 			Invoke("UpdateCash", .5f);
 
-		}else if(newC < (moneyList.Count-1)*10000){
+		}else if(cash < (moneyList.Count-1)*10000){
 			DestroyImmediate(moneyList[moneyList.Count-1]);	
 			moneyList.RemoveAt(moneyList.Count-1);
 			UpdateCash();		

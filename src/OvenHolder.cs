@@ -6,7 +6,7 @@ public class OvenHolder : MonoBehaviour {
 	public GameObject hudSpot;
 
 	private OvenScript oven;
-	private BakeStatus ws;
+	private BakeStatus bakeStatus;
 
 	// Use this for initialization
 	void Start () {
@@ -67,14 +67,14 @@ public class OvenHolder : MonoBehaviour {
 		GameObject w = Instantiate(Manager.Instance.UI.bakeStatus) as GameObject;
 		w.transform.parent = Manager.Instance.UI.liveUI.transform;
 		w.transform.localScale = Vector3.one;
-		ws = w.GetComponent<BakeStatus>();
+		bakeStatus = w.GetComponent<BakeStatus>();
 		// Uses the oven's hud spot, so an oven must exist before this is called.
-		ws.AssignTo(oven.hudSpot);
-		return ws;
+		bakeStatus.AssignTo(oven.hudSpot);
+		return bakeStatus;
 	}
 	
 	public void RemoveBakeStatus (){
-		ws.DestroyStatus();
+		bakeStatus.DestroyStatus();
 	}
 	#endregion
 	
