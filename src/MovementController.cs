@@ -89,7 +89,6 @@ public class MovementController : MonoBehaviour {
 	}
 
 	void OnAnimatorMove(){
-		Vector3 position = transform.position;
 		// Velocity comes from the animator's WalkSpeed curve times speedUp, not from the navmesh
 		// speed.
 		Vector3 velocity = transform.forward * anim.GetFloat("WalkSpeed") * speedUp;
