@@ -98,25 +98,25 @@ public class RateButton : MonoBehaviour {
 			// The reply is read as "cash:weed:level"; the third value sets the XP level outright
 			// rather than adding to it.
 			string[] output = result.Split (separators, StringSplitOptions.RemoveEmptyEntries);
-			int c=int.Parse(output[0]);
-			int d=int.Parse(output[1]);
-			int e=int.Parse(output[2]);
-			Game.Instance.cash += c;
-			Game.Instance.weed += d;
-			Game.Instance.XPLevel = e;
+			int cash=int.Parse(output[0]);
+			int weed=int.Parse(output[1]);
+			int level=int.Parse(output[2]);
+			Game.Instance.cash += cash;
+			Game.Instance.weed += weed;
+			Game.Instance.XPLevel = level;
 			// The pending level-up popup is cancelled because the level was set directly.
 			Manager.Instance.UI.levelUp.CancelShow ();
 			Manager.Instance.UI.sideNav.UpdateData ();
 			Game.Instance.SaveData ();
 			string reward = string.Empty;
-			if(c>0){
-				reward+="$"+c+" CASH MONEY\n";
+			if(cash>0){
+				reward+="$"+cash+" CASH MONEY\n";
 			}
-			if(d>0){
-				reward+="\n"+d+"G. OF WEED\n";
+			if(weed>0){
+				reward+="\n"+weed+"G. OF WEED\n";
 			}
-			if(e>0){
-				reward+="\n"+e+" REP. LEVEL\n";
+			if(level>0){
+				reward+="\n"+level+" REP. LEVEL\n";
 			}
 			MasterAudio.PlaySound("levelup");
 			Manager.Instance.UI.ShowDialog (gameObject,"Congrats! You Just Received:","" + reward,"yes",null);
