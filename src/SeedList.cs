@@ -53,7 +53,7 @@ public class SeedList : MonoBehaviour
 	public Seed GetSeed(int id)
 	{
         // Returns null for an unknown id.
-        return seedHash[Convert.ToInt32(id)] as Seed;
+        return seedHash[id] as Seed;
 	}
 
     /// <summary>
