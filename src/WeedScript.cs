@@ -249,24 +249,24 @@ public class WeedScript:MonoBehaviour
 
 		for(int x = 0; x < s.leafCount; x++)
 		{
-			float randx = 0.05f + x*leafSpacing;
+			float leafHeight = 0.05f + x*leafSpacing;
 			float ex = 0.75f;
 			GameObject _leaf = Instantiate(s.leaf) as GameObject;
 			_leaf.transform.parent = gameObject.transform;
-			_leaf.transform.localPosition = new Vector3(0,randx, 0);
+			_leaf.transform.localPosition = new Vector3(0,leafHeight, 0);
 			_leaf.transform.Rotate(new Vector3(Random.Range(-20, -10), Random.Range(bRand-40, bRand+40),Random.Range(-5,5)));
 			_leaf.transform.localScale = Vector3.zero;
 			
 			LeafScript bl = _leaf.GetComponent<LeafScript>();
 
 			// Leaves above 70% of the stem shrink less steeply with index.
-			if(randx/s.stemHeight > 0.7f)
+			if(leafHeight/s.stemHeight > 0.7f)
 			{
 				ex = 0.65f;
 			}
 
 			// Leaf size falls with index: x 2 of 4 gives 1 - 0.5*0.75 = 0.625 of leafSize.
-			bl.Init(randx/s.stemHeight, Vector3.one * (1f-(float)x/(float)s.leafCount * ex)*s.leafSize);
+			bl.Init(leafHeight/s.stemHeight, Vector3.one * (1f-(float)x/s.leafCount * ex)*s.leafSize);
 			
 			leaves[x] = bl;
 			
