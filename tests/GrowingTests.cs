@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue #4: growing weed (G1–G6), the side nav and badges (S3), levelling up (S4).
+// Growing weed, the side nav and badges, levelling up.
 public class GrowingTests
 {
 	static string dir;
@@ -27,7 +27,7 @@ public class GrowingTests
 	static object[] Plant(string spot, params int[] w) { return new object[] { spot, 0, spot + "_weed", w }; }
 
 	[Fact]
-	public void G1_EmptySpotOffersTheShopThenAPotStandsIsKeptAndComesBack()
+	public void EmptySpotOffersTheShopThenAPotStandsIsKeptAndComesBack()
 	{
 		Begin();
 		string s = Run("tap Spot1; screen; click Shop; screen; click Clay Pot; click Buy; click Power; tap Spot1; click Clay Pot; wait 1; look Spot1");
@@ -42,7 +42,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void G2_PlantingASeedGrowsAPlantWithItsStatusAndUsesTheSeed()
+	public void PlantingASeedGrowsAPlantWithItsStatusAndUsesTheSeed()
 	{
 		Begin("Spot1", 0, "Weed_GreenCrack", 2);
 		string s = Run("tap Spot1; click Plant; screen; click Green Crack; wait 2; look Weed(Clone); tap Spot1; screen; click Water; wait 5; screen");
@@ -59,7 +59,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void G3_WateringTooOftenWarnsThenMoldsAndADryPlantStopsAndCalls()
+	public void WateringTooOftenWarnsThenMoldsAndADryPlantStopsAndCalls()
 	{
 		Begin(Plant("Spot1", 0, 50, 60, 60, 60, -1, 0, 0));
 		string s = Run("wait 1.2; tap Spot1; click Water; tap Spot1; click Water; wait 1; screen");
@@ -78,7 +78,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void G4_SuppliesCutTimeRaiseWaterAndClearMites()
+	public void SuppliesCutTimeRaiseWaterAndClearMites()
 	{
 		Begin(Plant("Spot1", 0, 50, 60, 60, 60, -1, 0, 0), Plant("Spot2", 0, 100, 100, 60, 60, -1, 0, 0), Plant("Spot3", 0, 40, 100, 60, 60, -1, 1, 0),
 			"Supply_Fertilizer", 1, "Supply_WaterSupply", 1, "Supply_MiteSpray", 1, "FirstMite", 3);
@@ -98,7 +98,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void G5_HarvestAddsWeedXpMissionsStatsAndFillsJars()
+	public void HarvestAddsWeedXpMissionsStatsAndFillsJars()
 	{
 		Begin(Plant("Spot1", 0, 0, 60, 60, 60, -1, 0, 0), "Supply_WeedJar", 1, "GD", new[] { 5000, 90, 0, 1, 0, 0, 0 });
 		string s = Run("wait 1.5; look Jars; tap Spot1; click Harvest; wait 1; screen; look WeedInJar; tap Computer; screen");
@@ -111,7 +111,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void G5_HarvestOverCapacityAsksForJarsThreeTimesThenLosesTheRest()
+	public void HarvestOverCapacityAsksForJarsThreeTimesThenLosesTheRest()
 	{
 		Begin(Plant("Spot1", 0, 0, 60, 60, 60, -1, 0, 0), "GD", new[] { 5000, 90, 0, 1, 0, 0, 0 }, "FirstCapacity", 2);
 		string s = Run("wait 1.5; tap Spot1; click Harvest; screen; click Yes; wait 1; screen");
@@ -123,7 +123,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void G6_InfectionsShowDialogsAndIconsAndAFinishedInfectedPlantSpreads()
+	public void InfectionsShowDialogsAndIconsAndAFinishedInfectedPlantSpreads()
 	{
 		string s = "";
 		for (int seed = 0; seed < 4 && !s.Contains("Outbreak"); seed++) {
@@ -138,7 +138,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void G6_AMoldyHarvestYieldsNothingAndClearsItsBadge()
+	public void AMoldyHarvestYieldsNothingAndClearsItsBadge()
 	{
 		Begin(Plant("Spot1", 0, 0, 60, 60, 60, -1, 0, 3), "FirstMold", 3);
 		string s = Run("wait 1.5; screen; look HealthIcon; tap Spot1; click Harvest; wait 1; screen");
@@ -151,7 +151,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void S3_SideNavTextsAndBadgesFollowPlayAndButtonsMoveTheCamera()
+	public void SideNavTextsAndBadgesFollowPlayAndButtonsMoveTheCamera()
 	{
 		Begin(Plant("Spot1", 0, 0, 60, 60, 60, -1, 0, 0), Plant("Spot2", 0, 0, 60, 60, 60, -1, 0, 0));
 		string s = Run("wait 1.5; screen; click WEED; wait 1.5; look MainCamera; tap Spot1; click Harvest; tap Spot2; click Harvest; wait 2; screen; click REGISTER; wait 1.5; look MainCamera");
@@ -165,7 +165,7 @@ public class GrowingTests
 	}
 
 	[Fact]
-	public void S4_EnoughXpLevelsUpUsesConsumablesRefreshesMissionsAndShowsLevelParts()
+	public void EnoughXpLevelsUpUsesConsumablesRefreshesMissionsAndShowsLevelParts()
 	{
 		Begin("GD", new[] { 5000, 50, 75, 1, 0, 0, 0 }, "Merch_Poster", 1);
 		string s = Run("look LiveMerch; look Spot5; look StarterSign; look NewGames; screen; click PC; click Supplies; click Clay Pot; click Buy; click Power; wait 3; screen; look LiveMerch; click Block; screen");

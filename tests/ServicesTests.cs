@@ -4,7 +4,7 @@ using DarkTonic.MasterAudio;
 using UnityEngine;
 using Xunit;
 
-// Settings, daily reward, reset, promo codes, ads, cloud save, share and the promo scene (M1–M8).
+// Settings, daily reward, reset, promo codes, ads, cloud save, share and the promo scene.
 public class ServicesTests
 {
 	const string Sc = "--scene";
@@ -19,7 +19,7 @@ public class ServicesTests
 	static string Cloud(string dir) { return Path.Combine(dir, "cloud", "weedShop.sav"); }
 
 	[Fact]
-	public void M1_SettingsToggleSoundMusicVideoAndSaveTheSpeed()
+	public void SettingsToggleSoundMusicVideoAndSaveTheSpeed()
 	{
 		string shown = Fresh.Play("wait 40\nclick SETTINGS\nclick sound\nclick music\nclick video\nslide Speed 0.25\nlook sound\nlook music\nlook video\nlook ExteriorHD", Sc, "Level1");
 		Assert.Contains("sound active at (0, 0, 0) rot (0, 0, 0) scale (1, 1, 1) sprite off", shown);
@@ -32,7 +32,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M1_TogglesGoBackAndTheSliderReadsTheSavedSpeed()
+	public void TogglesGoBackAndTheSliderReadsTheSavedSpeed()
 	{
 		string dir = Dir();
 		Fresh.Play("wait 40\nclick SETTINGS\nclick sound\nclick video\nslide Speed 0.25", "--data", dir, Sc, "Level1");
@@ -50,7 +50,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M2_ALaterDayShowsTheBoardAndGrantsTodaysReward()
+	public void ALaterDayShowsTheBoardAndGrantsTodaysReward()
 	{
 		string dir = Dir();
 		string first = Fresh.Play("wait 5\nscreen", "--data", dir, Sc, "Level1");
@@ -63,7 +63,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M2_TheSameDayOrAFinishedWeekShowsNoBoard()
+	public void TheSameDayOrAFinishedWeekShowsNoBoard()
 	{
 		string dir = Dir();
 		Fresh.Play("wait 1", "--data", dir, Sc, "Level1");
@@ -74,7 +74,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M3_ResetWipesEverythingAndStartsANewGame()
+	public void ResetWipesEverythingAndStartsANewGame()
 	{
 		string shown = Fresh.Play("wait 45\nkey escape\nclick SETTINGS\nclick sound\nclick Reset Data\nscreen\nclick Yes\nwait 10\nscreen\nlook sound");
 		Assert.Contains("Title: Warning!", shown);
@@ -85,7 +85,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M3_NopeKeepsTheGame()
+	public void NopeKeepsTheGame()
 	{
 		string shown = Fresh.Play("wait 40\nclick SETTINGS\nclick sound\nclick Reset Data\nclick No\nwait 2\nlook sound", Sc, "Level1");
 		Assert.Contains("sprite off", shown);
@@ -93,7 +93,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M4_RateOpensTheStoreAndACodeGivesCashWeedAndLevels()
+	public void RateOpensTheStoreAndACodeGivesCashWeedAndLevels()
 	{
 		string dir = Data("{\"redeem\":{\"WEED420\":\"100:50:3\"}}");
 		string shown = Fresh.Play("wait 40\nclick SETTINGS\nclick Rate Us\nwait 2.5\ntype Code WEED420\nclick Submit\nwait 1\nscreen\nclick Yes\ntype Code WEED420\nclick Submit\nwait 1\nscreen", "--data", dir, Sc, "Level1");
@@ -104,7 +104,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M4_TheCodeFieldShowsOnlyOnceRatedAndStaysSo()
+	public void TheCodeFieldShowsOnlyOnceRatedAndStaysSo()
 	{
 		string dir = Dir();
 		Assert.DoesNotContain("[Submit]", Fresh.Play("wait 40\nclick SETTINGS\nclick Rate Us\nwait 1\nscreen", "--data", dir, Sc, "Level1"));
@@ -112,7 +112,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M5_AnAdShowsOnResumeOnceADayAndMoreGamesAndPosterOpenLinks()
+	public void AnAdShowsOnResumeOnceADayAndMoreGamesAndPosterOpenLinks()
 	{
 		string dir = Data("{\"GetAds\":{\"*\":{\"androidURL\":\"market://details?id=com.example.high\",\"promoImage\":\"https://example.com/b.png\",\"promoText\":\"Try our other game!\"}}}");
 		string shown = Fresh.Play("wait 40\nresume\nscreen\nclick Banner\nclick Resume\nkey escape\nscreen\nclick SETTINGS\nclick More Games\ntap WeedPoster", "--data", dir, Sc, "Level1");
@@ -125,13 +125,13 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M5_WithoutAnAdFromTheServerBackShowsNothing()
+	public void WithoutAnAdFromTheServerBackShowsNothing()
 	{
 		Assert.DoesNotContain("[Banner]", Fresh.Play("wait 40\nkey escape\nresume\nscreen", Sc, "Level1"));
 	}
 
 	[Fact]
-	public void M6_AutoSaveGoesToTheCloudAndANewDeviceTakesIt()
+	public void AutoSaveGoesToTheCloudAndANewDeviceTakesIt()
 	{
 		string a = Data("{\"redeem\":{\"UP\":\"500:0:2\"}}");
 		Fresh.Play("wait 45\nclick SETTINGS\nclick Rate Us\nwait 3\ntype Code UP\nclick Submit\nwait 1\nclick Yes\nwait 16", "--data", a);
@@ -145,7 +145,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M6_AConflictKeepsTheHigherScoreAndAWorseCloudSaveIsNotTaken()
+	public void AConflictKeepsTheHigherScoreAndAWorseCloudSaveIsNotTaken()
 	{
 		// a new player's purchase is saved and comes back at the next start
 		string low = Dir();
@@ -165,7 +165,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M7_ShareSavesAScreenshotAndHandsItToSharing()
+	public void ShareSavesAScreenshotAndHandsItToSharing()
 	{
 		string shown = Fresh.Play("wait 40\nclick SETTINGS\nclick Share", Sc, "Level1");
 		string shot = Path.Combine(Application.persistentDataPath, "screenshot.png");
@@ -174,7 +174,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void M8_PromoSkyStopsPast18AndTheBlurRampsUpThenSReloads()
+	public void PromoSkyStopsPast18AndTheBlurRampsUpThenSReloads()
 	{
 		string shown = Fresh.Play("wait 1\nlook MainCamera\nwait 15.5\nlook Sky\nlook MainCamera\nkey s\nwait 1\nlook Sky", Sc, "Promo1");
 		Assert.Contains("blur 0 (off)", shown);

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Issue #6: the PC, missions, shop, pimps, in-app cash and stores (P1–P6).
+// The PC, missions, shop, pimps, in-app cash and stores.
 public class ShopTests
 {
 	// Store 1 past its tutorial, at a saved level, then the commands.
@@ -16,7 +16,7 @@ public class ShopTests
 	static string Saved(string tag) { return dalreno.Singleton<ASS>.Instance.GetInt(tag, 0).ToString(); }
 
 	[Fact]
-	public void P1_PcOpensPagesPowerGoesBackAndTheComputerShowsStats()
+	public void PcOpensPagesPowerGoesBackAndTheComputerShowsStats()
 	{
 		string dir = Fresh.Played();
 		Fresh.Play("wait 1", "--data", dir, "--scene", "Level1");
@@ -39,7 +39,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void P2_InboxListsMissionsAndBuyingAPotAccomplishesOne()
+	public void InboxListsMissionsAndBuyingAPotAccomplishesOne()
 	{
 		string s = Shop("screen\nclick PC\nwait 1\nclick Email\nscreen\nclick Supply Job\nscreen\nclick Desktop\nclick Supplies\nclick Clay Pot\nclick Buy\nscreen\nwait 2\nclick Desktop\nclick Email\nscreen\nclick Power\nwait 1\nscreen");
 		Assert.Contains("[PC 9]", s);
@@ -59,7 +59,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void P3_ShopBuysSuppliesAndMerchThatShowInTheShop()
+	public void ShopBuysSuppliesAndMerchThatShowInTheShop()
 	{
 		string s = Shop("click PC\nwait 1\nclick Supplies\nclick Big Pot\nscreen\nclick Weed Jar\nclick Buy\nclick Desktop\nclick Merch\n" +
 			"click Security Camera\nclick Buy\nscreen\nclick Shop Upgrade\nclick Buy\nclick Glass Bong\nclick Buy\nclick Power\nwait 1\nscreen\n" +
@@ -74,7 +74,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void P3_PricesRiseWithLevelOwnedMerchIsNotBoughtTwiceAndShortCashOpensTheCashPage()
+	public void PricesRiseWithLevelOwnedMerchIsNotBoughtTwiceAndShortCashOpensTheCashPage()
 	{
 		string s = Shop("click PC\nwait 1\nclick Supplies\nclick Weed Jar\nscreen\nclick Desktop\nclick Merch\nclick Free Samples\nclick Buy\nscreen\nwait 2\nclick Buy", 2);
 		Assert.Contains("[$45]", s);
@@ -90,7 +90,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void P4_PimpsSaveTheirLevelAndChangeLightsAndWalls()
+	public void PimpsSaveTheirLevelAndChangeLightsAndWalls()
 	{
 		string s = Shop("click PC\nwait 1\nclick Pimps\nclick Neon Lights\nclick Buy\nscreen\nclick Blue Neon\nclick Buy\nwait 2\nclick Neon Lights\nscreen\nclick Buy\nscreen\nclick Wallpaper\nclick Buy", 2);
 		Light l = Object.FindObjectOfType<PimpableLights>().lights[0];
@@ -104,7 +104,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void P5_CashButtonsShowRewardAndPriceAndOnlyAPaidPurchaseGivesCash()
+	public void CashButtonsShowRewardAndPriceAndOnlyAPaidPurchaseGivesCash()
 	{
 		string s = Shop("click PC\nwait 1\nclick Cash\nscreen\nclick Cash2\nscreen");
 		Assert.Contains("[Cash2 20000 $1.99]", s);
@@ -116,7 +116,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void P6_BuyingStore2GoesThereWithItsOwnSaveAndStore1StaysAsItWas()
+	public void BuyingStore2GoesThereWithItsOwnSaveAndStore1StaysAsItWas()
 	{
 		string s = Shop("wait 16\nclick PC\nwait 1\nclick Stores\nscreen\nclick Unlock2\nwait 2\nclick Go2\nwait 40\nscreen", 3);
 		Assert.Contains("Price: $2000", s);
@@ -136,7 +136,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void P6_AStoreStaysLockedBelowItsLevelOrWithoutTheCash()
+	public void AStoreStaysLockedBelowItsLevelOrWithoutTheCash()
 	{
 		string s = Shop("click PC\nwait 1\nclick Stores\nscreen");
 		Assert.Contains("LEVEL  3", s);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue #8: the smoking mini-game and the stoned modes (K1).
+// The smoking mini-game and the stoned modes.
 public class SmokingTests
 {
 	const string Prep = "tap GlassBong\nwait 1.5\ntap WeedBox\nwait 1.5\ntap BigNug\nwait 1.5\ntap Grinder\nwait 7.5\ntap SmallNugs\nwait 3.5\n";
@@ -17,7 +17,7 @@ public class SmokingTests
 	static StonedMode[] Modes { get { return SmokeGame.Instance.trippyController.modes; } }
 
 	[Fact]
-	public void K1_BuyABongSmokeItGetStonedSoberUpAndExit()
+	public void BuyABongSmokeItGetStonedSoberUpAndExit()
 	{
 		Fresh.Play("wait 30", "--scene", "Level1");
 		int weed = Game.Instance.Weed;

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Store 1 jobs: customers (C1), serving (C2), Joint Buddy (C4), thieves and robbers (C6),
-// closing the shop (C7), hash and dabs (H1).
+// Store 1: customers, serving, Joint Buddy, thieves and robbers,
+// closing the shop, hash and dabs.
 public class Store1Tests
 {
 	// A saved level-3 store 1 past its tutorial, whose customers (and the special) are all happy to come in.
@@ -29,7 +29,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void C1_CustomersWalkInQueueAndLeaveWithNoSaleWhenNobodyServesThem()
+	public void CustomersWalkInQueueAndLeaveWithNoSaleWhenNobodyServesThem()
 	{
 		string dir = Store(5000, 100);
 		string o = Play(dir, "wait 20\nscreen\nlook Door");
@@ -46,7 +46,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void C1_TheLineGrowsWithTheLevelUpToItsMost()
+	public void TheLineGrowsWithTheLevelUpToItsMost()
 	{
 		string dir = Store(5000, 100, 0, "Safe");
 		ASS.Instance.SetIntArray("GD", new[] { 5000, 100, 3000, 9, 0, 0, 0 });
@@ -58,7 +58,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void C2_TapACustomerSellRejectAndWait()
+	public void TapACustomerSellRejectAndWait()
 	{
 		string dir = Store(5000, 100);
 		Play(dir, "wait 20");
@@ -85,7 +85,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void C2_ShortStockSamplesStealingHashOrdersAndTheSpecial()
+	public void ShortStockSamplesStealingHashOrdersAndTheSpecial()
 	{
 		// too little weed: no sale, unless Free Samples: $10 and a minute more
 		string dir = Store(5000, 2);
@@ -130,7 +130,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void C4_JointBuddySellsToTheLineWithoutATap()
+	public void JointBuddySellsToTheLineWithoutATap()
 	{
 		string dir = Store(5000, 100, 0, "JointBuddy");
 		string o = Play(dir, "wait 26\nlook JointBuddy\nscreen");
@@ -141,7 +141,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void C6_AShoplifterStealsUntilTappedAndGetsABottle()
+	public void AShoplifterStealsUntilTappedAndGetsABottle()
 	{
 		string dir = Store(5000, 100);
 		Play(dir, "wait 1");
@@ -155,7 +155,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void C6_StunGunCameraRobberSafeAndGuard()
+	public void StunGunCameraRobberSafeAndGuard()
 	{
 		// camera warns, stun gun wins back half
 		string dir = Store(5000, 100, 0, "StunGun", "SecurityCamera");
@@ -202,7 +202,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void C7_CloseTheShopPayPerMinuteAndReopen()
+	public void CloseTheShopPayPerMinuteAndReopen()
 	{
 		string dir = Store(5000, 100);
 		string o = Play(dir, "wait 3\ntap OpenSign\nscreen\nclick Yes\nwait 1\nscreen");
@@ -228,7 +228,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void H1_BuyAHashExtractorMakeHashAndCollectIt()
+	public void BuyAHashExtractorMakeHashAndCollectIt()
 	{
 		string dir = Store(5000, 100);
 		string o = Play(dir, "wait 3\nclick PC\nclick Merch\nclick Hash Extractor\nclick Buy\nclick Power\nwait 1\nscreen");
@@ -245,7 +245,7 @@ public class Store1Tests
 	}
 
 	[Fact]
-	public void H1_BoostShortensCancelLosesTheWeedAndShortWeedIsTold()
+	public void BoostShortensCancelLosesTheWeedAndShortWeedIsTold()
 	{
 		string dir = Store(5000, 100, 0, "DabMaker");
 		ASS.Instance.SetInt("Supply_DabBooster", 1);

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue #7: store 2 — bakery (B1–B5), edible customers, Baked Buddy and the vending machine (C3–C5).
+// Store 2: bakery, edible customers, Baked Buddy and the vending machine.
 public class Store2Tests
 {
 	static ASS Save { get { return dalreno.Singleton<ASS>.Instance; } }
@@ -37,7 +37,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void B1_AnEmptyHolderTakesAnOwnedOvenThatStaysAndRemoveReturnsIt()
+	public void AnEmptyHolderTakesAnOwnedOvenThatStaysAndRemoveReturnsIt()
 	{
 		string s = Store2("tap OvenSpot1\nscreen\nclick Shop\nwait 1\nclick Basic Oven\nclick Buy\nclick Power\nwait 1\ntap OvenSpot1\nscreen\nclick Basic Oven\nwait 1\nlook OvenSpot1");
 		Assert.Contains("[Shop]", s);
@@ -50,7 +50,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void B2_BakeMixesAddsWeedBakesInTheChosenOvenAndTakeOutFillsTheFridges()
+	public void BakeMixesAddsWeedBakesInTheChosenOvenAndTakeOutFillsTheFridges()
 	{
 		string s = Store2(BakeCake + "wait 120\nscreen\ntap OvenSpot1\nwait 1\nscreen\nclick Take Out\nwait 2\nscreen\nlook Plates", "Bake_SpaceCake", 1, "OvenSpot1", 2);
 		foreach (string m in new[] { "Mix the ingredients!", "Add some weed!", "Choose your oven!", "Weed: 45/100", "Time: 01:5", "[BAKE 1]", "[Take Out]",
@@ -60,7 +60,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void B2_WeedGoesLastAndMustBeInStockAndAnUnfinishedTrayIsDiscardedForNothing()
+	public void WeedGoesLastAndMustBeInStockAndAnUnfinishedTrayIsDiscardedForNothing()
 	{
 		string s = Store2("tap BakeTable\nclick Space Cake\nwait 1\ntap WeedBowl\nscreen\ntap Flour\ntap Eggs\ntap Butter\nwait 1", "Bake_SpaceCake", 1, "OvenSpot1", 2);
 		Assert.Contains("Leave the best for last and add the other ingredients first!", s);
@@ -76,7 +76,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void B3_CleanResetsTheOvenAndBoostShortensTheBake()
+	public void CleanResetsTheOvenAndBoostShortensTheBake()
 	{
 		string s = Store2("tap OvenSpot1\nclick Clean\nwait 1\nclick Oven Cleaner\nwait 1\n" + BakeCake + "tap OvenSpot1\nclick Oven Boost\nwait 1\nscreen\nclick Oven Boost\nwait 1\nscreen",
 			"Bake_SpaceCake", 1, "Bake_OvenBoost", 1, "Bake_OvenCleaner", 1, "OvenSpot1", 2, "OvenSpot1_oven", 200f);
@@ -87,7 +87,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void B4_LeftInTheEdibleBurnsThenTheWornOvenCatchesFireAndIsLost()
+	public void LeftInTheEdibleBurnsThenTheWornOvenCatchesFireAndIsLost()
 	{
 		string s = Store2("wait 65\nscreen\ntap OvenSpot1\nwait 1\nscreen\nclick Discard\nwait 4\nscreen\nclick Yes\ntap OvenSpot1\nscreen",
 			"OvenSpot1", 2, "OvenSpot1_edible", doneTray, "OvenSpot1_oven", 230f);
@@ -98,7 +98,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void B4_ABurntTrayGivesNothingAndALaterFireOnlyTellsIt()
+	public void ABurntTrayGivesNothingAndALaterFireOnlyTellsIt()
 	{
 		string s = Store2("wait 65\ntap OvenSpot1\nclick Take Out\nwait 4\ntap OvenSpot2\nclick Discard\nwait 4\nscreen\nlook OvenSpot1",
 			"OvenSpot1", 2, "OvenSpot2", 2, "OvenSpot1_edible", doneTray, "OvenSpot2_edible", doneTray, "OvenSpot2_oven", 230f, "/FirstFire", 1);
@@ -109,7 +109,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void B5_FullFridgesKeepTheTrayInAndYesGoesToTheBakesPageForAFridge()
+	public void FullFridgesKeepTheTrayInAndYesGoesToTheBakesPageForAFridge()
 	{
 		string s = Store2("look Fridges\ntap OvenSpot1\nclick Take Out\nwait 1\nscreen\nclick No\nwait 1\nlook Oven\ntap OvenSpot1\nclick Take Out\nwait 1\nclick Yes\nwait 1\nscreen\n" +
 			"click Fridge\nclick Buy\nclick Power\nwait 1\nlook Fridges\ntap OvenSpot1\nclick Take Out\nwait 4\nscreen",
@@ -123,7 +123,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void C3_AnEdibleCustomerIsServedByClickingTheStockRows()
+	public void AnEdibleCustomerIsServedByClickingTheStockRows()
 	{
 		Store2("", "Edible_SpaceCake", 12);
 		// the sliding doors start closed
@@ -142,7 +142,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void C3_C5_ShortStockFillsNoOrderAndARefillNeedsTheWeed()
+	public void ShortStockFillsNoOrderAndARefillNeedsTheWeed()
 	{
 		Store2("", "Edible_SpaceCake", 1, "Merch_VendingMachine", 1, "Vending_Weed", 0);
 		AI ai = Customer(a => a.edibles != null && a.edibles.Length > 0);
@@ -156,7 +156,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void C4_BakedBuddyServesAnEdibleOrderFromStock()
+	public void BakedBuddyServesAnEdibleOrderFromStock()
 	{
 		Store2("", "Edible_SpaceCake", 12, "Merch_BakedBuddy", 1);
 		int cash = Game.Instance.cash;
@@ -180,7 +180,7 @@ public class Store2Tests
 	}
 
 	[Fact]
-	public void C5_WeedCustomersBuyFromTheVendingMachineAndRefillTakesTheShortfall()
+	public void WeedCustomersBuyFromTheVendingMachineAndRefillTakesTheShortfall()
 	{
 		string s = Store2("screen", "Merch_VendingMachine", 1);
 		Assert.Contains("VendingStock: 100", s);
