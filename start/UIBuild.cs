@@ -57,11 +57,11 @@ public static partial class Scenes
 		hb.SetActive(false);
 		nav.navPanel = U("NavPanel", sn);
 		string[] ids = { "pc", "weed", "register", no == 1 ? "hash" : "bake" };
-		Transform[] go = { null, cp.weedCamera, cp.registerCamera, no == 1 ? cp.ovenCamera : cp.cookCamera };
+		Transform[] locations = { null, cp.weedCamera, cp.registerCamera, no == 1 ? cp.ovenCamera : cp.cookCamera };
 		nav.buttons = new NavButton[5];
 		for (int i = 0; i < 4; i++) {
 			NavButton b = nav.buttons[i] = BC<NavButton>(nav.navPanel, ids[i].ToUpper());
-			b.id = ids[i]; b.goToLocation = go[i]; b.badge = T(b.gameObject, "Badge");
+			b.id = ids[i]; b.goToLocation = locations[i]; b.badge = T(b.gameObject, "Badge");
 		}
 		if (no == 1) nav.buttons[3].gameObject.SetActive(false);
 		DoubleNavButton smoke = BC<DoubleNavButton>(nav.navPanel, "SMOKE", "DoubleClick");
