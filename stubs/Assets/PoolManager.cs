@@ -43,7 +43,7 @@ namespace PathologicalGames
 			}
 			else
 			{
-				t = ((GameObject)Object.Instantiate(prefab.gameObject)).transform;
+				t = Object.Instantiate(prefab.gameObject).transform;
 				prefabOf[t] = prefabName;
 			}
 			spawned.Add(t);
