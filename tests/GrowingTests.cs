@@ -5,7 +5,7 @@ using Xunit;
 public class GrowingTests
 {
 	static string dir;
-	static ASS Save { get { return dalreno.Singleton<ASS>.Instance; } }
+	static ASS Save { get { return ASS.Instance; } }
 
 	// A data folder with the tutorial done; the keys a player's earlier play would have saved.
 	static void Begin(params object[] keys)

@@ -9,11 +9,11 @@ public class ShopTests
 	static string Shop(string commands, int level = 1)
 	{
 		string dir = Fresh.Played();
-		if (level > 1) dalreno.Singleton<ASS>.Instance.SetIntArray("GD", new[] { 5000, 50, 100 * level, level, 0, 0, 0 });
+		if (level > 1) ASS.Instance.SetIntArray("GD", new[] { 5000, 50, 100 * level, level, 0, 0, 0 });
 		Fresh.Play("wait 1", "--data", dir, "--scene", "Level1");
 		return Fresh.Do(commands);
 	}
-	static string Saved(string tag) { return dalreno.Singleton<ASS>.Instance.GetInt(tag, 0).ToString(); }
+	static string Saved(string tag) { return ASS.Instance.GetInt(tag, 0).ToString(); }
 
 	[Fact]
 	public void PcOpensPagesPowerGoesBackAndTheComputerShowsStats()
@@ -30,9 +30,9 @@ public class ShopTests
 		Assert.DoesNotContain("[Power]", Fresh.Last(s));
 
 		// another day: today's figures start again, the lifetime ones stay
-		int[] t = dalreno.Singleton<ASS>.Instance.GetIntArray("statsT");
+		int[] t = ASS.Instance.GetIntArray("statsT");
 		t[5] = t[5] % 365 + 1;
-		dalreno.Singleton<ASS>.Instance.SetIntArray("statsT", t);
+		ASS.Instance.SetIntArray("statsT", t);
 		s = Fresh.Play("tap Computer\nscreen", "--data", dir, "--scene", "Level1");
 		Assert.Contains("Profit: $25", s);
 		Assert.Contains("Today's Profit: $0", s);

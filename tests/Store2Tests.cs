@@ -6,7 +6,7 @@ using Xunit;
 // Store 2: bakery, edible customers, Baked Buddy and the vending machine.
 public class Store2Tests
 {
-	static ASS Save { get { return dalreno.Singleton<ASS>.Instance; } }
+	static ASS Save { get { return ASS.Instance; } }
 	static string dir;
 	const string BakeCake = "tap BakeTable\nclick Space Cake\nwait 1\nscreen\ntap Flour\ntap Eggs\ntap Butter\nwait 1\nscreen\ntap WeedBowl\nwait 2\nscreen\ntap OvenSpot1\nwait 3\nscreen\n";
 	static readonly int[] doneTray = { 3, 0, 120, -1, 0, 0 };
