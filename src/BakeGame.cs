@@ -168,11 +168,11 @@ public class BakeGame:Singleton<BakeGame>
 			{
 				// Ingredients match recipe entries by GameObject name; each match pops in 0.2 s
 				// after the previous one.
-				if((r).name == (i).gameObject.name)
+				if(r.name == i.gameObject.name)
 				{
 				
 					activeIngredients.Add(i.gameObject);
-					(i).gameObject.SetActive(true);
+					i.gameObject.SetActive(true);
 					LeanTween.scale(i.gameObject, i.origScale, 0.5f).setDelay(d).setEase(LeanTweenType.easeOutBack);
 					d+=0.2f;
 				}

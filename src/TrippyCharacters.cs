@@ -4,7 +4,6 @@ using UnityEngine;
 /// Component with no behaviour of its own.
 /// </summary>
 public class TrippyCharacters : MonoBehaviour {
-	public TrippyCharacters() {}
 
 	void Start () {
 	
